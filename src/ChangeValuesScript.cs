@@ -1,0 +1,17 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ChangeValuesScript : MonoBehaviour {
+    [SerializeField]
+    private Text Length;
+    [SerializeField]
+    private Text Width;
+
+    public void OnClick()
+    {
+        // The length text is held first, so the swap keeps both values.
+        string l = Length.text;
+        Length.text = Width.text;
+        Width.text = l;
+    }
+}

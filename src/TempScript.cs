@@ -1,0 +1,239 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+
+public class TempScript : MonoBehaviour
+{
+    public Text mm;
+    public Text di;
+    public Text ii;
+    public InputField _if;
+    private int m=1, d=2, i=3;
+    void Start()
+    {
+    }
+
+    public void MMtoDI()
+    {
+        int check = CheckString(_if.text, m, 2000, m);
+        if (check == 0) mm.text = "ok";
+        else if (check == 1) mm.text = "big";
+        else if (check == 2) mm.text = "error";
+    }
+
+    public void MMtoII()
+    {
+        ii.text = ConvertSize(_if.text, i, m);
+    }
+
+    public void DItoII()
+    {
+        ii.text = ConvertSize(_if.text, i, d);
+    }
+
+
+    public void DItoMM()
+    {
+        int check = CheckString(_if.text, d, 2000, d);
+        if (check == 0) di.text = "ok";
+        else if (check == 1) di.text = "big";
+        else if (check == 2) di.text = "error";
+    }
+
+    public void IItoDI()
+    {
+        di.text = ConvertSize(_if.text, d, i);
+    }
+
+    public void IItoMM()
+    {
+        int check = CheckString(_if.text, i, 2000, i);
+        if (check == 0) ii.text = "ok";
+        else if (check == 1) ii.text = "big";
+        else if (check == 2) ii.text = "error";
+    }
+
+    /// <summary>
+    /// Converts Size from Units to newunits, where 1 is millimetres, 2 decimal inches and 3 whole
+    /// inches plus a fraction. An unknown code returns an empty string, and unparsable text throws.
+    /// </summary>
+    public string ConvertSize(string Size, int newunits, int Units)
+    {
+        string _Size = string.Empty;
+        switch (Units)
+        {
+            case 1:
+                switch (newunits)
+                {
+                    case 1:
+                        _Size = Size;
+                        break;
+                    case 2:
+            		    _Size = String.Empty + (Math.Round((int.Parse(Size)/25.4f),2))+"\"";						
+						break;
+                    case 3:
+            		int _nint = (int.Parse(Size));
+					int _sint = 64;
+					// Both parts truncate. For example, 44 mm gives 1 whole inch and 46/64, which
+					// reduces to 1" 23/32.
+					int Integer = (int)(_nint/25.4f);
+					int Numerator = (int)(((_nint - (Integer*25.4f))/25.4f)*_sint);
+					bool not = true;
+					// The zero check keeps the halving loop finite, since 0 is always even; a zero
+					// numerator prints as 0/64.
+					while (not && Numerator != 0)
+					{
+						if(Numerator%2==0)
+						{						
+                            Numerator = (Numerator / 2); 	
+							_sint = (_sint / 2);  
+                        
+						}
+						else not = false;
+					}
+					_Size = String.Empty  + Integer + "\" " + Numerator + "/" + _sint;
+                        break;
+                }
+                break;
+            case 2:
+                switch (newunits)
+                {
+                    case 1:
+						if(Size.IndexOf("\"")!=-1) Size = Size.Remove(Size.IndexOf("\""), 1);
+						// float.Parse follows the current culture's decimal separator.
+						_Size = String.Empty + ((int)(Math.Round((float.Parse(Size)*25.4f))));
+                        break;
+                    case 2:
+				      if(Size.IndexOf("\"")==-1) Size = Size + "\"";
+            		    _Size = Size;
+						break;
+                    case 3:
+						if(Size.IndexOf("\"")!=-1) Size = Size.Remove(Size.IndexOf("\""), 1);
+						float sFloat = float.Parse(Size);
+						int _nint2 = 64;
+						int Integer2 = ((int)Math.Truncate(sFloat));
+					int Numerator2 = ((int)Math.Round(((sFloat - Integer2)*_nint2)));
+					// The zero case must stay apart from the loop below, which would never end on
+					// 0. For example, 2.375 gives 24/64, which reduces to 2" 3/8.
+					if(Numerator2 == 0) _Size = Size+"\"";
+					else {
+					bool not2 = true;
+						while (not2)
+						{
+							if(Numerator2%2==0)
+							{						
+								Numerator2 = (Numerator2 / 2); 	
+								_nint2 = (_nint2 / 2);  
+
+							}
+							else not2 = false;
+						}
+						_Size =  Integer2 + "\" " + Numerator2 + "/" + _nint2;
+					}
+                        break;
+                }
+                break;
+            case 3:
+                switch (newunits)
+                {
+                    case 1:
+					    // Expects whole inches before the inch mark and the numerator between the
+					    // first space and the slash. Each part is rounded on its own, so 2" 3/8
+					    // gives 51 + 10 = 61 mm. Text with neither a mark nor a slash yields 0.
+					    int nint3mm = 0;
+					    int nsecl3mm = 0;
+						if(Size.IndexOf("\"")!=-1) 
+						{						
+							string toint = Size.Substring(0,Size.IndexOf("\""));
+							float toint2 = float.Parse(toint);
+							nint3mm = (int)(Math.Round((toint2*25.4f)));
+						}						
+						if(Size.IndexOf("/")!=-1) 
+						{
+							string toint2 = Size.Substring(Size.IndexOf(" ")+1,(Size.IndexOf("/")-Size.IndexOf(" ")-1));
+							int toint3 = int.Parse(toint2);
+							string toint4 = Size.Substring(Size.IndexOf("/")+1,(Size.Length-Size.IndexOf("/")-1));
+							int toint5 = int.Parse(toint4);
+							nsecl3mm = (int)(Math.Round((((float)toint3/(float)toint5)*25.4f)));
+						}
+						nsecl3mm = nsecl3mm + nint3mm;
+						_Size = String.Empty + nsecl3mm;
+                        break;
+                    case 2:
+					    int nint3 = 0;
+					    int nsecl3 = 0;
+						if(Size.IndexOf("\"")!=-1) 
+						{						
+							string toint = Size.Substring(0,Size.IndexOf("\""));
+							nint3 = (int)(Math.Round(float.Parse(toint)));
+						} else nint3 = (int)(Math.Round(float.Parse(Size)));						
+						if(Size.IndexOf("/")!=-1) 
+						{
+							string toint2 = Size.Substring(Size.IndexOf(" ")+1,(Size.IndexOf("/")-Size.IndexOf(" ")-1));
+							int toint3 = int.Parse(toint2);
+							string toint4 = Size.Substring(Size.IndexOf("/")+1,(Size.Length-Size.IndexOf("/")-1));
+							int toint5 = int.Parse(toint4);
+							// The fraction becomes hundredths, so 3/8 gives 38 and prints as
+							// 2.38".
+							nsecl3 = (int)(Math.Round((((float)toint3/(float)toint5)*100)));
+						}
+
+						if(nsecl3>0)_Size = String.Empty + nint3 + "."+nsecl3 +"\"";
+						else _Size = String.Empty + nint3 + "\"";
+						
+						break;
+                    case 3:
+						_Size = Size;
+						break;
+                }
+                break;
+
+        }
+        return _Size;
+    }
+
+    /// <summary>
+    /// Returns 0 when the size is within limit, 1 when it is over and 2 when it cannot be parsed.
+    /// Codes 2 and 3 are first converted from UNITS to millimetres. Empty text counts as zero.
+    /// </summary>
+    public int CheckString(string Size, int units, int limit, int UNITS)
+    {
+        int result = 0;
+        switch (units)
+        {
+            case 1:
+                if (Size.Length == 0) Size = "0";
+				try
+				{
+					if (int.Parse(Size) <= limit) result = 0;
+					else result = 1;
+				}
+				catch {result = 2;}
+                break;
+            case 2:if (Size.Length == 0) Size = "0\"";
+				if(Size.IndexOf("\"")==-1) Size = Size+"\"";
+				try
+				{
+					if (int.Parse(ConvertSize(Size,1,UNITS)) <= limit) result = 0;
+					else result = 1;
+				}
+				catch {result = 2;}
+                break;
+            case 3:
+                if (Size.Length == 0) Size = "0\"";
+				// A bare whole number gets the inch mark so it is read as whole inches; without
+				// either mark, ConvertSize would return 0.
+				if(Size.IndexOf("/")==-1 && Size.IndexOf("\"")==-1 ) Size = Size+"\"";
+				try
+				{
+					if (int.Parse(ConvertSize(Size,1,UNITS)) <= limit) result = 0;
+					else result = 1;
+				}
+				catch {result = 2;}
+                break;
+        }
+        return result;
+    }
+}
