@@ -3230,32 +3230,32 @@ public class MyUtils
 				int dd=o.Snips[i].nCutted-o.Snips[i].nDrawed;
 				if(dd>0)
 				{					
-					int L=o.Snips[i].Length_mm;
+					int SL=o.Snips[i].Length_mm;
 					int W=o.Snips[i].Width_mm;
                     // Comparisons are strict, so a copy exactly half a sheet in a side joins no
                     // group and is never drawn.
-                    if ((L < limitLength) && (W < limitWidth))
+                    if ((SL < limitLength) && (W < limitWidth))
                     {
                         for (int hh = 0; hh < dd; hh++)
                         {
                             UUUUlist.Add(i);                            
                         }
                     }
-                    if ((L > limitLength) && (W < limitWidth))
+                    if ((SL > limitLength) && (W < limitWidth))
                     {
                         for (int hh = 0; hh < dd; hh++)
                         {
                             VVVlist.Add(i);
                         }
                     }
-                    if ((L < limitLength) && (W > limitWidth))
+                    if ((SL < limitLength) && (W > limitWidth))
                     {
                         for (int hh = 0; hh < dd; hh++)
                         {
                             HHHlist.Add(i);
                         }
                     }
-                    if ((L > limitLength) && (W > limitWidth))
+                    if ((SL > limitLength) && (W > limitWidth))
                     {
                         for (int hh = 0; hh < dd; hh++)
                         {

@@ -1032,4 +1032,14 @@ public class WindowsManager : MonoBehaviour
     {
   
     }
+
+    // Идентификаторы окон
+    public enum Win { PARTS = Constants.PARTS_WINDOW, SAVE_AS = Constants.SAVE_AS_FILE_DIALOG, POST_ORDER = Constants.EXPORT_PDF_DIALOG, START = Constants.START_DIALOG }
+
+    public static class WindowType
+    {
+        public const int EDITOR = Constants.PARTS_WINDOW;
+        public const int SNIPPETS = Constants.SNIPS_WINDOW;
+        public const int PDFDIALOG = Constants.EXPORT_PDF_DIALOG;
+    }
 }
