@@ -62,7 +62,8 @@ public class SelectWindowScript : MonoBehaviour
 				string SaveAsFileName = SaveAsFileNameInputField.GetComponent<InputField> ().text + ".sct";
 				GameObject.Find ("GI").GetComponent<IOScript> ().SaveFile (Path.Combine (GP.ActivePath, SaveAsFileName));
 				Debug.Log("Save as ok");
-				// Refreshes the caption from GP.ActiveFile, which is read after SaveFile returns.
+				// The saved file becomes the open one, so later saves and the caption follow it.
+				GP.ActiveFile = SaveAsFileName;
 				GameObject.Find ("ActiveFileNameText").GetComponent<Text>().text = GP.ActiveFile;
 				WM.ShowWindow (WM.LastWindow);
 				break;
