@@ -24,8 +24,8 @@ public class FolderClickScript : MonoBehaviour
     }
 
     public void onClick(){
-        // Selecting a folder clears the active file so the info panel shows no file.
-        gp.ActiveFile = string.Empty;
+        // Selecting a folder clears the file selection; the open project stays active.
+        gp.SelectedFile = string.Empty;
         _name = gameObject.GetComponentInChildren<Text>().text;
         gp.SelectedFolder = _name;
         gp.selected = 2;
