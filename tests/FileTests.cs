@@ -1,24 +1,322 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
+/// <summary>The project files: new, open, save, browse, share, autosave, through the file dialog.</summary>
 public class FileTests
 {
-    static GameObject GI()
+    /// <summary>The app started on a fresh folder, the file dialogs' rows and fields built.</summary>
+    static GameObject Start(string folder)
     {
-        EngineHost.Reset();
-        GameObject gi = new GameObject("GI");
-        gi.AddComponent<GlobalParameters>();
-        gi.AddComponent<IOScript>();
+        GameObject gi = App.Start(folder);
+        foreach (KeyValuePair<string, GameObject> p in Scene.Prefabs)
+        {
+            Component d = p.Value.GetComponent<NewDialogScript>() ?? (Component)p.Value.GetComponent<PDF_DialogScript>();
+            if (d == null) continue;
+            GameObject input = (GameObject)Field(d, "IF");
+            input.name = p.Key.StartsWith("PDF") ? "PDFFileInputField" : "NewFileInputField";
+            input.AddComponent<InputField>();
+            GameObject file = (GameObject)Field(d, "FilePrefab");
+            file.AddComponent<FileClickScript>().FileNameUI = Scene.Child(file, "FileNameText", typeof(Text)).GetComponent<Text>();
+            Scene.Child(file, "FileDateText", typeof(Text));
+            GameObject folderRow = (GameObject)Field(d, "FolderPrefab");
+            folderRow.AddComponent<FolderClickScript>();
+            Scene.Child(folderRow, "FolderNameText", typeof(Text));
+            ((GameObject)Field(d, "FolderUPPrefab")).AddComponent<FolderUpClickScript>();
+            if (d is PDF_DialogScript)
+                foreach (string t in new[] { "OrderToggle", "PartsListToggle", "EdgingPLToggle", "MapsToggle", "EdgingMapsToggle" })
+                    Scene.Child(((Toggle)Field(d, t)).gameObject, "Label", typeof(Text));
+        }
+        NewFolderScript nf = Scene.Prefabs["NewFolderPrefab"].GetComponent<NewFolderScript>();
+        nf.FName.transform.SetParent(Scene.Child(nf.gameObject, "FolderNameField", typeof(InputField)).transform, false);
         return gi;
+    }
+
+    static object Field(object o, string name)
+    {
+        return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(o);
+    }
+
+    static T Open<T>(GameObject gi, int window) where T : Component
+    {
+        gi.GetComponent<WindowsManager>().ChangeWindow(window);
+        EngineHost.Frame();
+        return EngineHost.Live<T>()[0];
+    }
+
+    /// <summary>The row of the list showing name (a folder's or file's), or the folder-up row.</summary>
+    static T Row<T>(Component dialog, string name) where T : Component
+    {
+        GameObject list = (GameObject)Field(dialog, "FileContainer");
+        for (int i = 0; i < list.transform.childCount; i++)
+        {
+            GameObject row = list.transform.GetChild(i).gameObject;
+            Text t = row.GetComponentInChildren<Text>();
+            if (row.name == name || t != null && t.text == name) return row.GetComponent<T>();
+        }
+        return null;
+    }
+
+    static List<string> Listed(NewDialogScript d)
+    {
+        List<string> names = new List<string>();
+        for (int i = 0; i < d.FileContainer.transform.childCount; i++)
+        {
+            Text t = d.FileContainer.transform.GetChild(i).gameObject.GetComponentInChildren<Text>();
+            if (t != null) names.Add(t.text);
+        }
+        return names;
+    }
+
+    static string Caption() { return GameObject.Find("ActiveFileNameText").GetComponent<Text>().text; }
+
+    [Fact]
+    public void NewProject()
+    {
+        GameObject gi = Start(Temp.Dir());
+        GlobalParameters GP = gi.GetComponent<GlobalParameters>();
+        Build.Part(GP.order, 600, 400, 2);
+        GP.order.Info = "old";
+        NewDialogScript d = Open<NewDialogScript>(gi, 11);
+
+        d.IF.GetComponent<InputField>().text = "Kitchen";
+        d.OpenClick();
+
+        Order saved = gi.GetComponent<IOScript>().readFile(Path.Combine(GP.ActivePath, "Kitchen.sct"));
+        Assert.Empty(saved.Parts);
+        Assert.Equal("", saved.Info);
+        Assert.Equal("Kitchen.sct", saved.ActiveFile);
+        Assert.Equal("Kitchen.sct", GP.ActiveFile);
+        Assert.Equal("Kitchen.sct", Caption());
+        Assert.Equal(Constants.SETTINGS_WINDOW, gi.GetComponent<WindowsManager>().ActiveWindow);
+    }
+
+    [Fact]
+    public void OpenAProject()
+    {
+        GameObject gi = Start(Temp.Dir());
+        GlobalParameters GP = gi.GetComponent<GlobalParameters>();
+        GP.order = Build.Order(2800, 2070, 4, 10);
+        GP.order._Order = "K-7";
+        Build.Part(GP.order, 600, 400, 2).Name = "Shelf";
+        gi.GetComponent<IOScript>().SaveFile(Path.Combine(GP.ActivePath, "Kitchen.sct"));
+        GP.order = Build.Order(2800, 2070, 4, 10);
+        NewDialogScript d = Open<NewDialogScript>(gi, 12);
+
+        Row<FileClickScript>(d, "Kitchen.sct").onClick();
+        Assert.Equal("K-7", ((Text)Field(d, "OrderS")).text);
+        d.OpenClick();
+
+        Assert.Equal("Shelf", GP.order.Parts[0].Name);
+        Assert.Equal("Kitchen.sct", GP.ActiveFile);
+        Assert.Equal("Kitchen.sct", Caption());
+        Assert.Equal(Constants.SETTINGS_WINDOW, gi.GetComponent<WindowsManager>().ActiveWindow);
+    }
+
+    [Fact]
+    public void SaveSaveAs()
+    {
+        GameObject gi = Start(Temp.Dir());
+        GlobalParameters GP = gi.GetComponent<GlobalParameters>();
+        IOScript io = gi.GetComponent<IOScript>();
+        File.WriteAllText(Path.Combine(GP.ActivePath, "B.sct"), "an older project");
+        Build.Part(GP.order, 600, 400, 2);
+
+        Open<MenuScript>(gi, 1).SaveClick();
+        EngineHost.Frame();
+        NewDialogScript d = EngineHost.Live<NewDialogScript>()[0];
+        d.IF.GetComponent<InputField>().text = "A";
+        d.OpenClick();
+        Assert.Single(io.readFile(Path.Combine(GP.ActivePath, "A.sct")).Parts);
+
+        EngineHost.Frame();
+        EngineHost.Live<MenuScript>()[0].Click(13);
+        EngineHost.Frame();
+        d = EngineHost.Live<NewDialogScript>()[0];
+        d.IF.GetComponent<InputField>().text = "B";
+        d.OpenClick();
+        EngineHost.Frame();
+        EngineHost.Live<SelectWindowScript>()[0].OKClick();
+        Build.Part(GP.order, 300, 200, 1);
+        gi.GetComponent<WindowsManager>().ClickSaveButton();
+
+        Assert.Equal(2, io.readFile(Path.Combine(GP.ActivePath, "B.sct")).Parts.Count);
+        Assert.Single(io.readFile(Path.Combine(GP.ActivePath, "A.sct")).Parts);
+        Assert.Equal("B.sct", Caption());
+    }
+
+    [Fact]
+    public void BrowseFoldersNewFolderDelete()
+    {
+        GameObject gi = Start(Temp.Dir());
+        GlobalParameters GP = gi.GetComponent<GlobalParameters>();
+        string home = GP.ActivePath;
+        NewDialogScript d = Open<NewDialogScript>(gi, 12);
+
+        d.NewFolderClick();
+        EngineHost.Frame();
+        NewFolderScript nf = EngineHost.Live<NewFolderScript>()[0];
+        nf.FName.GetComponentInParent<InputField>().text = "Jobs";
+        nf.OKClick();
+        Assert.Equal(new[] { "Jobs", "PDF" }, Listed(d));
+
+        EngineHost.Frame();
+        FolderClickScript jobs = Row<FolderClickScript>(d, "Jobs");
+        jobs.onClick();
+        jobs.onClick();
+        Assert.Equal(Path.Combine(home, "Jobs"), GP.ActivePath);
+        Assert.Empty(Listed(d));
+
+        EngineHost.Frame();
+        FolderUpClickScript up = Row<FolderUpClickScript>(d, "FolderUp");
+        up.onClick();
+        up.onClick();
+        Assert.Equal(home, GP.ActivePath);
+
+        EngineHost.Frame();
+        Row<FolderClickScript>(d, "Jobs").onClick();
+        d.DelButtonClick();
+        EngineHost.Frame();
+        EngineHost.Live<DeleteWindowScript>()[0].OKClick();
+
+        Assert.False(Directory.Exists(Path.Combine(home, "Jobs")));
+        Assert.Equal(new[] { "PDF" }, Listed(d));
+    }
+
+    [Fact]
+    public void ShareAFile()
+    {
+        GameObject gi = Start(Temp.Dir());
+        GlobalParameters GP = gi.GetComponent<GlobalParameters>();
+        string project = Path.Combine(GP.ActivePath, "Kitchen.sct");
+        gi.GetComponent<IOScript>().SaveFile(project);
+        Directory.CreateDirectory(Application.persistentDataPath);
+        string pdf = Path.Combine(Application.persistentDataPath, "Kitchen.pdf");
+        File.WriteAllText(pdf, "%PDF-1.4");
+        NativeShare.Shared.Clear();
+
+        NewDialogScript d = Open<NewDialogScript>(gi, 12);
+        Row<FileClickScript>(d, "Kitchen.sct").onClick();
+        d.ShareClick();
+        PDF_DialogScript p = Open<PDF_DialogScript>(gi, 16);
+        Row<FileClickScript>(p, "Kitchen.pdf").onClick();
+        p.ShareClick();
+
+        Assert.Equal(new[] { project, pdf }, NativeShare.Shared.ConvertAll(f => f.Key));
+    }
+
+    [Fact]
+    public void AutosaveAndKeepSettings()
+    {
+        string folder = Temp.Dir();
+        GameObject gi = Start(folder);
+        GlobalParameters GP = gi.GetComponent<GlobalParameters>();
+        GP.Sheets.Add(new Sheet { Length = 2800, Width = 2070, _length = "2800", _width = "2070" });
+        Build.Part(GP.order, 600, 400, 2);
+
+        EngineHost.ApplicationPause(true);
+        Assert.Single(gi.GetComponent<IOScript>().readFile(Path.Combine(GP.SketchCutFolderPath, "autosave.sct")).Parts);
+        Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, IOScript.SETTINGS_FILENAME)));
+        GP.LNG = "GER";
+        EngineHost.Quit();
+
+        GP = App.Start(folder).GetComponent<GlobalParameters>();
+        Assert.False(GP.firstRun);
+        Assert.Same(Languages.GER, GP.Lng);
+        Assert.Equal("2070", GP.Sheets[0]._width);
+    }
+
+    [Fact]
+    public void ASingleClickOnAFolderKeepsTheOpenProject()
+    {
+        GameObject gi = Start(Temp.Dir());
+        GlobalParameters GP = gi.GetComponent<GlobalParameters>();
+        WindowsManager WM = gi.GetComponent<WindowsManager>();
+        GP.StartNewOrder(GP.ActivePath, "A.sct");
+        Open<MenuScript>(gi, 1).Click(13);
+        EngineHost.Frame();
+        NewDialogScript d = EngineHost.Live<NewDialogScript>()[0];
+
+        Row<FolderClickScript>(d, "PDF").onClick();
+        d.CancelClick();
+        Build.Part(GP.order, 600, 400, 2);
+        WM.ClickSaveButton();
+
+        Assert.Equal(Constants.FILE_MENU, WM.ActiveWindow);
+        Assert.Single(gi.GetComponent<IOScript>().readFile(Path.Combine(GP.ActivePath, "A.sct")).Parts);
+    }
+
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void ADamagedProjectShowsAnErrorLineAndKeepsTheOrder(bool truncated)
+    {
+        GameObject gi = Start(Temp.Dir());
+        GlobalParameters GP = gi.GetComponent<GlobalParameters>();
+        string file = Path.Combine(GP.ActivePath, "bad.sct");
+        Build.Part(GP.order, 600, 400, 2);
+        gi.GetComponent<IOScript>().SaveFile(file);
+        string whole = File.ReadAllText(file);
+        File.WriteAllText(file, truncated ? whole.Substring(0, whole.Length / 2) : "not a project");
+        Order kept = GP.order;
+        NewDialogScript d = Open<NewDialogScript>(gi, 12);
+
+        Row<FileClickScript>(d, "bad.sct").onClick();
+        d.OpenClick();
+
+        Assert.Equal(GP.Lng[18] + "!", GameObject.Find("StatusString").GetComponent<Text>().text);
+        Assert.Same(kept, GP.order);
+        Assert.Equal(Constants.OPEN_FILE_DIALOG, gi.GetComponent<WindowsManager>().ActiveWindow);
+        Assert.Null(gi.GetComponent<IOScript>().readFile(file));
+    }
+
+    [Theory]
+    [InlineData(0.5f, 10, true)]
+    [InlineData(0.5f, 20, false)]
+    [InlineData(1f, 20, true)]
+    public void AFolderOpensOnASecondClickWithinTheClickDelay(float delay, int frames, bool opens)
+    {
+        GameObject gi = Start(Temp.Dir());
+        GlobalParameters GP = gi.GetComponent<GlobalParameters>();
+        GP.ClickDelay = delay;
+        string home = GP.ActivePath;
+        FolderClickScript pdf = Row<FolderClickScript>(Open<NewDialogScript>(gi, 12), "PDF");
+
+        pdf.onClick();
+        EngineHost.Frame(frames);
+        pdf.onClick();
+
+        Assert.Equal(opens ? Path.Combine(home, "PDF") : home, GP.ActivePath);
+    }
+
+    [Theory]
+    [InlineData("")]
+    [InlineData("PDF")]
+    public void NewFolderStaysOpenForAnEmptyOrTakenName(string name)
+    {
+        GameObject gi = Start(Temp.Dir());
+        GlobalParameters GP = gi.GetComponent<GlobalParameters>();
+        Open<NewDialogScript>(gi, 12).NewFolderClick();
+        EngineHost.Frame();
+        NewFolderScript nf = EngineHost.Live<NewFolderScript>()[0];
+
+        nf.FName.GetComponentInParent<InputField>().text = name;
+        nf.OKClick();
+
+        Assert.True(nf != null);
+        Assert.Equal(new[] { "PDF" }, gi.GetComponent<IOScript>().GetFolders(GP.ActivePath));
     }
 
     [Fact]
     public void SavedProjectReopensWithItsPartsPlacementsAndCutMarks()
     {
-        GameObject gi = GI();
-        GlobalParameters GP = gi.GetComponent<GlobalParameters>();
+        EngineHost.Reset();
+        GameObject gi = new GameObject("GI");
+        GlobalParameters GP = gi.AddComponent<GlobalParameters>();
+        IOScript io = gi.AddComponent<IOScript>();
         Order o = Build.Order(2800, 2070, 4, 10);
         Build.Part(o, 600, 400, 5).Name = "Полка\tверх";
         Build.Part(o, 1000, 500, 2);
@@ -28,8 +326,8 @@ public class FileTests
         o.Parts[1].Coords[1].Cutted = true;
         string file = Path.Combine(Temp.Dir(), "a.sct");
 
-        gi.GetComponent<IOScript>().SaveFile(file);
-        Order r = gi.GetComponent<IOScript>().readFile(file);
+        io.SaveFile(file);
+        Order r = io.readFile(file);
 
         Assert.Equal(o.Info, r.Info);
         Assert.Equal(o.SheetCount, r.SheetCount);
@@ -46,42 +344,5 @@ public class FileTests
         }
         Assert.Equal(o.NSnips.Count, r.NSnips.Count);
         Assert.Equal(o.Snips[0].nCutted, r.Snips[0].nCutted);
-    }
-
-    [Fact]
-    public void ReadFileReturnsNullForAFileThatIsNotAProject()
-    {
-        GameObject gi = GI();
-        string dir = Temp.Dir();
-        File.WriteAllText(Path.Combine(dir, "x.sct"), "not a project");
-        gi.GetComponent<GlobalParameters>().order = Build.Order(2800, 2070, 4, 10);
-        gi.GetComponent<IOScript>().SaveFile(Path.Combine(dir, "cut.sct"));
-        string whole = File.ReadAllText(Path.Combine(dir, "cut.sct"));
-        File.WriteAllText(Path.Combine(dir, "cut.sct"), whole.Substring(0, whole.Length / 2));
-
-        Assert.Null(gi.GetComponent<IOScript>().readFile(Path.Combine(dir, "x.sct")));
-        Assert.Null(gi.GetComponent<IOScript>().readFile(Path.Combine(dir, "cut.sct")));
-    }
-
-    [Fact]
-    public void SettingsKeepLanguageSheetPresetsAndEndTheFirstRun()
-    {
-        Application.persistentDataPath = Temp.Dir();
-        GameObject gi = GI();
-        GlobalParameters GP = gi.GetComponent<GlobalParameters>();
-        GP.Sheets = new List<Sheet> { new Sheet { _length = "2800", _width = "2070" } };
-        GP.LNG = "GER";
-        Parameters p = gi.GetComponent<IOScript>().ReadSettings();
-        Assert.Equal(2750, p.ListLength_mm);
-        Assert.True(GP.firstRun);
-        gi.GetComponent<IOScript>().SaveSettings(p);
-
-        gi = GI();
-        GP = gi.GetComponent<GlobalParameters>();
-        gi.GetComponent<IOScript>().ReadSettings();
-
-        Assert.Equal("GER", GP.LNG);
-        Assert.Equal("2070", GP.Sheets[0]._width);
-        Assert.False(GP.firstRun);
     }
 }
