@@ -1119,9 +1119,9 @@ public class EditorWindowScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Places part id into free area io. When CO is -1, the first unplaced copy is taken and
-	/// nPlased goes up. The part is tried as it stands and then turned when Turn allows it. The
-	/// free area is then split, shrunk or removed. Returns whether the part was placed.
+	/// Places part id into free area io. When CO is -1, the first unplaced copy is taken, and
+	/// nPlased goes up once it is placed. The part is tried as it stands and then turned when Turn
+	/// allows it. The free area is then split, shrunk or removed. Returns whether the part was placed.
 	/// </summary>
 	public bool PlacePartToSnip(int id, int CO, int io)
 	{
@@ -1140,7 +1140,6 @@ public class EditorWindowScript : MonoBehaviour
 				{
 					CO = t;
 					t = Parts[id].Amount;
-					Parts[id].nPlased++;
 				}
 			}
 			if (Parts[id].editTurn == true)
@@ -1198,6 +1197,7 @@ public class EditorWindowScript : MonoBehaviour
 		if (temp_flag_is_plased == true)
 		{
 			temp_flag_is_plased = true;
+			if (!Parts[id].Coords[CO].onList) Parts[id].nPlased++;
 			Parts[id].Coords[CO].onList = true;
 			Parts[id].Coords[CO].list = Snips[io].list;
 			Parts[id].Coords[CO].X = Snips[io].X;
@@ -1557,7 +1557,7 @@ public class EditorWindowScript : MonoBehaviour
 								int h1 = Snips[i].Length_mm;
 								int h2 = Snips[i].Width_mm;
 								Snips[i].Length_mm = part_H + h1 - part_L;
-								Snips[i].Width_mm = h2;
+								Snips[i].Width_mm = part_L + padding + Snips[taken].Width_mm;
 								Snips[i].full = false;
 								Snips[i].Sq = Snips[i].Length_mm * Snips[i].Width_mm;
 
@@ -2693,11 +2693,12 @@ public class EditorWindowScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Stores the signed page, so that the next editor opening resumes on the same sheet or offcut
-	/// copy.
+	/// Stores the signed page and the cut direction, so that the next editor opening resumes on the
+	/// same sheet or offcut copy with the same direction.
 	/// </summary>
 	private void OnDestroy()
 	{
 		GP.order.parameters.ActiveEditSheet = ActiveSheet;
+		GP.order.parameters.EditCutDirection = Cut;
 	}
 }
