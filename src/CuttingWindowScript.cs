@@ -127,9 +127,8 @@ public class CuttingWindowScript : MonoBehaviour
         }
         else if (ActiveSheet < 0)
         {
-            // In offcut mode, the counter shows -ActiveSheet - 2, which is the -(index) - 2
-            // encoding rather than the -position form that DrawActiveSheet reads.
-            ActiveSheetText.text = string.Empty + (((ActiveSheet*-1)) - 2);
+            // In offcut mode, the counter shows -ActiveSheet, the position that DrawActiveSheet reads.
+            ActiveSheetText.text = string.Empty + (ActiveSheet*-1);
             SnipsToggle.isOn = true;
             SheetsToggleText.color = Color.black;
             SnipsToggleText.color = Color.white;
@@ -160,10 +159,9 @@ public class CuttingWindowScript : MonoBehaviour
                     {
                         if (GP.order.Snips[i].nCutted > 0)
                         {
-                            // Stores the first offcut that was actually cut, written in the
-                            // -(index) - 2 form. For example, index 0 is stored as -2.
-                            ActiveSheet = (i * -1) - 2;
-                            ActiveSheetText.text = string.Empty + (((ActiveSheet * -1)) - 2);
+                            // Opens the first used offcut, position 1, stored as -1.
+                            ActiveSheet = -1;
+                            ActiveSheetText.text = string.Empty + (ActiveSheet * -1);
                             FirstSheetText.text = "1";
                             LastSheetText.text = string.Empty + GP.order.UsedSnipsCount;
                             SnipsToggle.isOn = true;
@@ -946,7 +944,7 @@ public class CuttingWindowScript : MonoBehaviour
         } 
     }
 
-    void onDestroy()
+    void OnDestroy()
     {
         // The current position is stored so that Start can reopen the same panel or offcut.
         GP.order.parameters.ActiveSheet = ActiveSheet;

@@ -269,4 +269,41 @@ public class EditorTests
         p.ONClick();
         Assert.False(o.Parts[0].Coords[1].Cutted);
     }
+
+    [Fact]
+    public void CuttingWindowBrowsesSheetsAndOffcutsAndKeepsItsPage()
+    {
+        Order o = Build.Order(2800, 2070, 4, 10);
+        Build.Part(o, 1300, 1000, 9);
+        Build.Snip(o, 1400, 1100, 1);
+        WindowsManager WM = Start(MyUtils.GetMaps(Constants.ALGORITM_LENGTH, o, true));
+        CuttingWindowScript w = Open<CuttingWindowScript>(WM, 8);
+        Assert.Equal((2, 1), (o.SheetCount, o.UsedSnipsCount));
+
+        w.ForwardSheetClick();
+        w.ForwardSheetClick();
+        Assert.Equal(("2", "2"), (Shown(w, "ActiveSheetText"), Shown(w, "LastSheetText")));
+        Field<Toggle>(w, "SnipsToggle").isOn = true;
+        Assert.NotNull(GameObject.Find("list0_1"));
+        Field<Toggle>(w, "SheetsToggle").isOn = true;
+        Open<EditorWindowScript>(WM, 7);
+        w = Open<CuttingWindowScript>(WM, 8);
+
+        Assert.Equal("2", Shown(w, "ActiveSheetText"));
+        Assert.NotNull(GameObject.Find("list2"));
+    }
+
+    [Fact]
+    public void CuttingWindowOpensOnTheOffcutWhenNoSheetIsUsed()
+    {
+        Order o = Build.Order(2800, 2070, 4, 10);
+        Build.Part(o, 600, 400, 2);
+        Build.Snip(o, 1300, 500, 1);
+        WindowsManager WM = Start(MyUtils.GetMaps(Constants.ALGORITM_LENGTH, o, true));
+        CuttingWindowScript w = Open<CuttingWindowScript>(WM, 8);
+
+        Assert.Equal((0, 1), (o.SheetCount, o.UsedSnipsCount));
+        Assert.Equal(("1", "1"), (Shown(w, "ActiveSheetText"), Shown(w, "LastSheetText")));
+        Assert.NotNull(GameObject.Find("part_0_1"));
+    }
 }
