@@ -90,12 +90,14 @@ public static class Scene
     }
 
     /// <summary>
-    /// Points the stand-in at folders of the app's own under folder: the data folder, the
-    /// streaming assets and the Android storage root that IOScript.GetInternalStorage reads.
+    /// Points the stand-in at folders of the app's own under folder: the data folder, which a
+    /// device always has, the streaming assets and the Android storage root that
+    /// IOScript.GetInternalStorage reads.
     /// </summary>
     public static void UseFolder(string folder)
     {
         Application.persistentDataPath = Path.Combine(folder, "data");
+        Directory.CreateDirectory(Application.persistentDataPath);
         Application.streamingAssetsPath = Path.Combine(folder, "StreamingAssets");
         string storage = Path.Combine(folder, "storage");
         Directory.CreateDirectory(storage);
