@@ -399,6 +399,7 @@ public class MyUtils
                 o.Parts[i].nPlased = 0;
                 for (int k = 0; k < o.Parts[i].Amount; k++)
                 {
+                    o.Parts[i].Coords[k].Cutted = false;
                     o.Parts[i].Coords[k].isTurn = false;
                     // Placements are reset to list 0 here, where ClearCuttingInfo uses -1.
                     o.Parts[i].Coords[k].list = 0;
@@ -1475,8 +1476,10 @@ public class MyUtils
         {
             if (o.Snips[i].nCutted < o.Snips[i].Amount)
             {
-                // >= lets a later offcut of equal area replace an earlier one.
-                if ((min_sq >= o.Snips[i].Sq) && (SimpleFindPart_OLD(o, o.Snips[i].Length_mm, o.Snips[i].Width_mm)))
+                // >= lets a later offcut of equal area replace an earlier one. The fit is tested
+                // on the size left once an offcut marked offcut is trimmed.
+                int trim = o.Snips[i].offcut ? o.parameters.Padding * 2 : 0;
+                if ((min_sq >= o.Snips[i].Sq) && (SimpleFindPart_OLD(o, o.Snips[i].Length_mm - trim, o.Snips[i].Width_mm - trim)))
                 {
                     min_sq = o.Snips[i].Sq;
                     ix = i;
@@ -1486,7 +1489,6 @@ public class MyUtils
 
         if (ix >= 0)
         {
-            o.Snips[ix].nCutted++;
             int l, w, x, y;
             // Offcuts marked offcut lose padding on every side as sheets do; the others are used
             // to their full size from 0,0.
@@ -1504,11 +1506,11 @@ public class MyUtils
                 x = 0;
                 y = 0;
             }
-            rezult = CreateNew_NSnip(o, ix * -1 - 2, o.Snips[ix].nCutted, x, y, l, w);
+            rezult = CreateNew_NSnip(o, ix * -1 - 2, o.Snips[ix].nCutted + 1, x, y, l, w);
         }
         // Counts only an offcut that really produced a free area; a size reduced to zero by
-        // padding returns -1 and is not counted.
-        if (rezult != -1) o.UsedSnipsCount++;
+        // padding returns -1 and is not counted, in nCutted or UsedSnipsCount.
+        if (rezult != -1) { o.Snips[ix].nCutted++; o.UsedSnipsCount++; }
         return rezult;
     }
     //-----------------
