@@ -1847,7 +1847,7 @@ public class MyUtils
             }
             if (o.Parts.Count > 0)
             {
-                if (PartsTable) Parts_Table(L, o, font, pdf);
+                if (PartsTable) Parts_Table(L, o, font, pdf, Edging_in_Table);
                 if (CuttingDiagram) Draw_Maps(L, o, font, pdf, Edging_on_Diagrams);
             }
             pdf.Close();
@@ -3234,8 +3234,7 @@ public class MyUtils
 				{					
 					int SL=o.Snips[i].Length_mm;
 					int W=o.Snips[i].Width_mm;
-                    // Comparisons are strict, so a copy exactly half a sheet in a side joins no
-                    // group and is never drawn.
+                    // A copy exactly half a sheet in a side counts as long or wide.
                     if ((SL < limitLength) && (W < limitWidth))
                     {
                         for (int hh = 0; hh < dd; hh++)
@@ -3243,21 +3242,21 @@ public class MyUtils
                             UUUUlist.Add(i);                            
                         }
                     }
-                    if ((SL > limitLength) && (W < limitWidth))
+                    if ((SL >= limitLength) && (W < limitWidth))
                     {
                         for (int hh = 0; hh < dd; hh++)
                         {
                             VVVlist.Add(i);
                         }
                     }
-                    if ((SL < limitLength) && (W > limitWidth))
+                    if ((SL < limitLength) && (W >= limitWidth))
                     {
                         for (int hh = 0; hh < dd; hh++)
                         {
                             HHHlist.Add(i);
                         }
                     }
-                    if ((SL > limitLength) && (W > limitWidth))
+                    if ((SL >= limitLength) && (W >= limitWidth))
                     {
                         for (int hh = 0; hh < dd; hh++)
                         {
@@ -3571,7 +3570,7 @@ public class MyUtils
 	}
 	
 	//Отрисовка таблицы раскладки
-	static void Parts_Table(string[] L, Order o , Font f, PDFjet.NET.PDF pdf)
+	static void Parts_Table(string[] L, Order o , Font f, PDFjet.NET.PDF pdf, bool Edging)
 	{
 		float box1X=32;	//Начало таблицы по горизонтали
 		float posY=85; //Начало таблицы по вертикали
@@ -3623,7 +3622,7 @@ public class MyUtils
 			//Рамка под длину
 			DrawRect(box1X + box1X1, posY, box1X2, box1H, box1LineWidth, black, false, p);
 			DrawText(p, f, text12S, o.Parts[i]._length, box1X + box1X1 + box1X2 / 2, posY + box1H - 10, 3, 0, black);			
-			int KK = o.Parts[i].ELength;
+			int KK = Edging ? o.Parts[i].ELength : 0;
 			switch (KK)
 			{
 				case 0: break;
@@ -3651,7 +3650,7 @@ public class MyUtils
 			//Рамка под ширину
 			DrawRect(box1X+box1X1+box1X2, posY, box1X2, box1H, box1LineWidth, black, false, p);
 			DrawText(p, f, text12S, o.Parts[i]._width, box1X+box1X1+box1X2+box1X2/2, posY+box1H-10, 3,0,black);		
-			KK=o.Parts[i].EWidth;
+			KK=Edging ? o.Parts[i].EWidth : 0;
 			switch (KK)
 			{
 				case 0: break;
