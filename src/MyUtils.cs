@@ -117,9 +117,8 @@ public class MyUtils
                         int x3 = (int)Math.Round((x - x2) * d);
                         if (x3 == 0)
                         {
-                            // With no fraction the decimal text as given is kept, with the inch
-                            // mark added.
-                            rezult = Size + INCH;
+                            // With no fraction only the whole inches are written, as "12\"".
+                            rezult = x2 + INCH;
                         }
                         else
                         {
@@ -193,7 +192,7 @@ public class MyUtils
                             // loses its fraction.
                             x11 = (int)Math.Round(float.Parse(sto, NumberFormatInfo.InvariantInfo));
                         }
-                        else
+                        else if (Size.IndexOf(SLASH) == -1)
                         {
                             x11 = (int)Math.Round(float.Parse(Size, NumberFormatInfo.InvariantInfo));
                         }
