@@ -953,6 +953,11 @@ public class WindowsManager : MonoBehaviour
                     CheckParts.isOn = true;
                 }
                 break;
+            default:
+                // The menu toggle is cleared so that turning it on later opens the file menu.
+                CheckMenu.isOn = false;
+                ChangeWindow(window);
+                break;
         }
     }
 

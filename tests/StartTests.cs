@@ -1,6 +1,9 @@
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class StartTests
@@ -18,5 +21,257 @@ public class StartTests
         Assert.Same(Languages.ENG, GP.Lng);
         Assert.Equal(Path.Combine(folder, "storage", "SketchCut"), GP.ActivePath);
         Assert.True(Directory.Exists(Path.Combine(GP.ActivePath, "PDF")));
+    }
+
+    /// <summary>App.Start with the structure these windows find in their prefabs: grouped
+    /// toggles with a label, the parameters window's text fields inside input fields, the
+    /// keypad's Next label and the GDPR follow-up window.</summary>
+    static GameObject StartApp(string folder = null)
+    {
+        CultureInfo.CurrentUICulture = new CultureInfo("en-US");
+        Screen.orientation = ScreenOrientation.Portrait;
+        EngineHost.Reset();
+        Scene.UseFolder(folder ?? Temp.Dir());
+        GameObject gi = Scene.Build();
+        foreach (string w in new[] { "StartWindow", "LNG_Window", "LNG_SMART", "LNG_PAD", "Units_Window", "Units_SMART", "Units_PAD", "Device_SMART", "Device_PAD" })
+        {
+            ToggleGroup g = Scene.Prefabs[w].AddComponent<ToggleGroup>();
+            foreach (Transform t in Kids(Scene.Prefabs[w]))
+                if (t.gameObject.GetComponent<Toggle>() != null)
+                {
+                    t.gameObject.GetComponent<Toggle>().group = g;
+                    Scene.Child(t.gameObject, "Label", typeof(Text));
+                }
+        }
+        foreach (string w in new[] { "Parameters_SMART", "Parameters_PAD" })
+            foreach (string f in "T1 T1Note T2 T2Note Material Thickness Order Date ReadyDate Info".Split(' '))
+                Kid(Scene.Prefabs[w], f).SetParent(Scene.Child(Scene.Prefabs[w], f + "Field", typeof(InputField)).transform, false);
+        foreach (string k in new[] { "KeyBoard_SMART", "KeyBoard_PAD" })
+            Scene.Child(Kid(Scene.Prefabs[k], "Knext").gameObject, "Label", typeof(Text));
+        Field<GameObject>(Scene.Prefabs["GDPRPrefab"].GetComponent<GDPRWindowScript>(), "AgreesGDPRPrefab").AddComponent<GDPRWindowScript>();
+        EngineHost.Frame();
+        return gi;
+    }
+
+    static List<Transform> Kids(GameObject go)
+    {
+        List<Transform> kids = new List<Transform>();
+        for (int i = 0; i < go.transform.childCount; i++) kids.Add(go.transform.GetChild(i));
+        return kids;
+    }
+
+    static Transform Kid(GameObject go, string name) { return Kids(go).Find(t => t.name == name); }
+
+    static T Field<T>(object o, string name)
+    {
+        return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(o);
+    }
+
+    /// <summary>The open window (or overlay) carrying the script.</summary>
+    static T Open<T>() where T : Component
+    {
+        List<T> live = EngineHost.Live<T>();
+        Assert.Single(live);
+        return live[0];
+    }
+
+    static bool MenuOn() { return GameObject.Find("CheckBoxMenu").GetComponent<Toggle>().interactable; }
+
+    /// <summary>Start on the start window with its defaults: the File menu opens.</summary>
+    static void ToFileMenu()
+    {
+        Open<StartWindowScript>().StartClick();
+        EngineHost.Frame();
+    }
+
+    [Fact]
+    public void FirstRunSetup()
+    {
+        GameObject gi = StartApp();
+        GlobalParameters GP = gi.GetComponent<GlobalParameters>();
+        StartWindowScript s = Open<StartWindowScript>();
+
+        Field<Toggle>(s, "TabToggle").isOn = true;
+        s.ClickToggle();
+        s.LNGClick();
+        EngineHost.Frame();
+        LNG_WindowScript lng = Open<LNG_WindowScript>();
+        lng.RusCB.isOn = true;
+        lng.Click();
+        lng.OKClick();
+        s.UnitsClick();
+        EngineHost.Frame();
+        UnitsScript units = Open<UnitsScript>();
+        Field<Toggle>(units, "II").isOn = true;
+        units.OnValueChange(3);
+        units.Change();
+        Assert.Equal(Languages.RUS[0], Field<Text>(s, "LngText").text);
+        Assert.Equal(Languages.RUS[88], Field<Text>(s, "UnitsText").text);
+        s.StartClick();
+
+        Assert.Equal(2, GP.Device);
+        Assert.Equal("RUS", GP.LNG);
+        Assert.Equal(Constants.UNITS_IMPERIAL_INCHES, GP.order.parameters.Units);
+        Assert.Equal(9, GP.Sheets.Count);
+        Assert.Equal(("1/8\"", 3, "72\"", 1829), (GP.order.parameters._Blade, GP.order.parameters.Blade, GP.order.parameters._ListLength, GP.order.parameters.ListLength_mm));
+        Assert.Equal(Constants.FILE_MENU, WM(gi).ActiveWindow);
+        Assert.Equal("FileMenu_PAD(Clone)", WM(gi).Fon.transform.GetChild(0).name);
+        Assert.True(MenuOn());
+    }
+
+    static WindowsManager WM(GameObject gi) { return gi.GetComponent<WindowsManager>(); }
+
+    [Fact]
+    public void ChooseTheInterfaceLanguage()
+    {
+        GameObject gi = StartApp();
+        ToFileMenu();
+        Open<MenuScript>().Click(Constants.LNG_DIALOG);
+        EngineHost.Frame();
+        LNG_WindowScript lng = Open<LNG_WindowScript>();
+
+        lng.GerCB.isOn = true;
+        lng.Click();
+        Assert.Equal("GER", gi.GetComponent<GlobalParameters>().LNG);
+        Assert.Same(Languages.GER, gi.GetComponent<GlobalParameters>().Lng);
+        Assert.Equal(Languages.GER[30], GameObject.Find("MenuLabel").GetComponent<Text>().text);
+        Assert.Equal(Languages.GER[0], lng.ActiveLang.text);
+        lng.OKClick();
+        EngineHost.Frame();
+
+        Assert.Equal(Constants.FILE_MENU, WM(gi).ActiveWindow);
+        Assert.Equal(Languages.GER[1], Field<Text>(Open<MenuScript>(), "NP_TExt").text);
+    }
+
+    [Fact]
+    public void ChooseUnits()
+    {
+        GameObject gi = StartApp();
+        GlobalParameters GP = gi.GetComponent<GlobalParameters>();
+        GP.order.parameters.Units = Constants.UNITS_IMPERIAL_INCHES;
+        ToFileMenu();
+        Part p = Build.Part(GP.order, 318, 3, 2);
+        p._length = "12 1/2\""; p._width = "1/8\"";
+        Snip sn = Build.Snip(GP.order, 610, 305, 1);
+        sn._length = "24\""; sn._width = "12\"";
+        Open<MenuScript>().Click(Constants.UNITS_DIALOG);
+        EngineHost.Frame();
+        UnitsScript units = Open<UnitsScript>();
+
+        Field<Toggle>(units, "DI").isOn = true;
+        units.OnValueChange(2);
+        Assert.Contains(GP.Lng[87], Field<Text>(units, "warning").text);
+        units.Change();
+
+        Parameters par = GP.order.parameters;
+        Assert.Equal(Constants.UNITS_DECIMAL_INCHES, par.Units);
+        Assert.Equal(("72\"", "109\"", "0.5\"", "0.12\""), (par._ListLength, par._ListWidth, par._Padding, par._Blade));
+        Assert.Equal(("49\"", "97\""), (GP.Sheets[0]._length, GP.Sheets[0]._width));
+        Assert.Equal(("12.5\"", 318, "0.12\"", 3), (p._length, p.Length_mm, p._width, p.Width_mm));
+        Assert.Equal(("24\"", 610, "12\"", 305), (sn._length, sn.Length_mm, sn._width, sn.Width_mm));
+        Assert.Equal(Constants.SETTINGS_WINDOW, WM(gi).ActiveWindow);
+    }
+
+    [Fact]
+    public void ChoosePhoneOrTabletLayout()
+    {
+        GameObject gi = StartApp();
+        ToFileMenu();
+        Open<MenuScript>().Click(Constants.DEVICE_DIALOG);
+        EngineHost.Frame();
+        DeviceScript d = Open<DeviceScript>();
+
+        Field<Toggle>(d, "TabToggle").isOn = true;
+        d.Click();
+        d.OKClick();
+
+        Assert.Equal(Constants.DEVICE_PAD, gi.GetComponent<GlobalParameters>().Device);
+        Assert.Equal(Constants.FILE_MENU, WM(gi).ActiveWindow);
+        Assert.Equal("FileMenu_PAD(Clone)", WM(gi).Fon.transform.GetChild(0).name);
+    }
+
+    [Fact]
+    public void Exit()
+    {
+        string folder = Temp.Dir();
+        GameObject gi = StartApp(folder);
+        ToFileMenu();
+        Open<MenuScript>().Click(Constants.EXIT_DIALOG);
+        EngineHost.Frame();
+        Open<ExitWindowScript>().CancelClick();
+        EngineHost.Frame();
+        Assert.Equal(Constants.START_DIALOG, WM(gi).ActiveWindow);
+        ToFileMenu();
+        Assert.Equal(Constants.FILE_MENU, WM(gi).ActiveWindow);
+        Assert.True(MenuOn());
+
+        Open<MenuScript>().Click(Constants.EXIT_DIALOG);
+        EngineHost.Frame();
+        Open<ExitWindowScript>().OkClick();
+        Assert.True(Application.quitRequested);
+
+        gi = StartApp(folder);
+        Assert.False(gi.GetComponent<GlobalParameters>().firstRun);
+        Assert.Equal("2440", gi.GetComponent<GlobalParameters>().Sheets[0]._length);
+        Assert.NotEqual(Constants.START_DIALOG, WM(gi).ActiveWindow);
+    }
+
+    [Fact]
+    public void RotateTheScreen()
+    {
+        GameObject gi = StartApp();
+        ToFileMenu();
+        GameObject.Find("CheckBoxParameters").GetComponent<Toggle>().isOn = true;
+        EngineHost.Frame();
+        Field<Text>(Open<ParametersScript>(), "ListLength").text = "3000";
+
+        WM(gi).Orientation_Change();
+        EngineHost.Frame();
+        Assert.True(Screen.width > Screen.height);
+        Assert.Equal("LandscapeFon", WM(gi).Fon.transform.parent.name);
+        Assert.Equal("LandscapeMenu", GameObject.Find("Menu").transform.parent.name);
+        Assert.Equal(WM(gi).FonRect.width, Open<ParametersScript>().GetComponent<RectTransform>().sizeDelta.x);
+        Assert.Equal("3000", Field<Text>(Open<ParametersScript>(), "ListLength").text);
+
+        Screen.orientation = ScreenOrientation.Portrait;
+        EngineHost.Frame(2);
+        Assert.Equal("PortretFon", WM(gi).Fon.transform.parent.name);
+        Assert.Equal("3000", Field<Text>(Open<ParametersScript>(), "ListLength").text);
+        Assert.Equal(Constants.SETTINGS_WINDOW, WM(gi).ActiveWindow);
+    }
+
+    [Fact]
+    public void ProAndAdsScreens()
+    {
+        const string store = "https://play.google.com/store/apps/details?id=com.braretra.sketchcutpro";
+        GameObject gi = StartApp();
+        GlobalParameters GP = gi.GetComponent<GlobalParameters>();
+        WM(gi).ChangeWindow(Constants.GDPR_DIALOG);
+        EngineHost.Frame();
+        Open<GDPRWindowScript>().LearnMore();
+        Open<GDPRWindowScript>().Agree();
+        EngineHost.Frame();
+        Open<GDPRWindowScript>().CloseGDPRDialog();
+        Assert.True(GP.GDPR_Agreements);
+        Assert.Equal(Constants.START_DIALOG, WM(gi).ActiveWindow);
+
+        EngineHost.Frame();
+        ToFileMenu();
+        Open<MenuScript>().Click(Constants.PRO_WINDOW);
+        EngineHost.Frame();
+        Assert.Equal(GP.Lng[89], Field<Text>(Open<GetPROScript>(), "text1").text);
+        Open<GetPROScript>().GoToPRO();
+        Open<GetPROScript>().CloseWindow();
+        Assert.Equal(Constants.FILE_MENU, WM(gi).ActiveWindow);
+
+        GameObject.Find("CheckBoxParameters").GetComponent<Toggle>().isOn = true;
+        EngineHost.Frame();
+        Open<ParametersScript>().ItInPRODialog();
+        EngineHost.Frame();
+        Assert.False(MenuOn());
+        Open<ItInPROScript>().ADClick();
+        Assert.True(MenuOn());
+        Assert.Empty(EngineHost.Live<ItInPROScript>());
+        Assert.Equal(new[] { "https://www.zennotix.example/privacy-policy-en", store, store }, Application.openedURLs);
     }
 }
