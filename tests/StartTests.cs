@@ -75,6 +75,8 @@ public class StartTests
         return live[0];
     }
 
+    static WindowsManager WM(GameObject gi) { return gi.GetComponent<WindowsManager>(); }
+
     static bool MenuOn() { return GameObject.Find("CheckBoxMenu").GetComponent<Toggle>().interactable; }
 
     /// <summary>Start on the start window with its defaults: the File menu opens.</summary>
@@ -119,8 +121,6 @@ public class StartTests
         Assert.True(MenuOn());
     }
 
-    static WindowsManager WM(GameObject gi) { return gi.GetComponent<WindowsManager>(); }
-
     [Fact]
     public void ChooseTheInterfaceLanguage()
     {
@@ -148,7 +148,7 @@ public class StartTests
     {
         GameObject gi = StartApp();
         GlobalParameters GP = gi.GetComponent<GlobalParameters>();
-        GP.order.parameters.Units = Constants.UNITS_IMPERIAL_INCHES;
+        GP.order.parameters.Units = Constants.UNITS_IMPERIAL_INCHES; // chosen on the start window
         ToFileMenu();
         Part p = Build.Part(GP.order, 318, 3, 2);
         p._length = "12 1/2\""; p._width = "1/8\"";
