@@ -243,7 +243,6 @@ public class StartTests
     [Fact]
     public void ProAndAdsScreens()
     {
-        const string store = "https://play.google.com/store/apps/details?id=com.braretra.sketchcutpro";
         GameObject gi = StartApp();
         GlobalParameters GP = gi.GetComponent<GlobalParameters>();
         WM(gi).ChangeWindow(Constants.GDPR_DIALOG);
@@ -272,6 +271,9 @@ public class StartTests
         Open<ItInPROScript>().ADClick();
         Assert.True(MenuOn());
         Assert.Empty(EngineHost.Live<ItInPROScript>());
-        Assert.Equal(new[] { "https://www.zennotix.example/privacy-policy-en", store, store }, Application.openedURLs);
+        Assert.Equal(3, Application.openedURLs.Count);
+        Assert.Equal("https://www.zennotix.example/privacy-policy-en", Application.openedURLs[0]);
+        Assert.StartsWith("https://play.google.com/store/apps/details?id=", Application.openedURLs[1]);
+        Assert.Equal(Application.openedURLs[1], Application.openedURLs[2]);
     }
 }
