@@ -604,22 +604,22 @@ public class PartsWindowScript : MonoBehaviour
             Text A = GameObject.Find("ARow" + i).GetComponent<Text>();
          
 
-            // A trailing separator as the second-to-last character (e.g. "1200.5" becomes "12005")
-            // is removed in place in the cell before parsing, so the cell text itself changes; the
-            // same rule applies to "_" and to the width cell.
-            if (L.text.IndexOf(".")== L.text.Length - 2)
+            // A separator left right before the inch mark (e.g. "12.\"" becomes "12\"") is removed
+            // in place in the cell before parsing, so the cell text itself changes; the same rule
+            // applies to "_" and to the width cell.
+            if (L.text.EndsWith("\"") && L.text.IndexOf(".")== L.text.Length - 2)
             {
                 L.text = L.text.Remove(L.text.IndexOf("."), 1);
             }
-            if (L.text.IndexOf("_") == L.text.Length - 2)
+            if (L.text.EndsWith("\"") && L.text.IndexOf("_") == L.text.Length - 2)
             {
                 L.text = L.text.Remove(L.text.IndexOf("_"), 1);
             }
-            if (W.text.IndexOf(".") == W.text.Length - 2)
+            if (W.text.EndsWith("\"") && W.text.IndexOf(".") == W.text.Length - 2)
             {
                 W.text = W.text.Remove(W.text.IndexOf("."), 1);
             }
-            if (W.text.IndexOf("_") == W.text.Length - 2)
+            if (W.text.EndsWith("\"") && W.text.IndexOf("_") == W.text.Length - 2)
             {
                 W.text = W.text.Remove(W.text.IndexOf("_"), 1);
             }

@@ -605,20 +605,20 @@ public class SnipsWindowScript : MonoBehaviour
             Width = GameObject.Find("WRowS" + i).GetComponent<Text>();
             Amount = GameObject.Find("ARowS" + i).GetComponent<Text>();
 
-            // A trailing "." or "_" followed by one character has that mark removed.
-            if (Length.text.IndexOf(".") == Length.text.Length - 2)
+            // A "." or "_" left right before the inch mark is removed.
+            if (Length.text.EndsWith("\"") && Length.text.IndexOf(".") == Length.text.Length - 2)
             {
                 Length.text = Length.text.Remove(Length.text.IndexOf("."), 1);
             }
-            if (Length.text.IndexOf("_") == Length.text.Length - 2)
+            if (Length.text.EndsWith("\"") && Length.text.IndexOf("_") == Length.text.Length - 2)
             {
                 Length.text = Length.text.Remove(Length.text.IndexOf("_"), 1);
             }
-            if (Width.text.IndexOf(".") == Width.text.Length - 2)
+            if (Width.text.EndsWith("\"") && Width.text.IndexOf(".") == Width.text.Length - 2)
             {
                 Width.text = Width.text.Remove(Width.text.IndexOf("."), 1);
             }
-            if (Width.text.IndexOf("_") == Width.text.Length - 2)
+            if (Width.text.EndsWith("\"") && Width.text.IndexOf("_") == Width.text.Length - 2)
             {
                 Width.text = Width.text.Remove(Width.text.IndexOf("_"), 1);
             }
