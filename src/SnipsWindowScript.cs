@@ -338,8 +338,6 @@ public class SnipsWindowScript : MonoBehaviour
                 OCReplacedRow.name = "OCRowS" + NextRow;
             }
             RowCount--;
-            // The order list is zero-based while row numbers start at 1.
-            GP.order.Snips.RemoveAt(activeRowIndex - 1);
             activeRowIndex = -1;
             Edited = true;
         }
