@@ -313,6 +313,7 @@ public class KeyboardScript : MonoBehaviour
 
                             case "ok":
                                 ShowClose();
+                                ok = true;
                                 break;
 
                             case "dot":
@@ -322,6 +323,8 @@ public class KeyboardScript : MonoBehaviour
                                 {
                                     if (value.IndexOf(".") == -1)
                                         value = value + ".\"";
+                                    else
+                                        value = value + "\"";
                                 }
                                 else
                                 {
@@ -684,8 +687,8 @@ public class KeyboardScript : MonoBehaviour
 
                 }
 
-                // The text is written back on every path. ok is always reset to false above, so
-                // this condition always holds.
+                // The text is written back on every path but the units 2 OK key, which leaves the
+                // field, inch mark included, as it is.
                 if (!ok) WM.SelectedEditText.GetComponent<Text>().text = value;
             }
         }
