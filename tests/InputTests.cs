@@ -1,0 +1,313 @@
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>The input windows: sheet parameters, saved sheets, parts, offcuts and the keypad.</summary>
+public class InputTests
+{
+    static T F<T>(object o, string field)
+    {
+        return (T)o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(o);
+    }
+
+    static void SetF(object o, string field, object value)
+    {
+        o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(o, value);
+    }
+
+    /// <summary>A table row as the editor holds it: each text in a cell with a blinking cursor.</summary>
+    static void Row(GameObject row, string input, string[] toggles, params string[] texts)
+    {
+        row.AddComponent<Image>();
+        foreach (string n in texts)
+        {
+            GameObject text = Scene.Child(Scene.Child(row, n + "Cell", typeof(Image)), n, typeof(Text), typeof(EditTextSelect));
+            BlinkScript blink = Scene.Child(text, "Cursor", typeof(Image), typeof(BlinkScript)).GetComponent<BlinkScript>();
+            blink.wh = Color.white;
+            blink.bl = Color.black;
+        }
+        foreach (string n in toggles) Scene.Child(row, n, typeof(Toggle));
+        if (input != null)
+            Scene.Child(Scene.Child(Scene.Child(row, input + "Cell", typeof(Image)), input, typeof(InputField), typeof(InputFieldClickScript)), "Text", typeof(Text));
+    }
+
+    /// <summary>Column headers carry their caption.</summary>
+    static void Headers(Component window)
+    {
+        foreach (FieldInfo f in window.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
+            if (f.FieldType == typeof(Image)) Scene.Child(((Image)f.GetValue(window)).gameObject, "Label", typeof(Text));
+    }
+
+    /// <summary>Gives the window prefabs the named children their code finds.</summary>
+    static void Prepare()
+    {
+        GameObject keyb = Scene.Prefabs["KeyBoard_SMART"];
+        Scene.Child(F<Button>(keyb.GetComponent<KeyboardScript>(), "Knext").gameObject, "Label", typeof(Text));
+        Scene.Child(keyb, "ButtonShowClose", typeof(Button));
+
+        PartsWindowScript parts = Scene.Prefabs["Parts_SMART"].GetComponent<PartsWindowScript>();
+        Row(F<GameObject>(parts, "RowPrefab"), "_NameCell", new[] { "_TurnCheck", "_PP" }, "_NCellText", "_LengthCellText", "_WidthCellText", "_AmountCellText");
+        Headers(parts);
+        parts.ActiveRow = null;
+        SnipsWindowScript snips = Scene.Prefabs["Snips_SMART"].GetComponent<SnipsWindowScript>();
+        Row(F<GameObject>(snips, "RowPrefab"), null, new[] { "_OffcutCell" }, "_NCellTextS", "_LengthCellTextS", "_WidthCellTextS", "_AmountCellTextS");
+        Headers(snips);
+        snips.ActiveRow = null;
+        SetF(snips, "WarningWindow", Scene.Prefabs["WarningPrefab"]);
+
+        ParametersScript ps = Scene.Prefabs["Parameters_SMART"].GetComponent<ParametersScript>();
+        foreach (string n in new[] { "T1", "T2", "T1Note", "T2Note", "Material", "Thickness", "Order", "Date", "ReadyDate", "Info" })
+            F<Text>(ps, n).transform.SetParent(Scene.Child(ps.gameObject, n + "Field", typeof(InputField)).transform, false);
+        ChangeValuesScript swap = Scene.Child(ps.gameObject, "SwapButton", typeof(ChangeValuesScript)).GetComponent<ChangeValuesScript>();
+        SetF(swap, "Length", F<Text>(ps, "ListLength"));
+        SetF(swap, "Width", F<Text>(ps, "ListWidth"));
+
+        SelectSheetScript sheets = Scene.Prefabs["SelectSheetPrefab"].GetComponent<SelectSheetScript>();
+        GameObject sheetRow = F<GameObject>(sheets, "RowPrefab");
+        sheetRow.AddComponent<Toggle>();
+        Scene.Child(sheetRow, "_SSRLengthText", typeof(Text));
+        Scene.Child(sheetRow, "_SSRWidthText", typeof(Text));
+        F<GameObject>(sheets, "RowContainer").AddComponent<ToggleGroup>();
+    }
+
+    static readonly string[] Toggles = { null, "CheckBoxMenu", "CheckBoxParameters", "CheckBoxParts", "CheckBoxSnips" };
+
+    /// <summary>Starts the app on the order and opens the window by its menu toggle.</summary>
+    static GlobalParameters Open(Order o, int window)
+    {
+        GameObject gi = App.Start(Temp.Dir());
+        Prepare();
+        GlobalParameters GP = gi.GetComponent<GlobalParameters>();
+        GP.order = o;
+        Tap(window);
+        EngineHost.Frame();
+        return GP;
+    }
+
+    static void Tap(int window) { GameObject.Find(Toggles[window]).GetComponent<Toggle>().isOn = true; }
+
+    static Text Cell(string name) { return GameObject.Find(name).GetComponent<Text>(); }
+
+    static void Cells(string row, string length, string width, string amount)
+    {
+        Cell("L" + row).text = length;
+        Cell("W" + row).text = width;
+        Cell("A" + row).text = amount;
+    }
+
+    static bool Warned(string message)
+    {
+        return EngineHost.Live<WarningScript>().Exists(w => w.Message.text.Contains(message));
+    }
+
+    [Fact]
+    public void EnterSheetParametersAndOrderDetails()
+    {
+        GlobalParameters GP = Open(Build.Order(2800, 2070, 4, 10), 2);
+        ParametersScript ps = GameObject.Find("ParamsWindow").GetComponent<ParametersScript>();
+        F<Text>(ps, "ListLength").text = "1220";
+        F<Text>(ps, "ListWidth").text = "3050";
+        GameObject.Find("SwapButton").GetComponent<ChangeValuesScript>().OnClick();
+        F<Text>(ps, "Blade").text = "5";
+        F<Text>(ps, "Padding").text = "15";
+        F<Text>(ps, "Material").GetComponentInParent<InputField>().text = "MDF";
+        F<Text>(ps, "Info").GetComponentInParent<InputField>().text = "rush";
+        F<Toggle>(ps, "WidthWay").isOn = false;
+        F<Toggle>(ps, "OptWay").isOn = true;
+
+        Tap(1);
+
+        Parameters p = GP.order.parameters;
+        Assert.Equal(1, GP.GetComponent<WindowsManager>().ActiveWindow);
+        Assert.Equal((3050, 1220, 5, 15, 3), (p.ListLength_mm, p.ListWidth_mm, p.Blade, p.Padding, p.Algoritm));
+        Assert.Equal(("MDF", "rush"), (GP.order.Material, GP.order.Info));
+        Assert.True(GP.order.ChangeParameters);
+    }
+
+    [Fact]
+    public void PickAddDeleteSavedSheetSizes()
+    {
+        GlobalParameters GP = Open(Build.Order(2800, 2070, 4, 10), 2);
+        GP.Sheets = new List<Sheet> { new Sheet { _length = "2800", _width = "2070" }, new Sheet { _length = "2500", _width = "1830" } };
+        ParametersScript ps = GameObject.Find("ParamsWindow").GetComponent<ParametersScript>();
+        ps.SelectSheetClick();
+        EngineHost.Frame();
+        SelectSheetScript ss = GameObject.Find("ChangeSheet").GetComponent<SelectSheetScript>();
+
+        F<Text>(ss, "AddLength").text = "3050";
+        F<Text>(ss, "AddWidth").text = "1220";
+        ss.AddClick();
+        GameObject.Find("sheet 0").GetComponent<Toggle>().isOn = true;
+        ss.DelClick();
+        GameObject.Find("sheet 1").GetComponent<Toggle>().isOn = true;
+        ss.OKClick();
+
+        Assert.Equal(new[] { "2500 x 1830", "3050 x 1220" }, GP.Sheets.ConvertAll(s => s._length + " x " + s._width));
+        Assert.Equal(("3050", "1220"), (F<Text>(ps, "ListLength").text, F<Text>(ps, "ListWidth").text));
+    }
+
+    [Fact]
+    public void EnterThePartsList()
+    {
+        GlobalParameters GP = Open(Build.Order(2800, 2070, 4, 10), 3);
+        PartsWindowScript pw = GameObject.Find("PartsWindow").GetComponent<PartsWindowScript>();
+        pw.AddRow();
+        pw.AddRow();
+        pw.AddRow();
+        EngineHost.Frame();
+        Cells("Row1", "1000", "500", "1");
+        Cells("Row2", "600", "400", "2");
+        GameObject.Find("PNameRow2").GetComponent<InputField>().text = "Shelf";
+        GameObject.Find("TCRow2").GetComponent<Toggle>().isOn = true;
+        Cells("Row3", "8", "8", "4");
+        GameObject.Find("LRow1").GetComponent<EditTextSelect>().OnClick();
+        pw.DeleteRow();
+        Assert.Equal("6", F<Text>(pw, "PartsCount").text);
+
+        Tap(1);
+
+        List<Part> parts = GP.order.Parts;
+        Assert.Equal(2, parts.Count);
+        Assert.Equal((600, 400, 2, true, "Shelf"), (parts[0].Length_mm, parts[0].Width_mm, parts[0].Amount, parts[0].Turn, parts[0].Name));
+        Assert.Equal((8, 8, 4), (parts[1].Length_mm, parts[1].Width_mm, parts[1].Amount));
+        Assert.Equal(6, GP.order.PartsCount);
+        Assert.True(GP.order.ChangeParts);
+    }
+
+    [Fact]
+    public void EnterStockOffcuts()
+    {
+        Order o = Build.Order(2800, 2070, 4, 10);
+        Build.Snip(o, 700, 450, 1);
+        GlobalParameters GP = Open(o, 4);
+        SnipsWindowScript sw = GameObject.Find("SnipsWindow").GetComponent<SnipsWindowScript>();
+        sw.AddRow();
+        sw.AddRow();
+        EngineHost.Frame();
+        Cells("RowS2", "1000", "500", "1");
+        Cells("RowS3", "8", "8", "2");
+        GameObject.Find("OCRowS3").GetComponent<Toggle>().isOn = true;
+        GameObject.Find("LRowS1").GetComponent<EditTextSelect>().OnClick();
+        sw.DeleteRow();
+
+        Tap(1);
+
+        List<Snip> snips = GP.order.Snips;
+        Assert.Equal(2, snips.Count);
+        Assert.Equal((1000, 500, 1, false), (snips[0].Length_mm, snips[0].Width_mm, snips[0].Amount, snips[0].offcut));
+        Assert.Equal((8, 8, 2, true), (snips[1].Length_mm, snips[1].Width_mm, snips[1].Amount, snips[1].offcut));
+    }
+
+    // Deleting an offcut must mark the offcuts changed, so Results lays the parts out again.
+    [Fact]
+    public void DeletingAnOffcutTheLayoutUsedMarksTheOffcutsChanged()
+    {
+        Order o = Build.Order(2800, 2070, 4, 10);
+        Build.Part(o, 600, 400, 1);
+        Build.Snip(o, 700, 450, 1);
+        Build.Snip(o, 1000, 500, 1);
+        o = MyUtils.GetMaps(Constants.ALGORITM_OPT, o, true);
+        Assert.Equal(1, o.UsedSnipsCount);
+        GlobalParameters GP = Open(o, 4);
+        GameObject.Find("LRowS1").GetComponent<EditTextSelect>().OnClick();
+        GameObject.Find("SnipsWindow").GetComponent<SnipsWindowScript>().DeleteRow();
+
+        Tap(1);
+
+        Assert.True(GP.order.ChangeSnips);
+        Assert.Equal("1000", Assert.Single(GP.order.Snips)._length);
+    }
+
+    [Theory]
+    [InlineData("3000", "500", false, Constants.PARTS_WINDOW)]
+    [InlineData("2000", "2400", false, Constants.PARTS_WINDOW)]
+    [InlineData("2000", "2400", true, 1)]
+    public void APartBiggerThanTheSheetWarnsAndKeepsTheWindow(string length, string width, bool turn, int window)
+    {
+        GlobalParameters GP = Open(Build.Order(2800, 2070, 4, 10), 3);
+        GameObject.Find("PartsWindow").GetComponent<PartsWindowScript>().AddRow();
+        Cells("Row1", length, width, "1");
+        GameObject.Find("TCRow1").GetComponent<Toggle>().isOn = turn;
+
+        Tap(1);
+
+        Assert.Equal(window, GP.GetComponent<WindowsManager>().ActiveWindow);
+        Assert.Equal(window != 1, Warned(GP.Lng[115]));
+    }
+
+    [Theory]
+    [InlineData(2)]
+    [InlineData(3)]
+    [InlineData(4)]
+    public void AnEmptySizeFieldWarnsAndKeepsTheWindow(int window)
+    {
+        GlobalParameters GP = Open(Build.Order(2800, 2070, 4, 10), window);
+        if (window == 2) F<Text>(GameObject.Find("ParamsWindow").GetComponent<ParametersScript>(), "ListWidth").text = "";
+        if (window == 3) GameObject.Find("PartsWindow").GetComponent<PartsWindowScript>().AddRow();
+        if (window == 4) GameObject.Find("SnipsWindow").GetComponent<SnipsWindowScript>().AddRow();
+
+        Tap(1);
+
+        Assert.Equal(window, GP.GetComponent<WindowsManager>().ActiveWindow);
+        Assert.True(Warned(GP.Lng[114]));
+    }
+
+    [Fact]
+    public void OnScreenKeypad()
+    {
+        GlobalParameters GP = Open(Build.Order(2800, 2070, 4, 10), 3);
+        WindowsManager WM = GP.GetComponent<WindowsManager>();
+        GameObject.Find("PartsWindow").GetComponent<PartsWindowScript>().AddRow();
+        EngineHost.Frame();
+        KeyboardScript kb = GameObject.Find("KeyBoard").GetComponent<KeyboardScript>();
+
+        GameObject.Find("LRow1").GetComponent<EditTextSelect>().OnClick();
+        foreach (string key in "1 2 5 back 0".Split(' ')) kb.KeyDown(key);
+        EngineHost.PressKey(KeyCode.Keypad0);
+        EngineHost.Frame();
+        kb.KeyDown("9");
+        kb.NextKeyDown();
+        foreach (string key in "0 4 0 0".Split(' ')) kb.KeyDown(key);
+
+        Assert.Equal(("1200", "400"), (Cell("LRow1").text, Cell("WRow1").text));
+        Assert.Equal("WRow1", WM.SelectedEditText.name);
+        Assert.False(GameObject.Find("LRow1").GetComponentInChildren<BlinkScript>().selected);
+        BlinkScript cursor = GameObject.Find("WRow1").GetComponentInChildren<BlinkScript>();
+        EngineHost.Frame(16);
+        Assert.Equal(cursor.bl, cursor.GetComponent<Image>().color);
+
+        GameObject name = GameObject.Find("PNameRow1");
+        name.GetComponent<InputField>().Select();
+        kb.KeyDown("7");
+        Assert.Same(name, WM.SelectedInputField);
+        Assert.Null(WM.SelectedEditText);
+        Assert.Equal("400", Cell("WRow1").text);
+    }
+
+    // The keypad writes sizes in the units' format, and leaving the window stores them in mm.
+    [Theory]
+    [InlineData(2, "2 dot 5 ok", "2.5\"")]
+    [InlineData(2, "2 dot 5 dot", "2.5\"")]
+    [InlineData(3, "2 dot 1 slash 2", "2 1/2\"")]
+    public void SizesTypedInInchesAreStoredInMm(int units, string keys, string shown)
+    {
+        Order o = Build.Order(2800, 2070, 4, 10);
+        o.parameters.Units = units;
+        GlobalParameters GP = Open(o, 3);
+        GameObject.Find("PartsWindow").GetComponent<PartsWindowScript>().AddRow();
+        EngineHost.Frame();
+        KeyboardScript kb = GameObject.Find("KeyBoard").GetComponent<KeyboardScript>();
+        GameObject.Find("LRow1").GetComponent<EditTextSelect>().OnClick();
+        foreach (string key in keys.Split(' ')) kb.KeyDown(key);
+        Assert.Equal(shown, Cell("LRow1").text);
+        Cell("WRow1").text = "10\"";
+        Cell("ARow1").text = "1";
+
+        Tap(1);
+
+        Part p = Assert.Single(GP.order.Parts);
+        Assert.Equal((shown, 64, 254), (p._length, p.Length_mm, p.Width_mm));
+    }
+}
