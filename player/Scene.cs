@@ -1,7 +1,8 @@
 // The scene and prefabs that the Unity editor would hold, built in code, since they are not in
 // the repository: "GI" with its components, the canvas, menus and backgrounds, and every window
-// prefab with a blank object for each serialized reference its script uses. The start program
-// and the tests build the app with it.
+// prefab with a blank object for each serialized reference its script uses (runtime state left
+// null), the keypad with its Next label and show/close button. The start program and the tests
+// build the app with it.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -17,6 +18,9 @@ public static class Scene
 
     /// <summary>GameObject fields that the scripts instantiate besides "...Prefab" and "Active_...".</summary>
     static readonly string[] PrefabFields = { "EmptyImage", "ResultStart", "LNG_Window", "Country_Window", "Units_Window", "_SheetsSnipsRow" };
+
+    /// <summary>Public fields that are the scripts' runtime state: null until the script sets them.</summary>
+    static readonly string[] RuntimeFields = { "ActiveRow", "SelectedPartView", "SnipFirstView", "SnipSecondView", "SelectedEditText", "SelectedInputField", "SelectedCheckBox" };
 
     static readonly Dictionary<string, Type> Windows = new Dictionary<string, Type>
     {
@@ -60,13 +64,13 @@ public static class Scene
     /// <summary>
     /// Gives every null serialized reference of the component a blank object of its type: a
     /// sprite, a shared or blank prefab for what the script instantiates, else a child named after
-    /// the field. The named fields stay null.
+    /// the field. The runtime state fields stay null.
     /// </summary>
-    public static void Fill(Component c, params string[] leaveNull)
+    public static void Fill(Component c)
     {
         foreach (FieldInfo f in References(c.GetType()))
         {
-            if ((UnityEngine.Object)f.GetValue(c) != null || Array.IndexOf(leaveNull, f.Name) >= 0) continue;
+            if ((UnityEngine.Object)f.GetValue(c) != null || Array.IndexOf(RuntimeFields, f.Name) >= 0) continue;
             object value;
             if (f.FieldType == typeof(Sprite)) value = new Sprite();
             else if (f.FieldType != typeof(GameObject)) value = Child(c.gameObject, f.Name).AddComponent(f.FieldType);
@@ -77,10 +81,12 @@ public static class Scene
         }
     }
 
-    static void Set(object target, string field, object value)
+    static FieldInfo Field(object target, string field)
     {
-        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
+        return target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
     }
+
+    static void Set(object target, string field, object value) { Field(target, field).SetValue(target, value); }
 
     static GameObject Rect(GameObject parent, string name, float width, float height)
     {
@@ -116,6 +122,7 @@ public static class Scene
         Prefabs["NewFolderPrefab"] = Prefab("NewFolder", typeof(NewFolderScript));
         Prefabs["SelectFIlePrefab"] = Prefab("SelectFile", typeof(SelectWindowScript));
         Prefabs["WarningPrefab"] = Prefab("Warning", typeof(WarningScript));
+        Prefabs["WarningWindow"] = Prefabs["WarningPrefab"]; // SnipsWindowScript's warning window
         Prefabs["SelectSheetPrefab"] = Prefab("SelectSheet", typeof(SelectSheetScript));
         Prefabs["ItInPROPrefab"] = Prefab("ItInPRO", typeof(ItInPROScript));
         Prefabs["ResultStart"] = Prefab("ResultsStart", typeof(ResultsStartScript));
@@ -177,11 +184,19 @@ public static class Scene
             foreach (string variant in new[] { "_SMART", "_SMART_PORT", "_SMART_LAND", "_PAD", "_PAD_PORT", "_PAD_LAND" })
                 if (typeof(WindowsManager).GetField(w.Key + variant, BindingFlags.Instance | BindingFlags.NonPublic) != null)
                     Set(wm, w.Key + variant, Prefabs[w.Key + variant] = Prefab(w.Key + variant, w.Value));
+        // The keypad: a label on its Next key, and its show/close button, which the parts and
+        // offcuts windows find by name.
+        foreach (string k in new[] { "KeyBoard_SMART", "KeyBoard_PAD" })
+        {
+            KeyboardScript keypad = Prefabs[k].GetComponent<KeyboardScript>();
+            Child(((Button)Field(keypad, "Knext").GetValue(keypad)).gameObject, "Text", typeof(Text));
+            Child(Prefabs[k], "ButtonShowClose", typeof(Button));
+        }
         Set(wm, "StartWindow", Prefabs["StartWindow"] = Prefab("StartWindow", typeof(StartWindowScript)));
         Set(wm, "ResultsStartWindow", Prefabs["ResultStart"]);
         Set(wm, "GDPRPrefab", Prefabs["GDPRPrefab"]);
         Set(gp, "GDPRStartPrefab", Prefabs["GDPRPrefab"]);
-        Fill(wm, "SelectedEditText", "SelectedInputField", "SelectedCheckBox");
+        Fill(wm);
         return gi;
     }
 }

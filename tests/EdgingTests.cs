@@ -38,9 +38,8 @@ public class EdgingTests
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         GameObject gi = App.Start(Temp.Dir());
         GlobalParameters GP = gi.GetComponent<GlobalParameters>();
-        CutUi.Keypad();
         foreach (GameObject w in Scene.Prefabs.Values)
-            if (w.GetComponent<EdgingWindowScript>() != null) CutUi.Set(w.GetComponent<EdgingWindowScript>(), "RowPrefab", Row());
+            if (w.GetComponent<EdgingWindowScript>() != null) Ui.Set(w.GetComponent<EdgingWindowScript>(), "RowPrefab", Row());
         GP.order = Build.Order(2800, 2070, 4, 10);
         Build.Part(GP.order, 600, 400, 3);
         Build.Part(GP.order, 1000, 500, 2);
@@ -72,7 +71,7 @@ public class EdgingTests
         Assert.Equal((2, 3, 0, 0), (p.ELength, p.EWidth, p.ESlotsLength, p.ESlotsWidth));
         Assert.Equal((0, 0, 2, 0), (q.ELength, q.EWidth, q.ESlotsLength, q.ESlotsWidth));
         Assert.Equal((600 * 2 * 3, 400 * 3, 1000 * 2 * 2), (GP.order.L_Edging1, GP.order.L_Edging2, GP.order.L_Slots));
-        Assert.Equal("3.6", CutUi.Get<Text>(GameObject.Find("EdgingWindow").GetComponent<EdgingWindowScript>(), "T1Length").text);
+        Assert.Equal("3.6", Ui.Get<Text>(GameObject.Find("EdgingWindow").GetComponent<EdgingWindowScript>(), "T1Length").text);
     }
 
     // Each side takes one kind of edging: the other kind's toggle on that side springs back.

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -9,16 +8,6 @@ using Xunit;
 /// <summary>Jobs 13 and 14: editing a layout by hand (window 7) and marking parts as cut (window 8).</summary>
 public class EditorTests
 {
-    static T Field<T>(object c, string name)
-    {
-        return (T)c.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(c);
-    }
-
-    static void Kids(GameObject parent, Type type, params string[] names)
-    {
-        foreach (string n in names) Scene.Child(parent, n, type);
-    }
-
     /// <summary>The app started with the order, and the editor and cutting windows' prefabs given the
     /// named children their code finds; the editor draws a 2800 mm sheet 700 px long inside its window,
     /// the parts list lies apart from it.</summary>
@@ -30,61 +19,58 @@ public class EditorTests
         foreach (GameObject w in new[] { ed, cut })
         {
             Component s = w.GetComponent<EditorWindowScript>() ?? (Component)w.GetComponent<CuttingWindowScript>();
-            Kids(Field<GameObject>(s, "SheetPrefab"), typeof(Text), "ListText");
-            GameObject snip = Field<GameObject>(s, "SnipPrefab");
-            Kids(snip, typeof(Image), "SnipPrefabFon");
-            Kids(snip, typeof(Text), "SlengthText", "SwidthText");
-            GameObject part = Field<GameObject>(s, "PartPrefab");
+            Ui.Kids(Ui.Get<GameObject>(s, "SheetPrefab"), typeof(Text), "ListText");
+            GameObject snip = Ui.Get<GameObject>(s, "SnipPrefab");
+            Ui.Kids(snip, typeof(Image), "SnipPrefabFon");
+            Ui.Kids(snip, typeof(Text), "SlengthText", "SwidthText");
+            GameObject part = Ui.Get<GameObject>(s, "PartPrefab");
             part.AddComponent<Image>();
-            Kids(part, typeof(Text), "lengthText", "widthText", "HNText", "VNText");
+            Ui.Kids(part, typeof(Text), "lengthText", "widthText", "HNText", "VNText");
             ToggleGroup g = w.AddComponent<ToggleGroup>();
-            Field<Toggle>(s, "SheetsToggle").group = Field<Toggle>(s, "SnipsToggle").group = g;
+            Ui.Get<Toggle>(s, "SheetsToggle").group = Ui.Get<Toggle>(s, "SnipsToggle").group = g;
         }
         EditorWindowScript e = ed.GetComponent<EditorWindowScript>();
-        e.SelectedPartView = e.SnipFirstView = e.SnipSecondView = null;
-        Field<GameObject>(e, "PartPrefab").AddComponent<PartEditScript>();
-        Kids(Field<GameObject>(e, "PartPrefab"), typeof(Image), "PEPRotateButton");
-        Field<GameObject>(e, "SnipPrefab").AddComponent<Image>();
-        Field<GameObject>(e, "SnipPrefab").AddComponent<SnipEditScript>();
-        GameObject np = Field<GameObject>(e, "NPPartPrefab");
-        Kids(np, typeof(Text), "_npText", "_nplText", "_npwText");
-        Kids(np, typeof(Image), "_RImage");
+        Ui.Get<GameObject>(e, "PartPrefab").AddComponent<PartEditScript>();
+        Ui.Kids(Ui.Get<GameObject>(e, "PartPrefab"), typeof(Image), "PEPRotateButton");
+        Ui.Get<GameObject>(e, "SnipPrefab").AddComponent<Image>();
+        Ui.Get<GameObject>(e, "SnipPrefab").AddComponent<SnipEditScript>();
+        GameObject np = Ui.Get<GameObject>(e, "NPPartPrefab");
+        Ui.Kids(np, typeof(Text), "_npText", "_nplText", "_npwText");
+        Ui.Kids(np, typeof(Image), "_RImage");
         Scene.Child(np, "_npPart", typeof(Image), typeof(PartEditScript));
         ToggleGroup cg = ed.AddComponent<ToggleGroup>();
-        Field<Toggle>(e, "LCutToggle").group = Field<Toggle>(e, "WCutToggle").group = cg;
-        Field<GameObject>(e, "ESScroll").GetComponent<RectTransform>().sizeDelta = new Vector2(800, 700);
-        Field<GameObject>(e, "ESContainer").transform.localPosition = new Vector3(-400, 300, 0);
-        Field<GameObject>(e, "ESContainer").name = "EditSheetsContainer";
-        Field<GameObject>(e, "EPContainer").name = "EditPartsContainer";
-        Field<GameObject>(e, "EPScroll").name = "EditPartsScroll";
-        Field<GameObject>(e, "EPScroll").transform.localPosition = new Vector3(0, 10000, 0);
-        Field<Button>(e, "CombineButton").name = "EditCombineButton";
+        Ui.Get<Toggle>(e, "LCutToggle").group = Ui.Get<Toggle>(e, "WCutToggle").group = cg;
+        Ui.Get<GameObject>(e, "ESScroll").GetComponent<RectTransform>().sizeDelta = new Vector2(800, 700);
+        Ui.Get<GameObject>(e, "ESContainer").transform.localPosition = new Vector3(-400, 300, 0);
+        Ui.Get<GameObject>(e, "ESContainer").name = "EditSheetsContainer";
+        Ui.Get<GameObject>(e, "EPContainer").name = "EditPartsContainer";
+        Ui.Get<GameObject>(e, "EPScroll").name = "EditPartsScroll";
+        Ui.Get<GameObject>(e, "EPScroll").transform.localPosition = new Vector3(0, 10000, 0);
+        Ui.Get<Button>(e, "CombineButton").name = "EditCombineButton";
         GameObject ss = Scene.Prefabs["SSPrefab"];
-        Field<GameObject>(ss.GetComponent<EditorSS_Script>(), "Content").AddComponent<ToggleGroup>();
-        GameObject row = Field<GameObject>(ss.GetComponent<EditorSS_Script>(), "RowPrefab");
+        Ui.Get<GameObject>(ss.GetComponent<EditorSS_Script>(), "Content").AddComponent<ToggleGroup>();
+        GameObject row = Ui.Get<GameObject>(ss.GetComponent<EditorSS_Script>(), "RowPrefab");
         row.AddComponent<Toggle>();
-        Kids(row, typeof(Text), "_SSRLengthText", "_SSRWidthText");
+        Ui.Kids(row, typeof(Text), "_SSRLengthText", "_SSRWidthText");
         CuttingWindowScript c = cut.GetComponent<CuttingWindowScript>();
-        Scene.Fill(Field<GameObject>(c, "PartPrefab").AddComponent<PartCutScript>());
-        Kids(cut, typeof(Text), "CutLengthText", "CutWidthText");
-        Kids(cut, typeof(Image), "EdgingL1", "EdgingL2", "EdgingW1", "EdgingW2", "SlotsL1", "SlotsL2", "SlotsW1", "SlotsW2");
+        Scene.Fill(Ui.Get<GameObject>(c, "PartPrefab").AddComponent<PartCutScript>());
+        Ui.Kids(cut, typeof(Text), "CutLengthText", "CutWidthText");
+        Ui.Kids(cut, typeof(Image), "EdgingL1", "EdgingL2", "EdgingW1", "EdgingW2", "SlotsL1", "SlotsL2", "SlotsW1", "SlotsW2");
         return gi.GetComponent<WindowsManager>();
     }
 
     /// <summary>Opens window 7 or 8 and wires its toggles to their handlers, as the scene does.</summary>
     static T Open<T>(WindowsManager WM, int window) where T : Component
     {
-        WM.ChangeWindow(window);
-        EngineHost.Frame();
-        T w = Field<GameObject>(WM, "Window").GetComponent<T>();
+        T w = Ui.Open<T>(WM, window);
         Action sheets = w is EditorWindowScript e ? () => e.SheetsSnips(0) : (Action)(w as CuttingWindowScript).SheetsSnips;
-        Field<Toggle>(w, "SheetsToggle").onValueChanged.AddListener(on => sheets());
-        Field<Toggle>(w, "SnipsToggle").onValueChanged.AddListener(on => sheets());
-        if (w is EditorWindowScript ed) Field<Toggle>(w, "LCutToggle").onValueChanged.AddListener(on => ed.OnChangeCut());
+        Ui.Get<Toggle>(w, "SheetsToggle").onValueChanged.AddListener(on => sheets());
+        Ui.Get<Toggle>(w, "SnipsToggle").onValueChanged.AddListener(on => sheets());
+        if (w is EditorWindowScript ed) Ui.Get<Toggle>(w, "LCutToggle").onValueChanged.AddListener(on => ed.OnChangeCut());
         return w;
     }
 
-    static string Shown(Component w, string field) { return Field<Text>(w, field).text; }
+    static string Shown(Component w, string field) { return Ui.Get<Text>(w, field).text; }
 
     /// <summary>Lays the views of the drawn sheet out as the engine would (each centred in its
     /// offsets) and gives the screen point x, y mm from the sheet's top-left corner.</summary>
@@ -168,7 +154,7 @@ public class EditorTests
         Build.Part(o, 400, 600, 1, true);
         WindowsManager WM = Start(MyUtils.GetMaps(Constants.ALGORITM_LENGTH, o, true));
         EditorWindowScript e = Open<EditorWindowScript>(WM, 7);
-        Field<Toggle>(e, cutAcross ? "WCutToggle" : "LCutToggle").isOn = true;
+        Ui.Get<Toggle>(e, cutAcross ? "WCutToggle" : "LCutToggle").isOn = true;
 
         Click("part_0_0");
         e.RotateButtonClick();
@@ -239,9 +225,9 @@ public class EditorTests
         Assert.Equal((1, 1, -1), (o.Snips[0].nCutted, o.UsedSnipsCount, e.ActiveSheet));
         Assert.Contains("-2:0,0 500x300", Areas(o));
         Assert.NotNull(GameObject.Find("list0_1"));
-        Field<Toggle>(e, "SheetsToggle").isOn = true;
+        Ui.Get<Toggle>(e, "SheetsToggle").isOn = true;
         Assert.Equal((1, "1"), (e.ActiveSheet, Shown(e, "ActiveSheetText")));
-        Field<Toggle>(e, "SnipsToggle").isOn = true;
+        Ui.Get<Toggle>(e, "SnipsToggle").isOn = true;
         Assert.Equal(-1, e.ActiveSheet);
         e.DeleteSheet();
 
@@ -283,9 +269,9 @@ public class EditorTests
         w.ForwardSheetClick();
         w.ForwardSheetClick();
         Assert.Equal(("2", "2"), (Shown(w, "ActiveSheetText"), Shown(w, "LastSheetText")));
-        Field<Toggle>(w, "SnipsToggle").isOn = true;
+        Ui.Get<Toggle>(w, "SnipsToggle").isOn = true;
         Assert.NotNull(GameObject.Find("list0_1"));
-        Field<Toggle>(w, "SheetsToggle").isOn = true;
+        Ui.Get<Toggle>(w, "SheetsToggle").isOn = true;
         Open<EditorWindowScript>(WM, 7);
         w = Open<CuttingWindowScript>(WM, 8);
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -16,41 +15,29 @@ public class FileTests
         {
             Component d = p.Value.GetComponent<NewDialogScript>() ?? (Component)p.Value.GetComponent<PDF_DialogScript>();
             if (d == null) continue;
-            GameObject input = (GameObject)Field(d, "IF");
+            GameObject input = Ui.Get<GameObject>(d, "IF");
             input.name = p.Key.StartsWith("PDF") ? "PDFFileInputField" : "NewFileInputField";
             input.AddComponent<InputField>();
-            GameObject file = (GameObject)Field(d, "FilePrefab");
+            GameObject file = Ui.Get<GameObject>(d, "FilePrefab");
             file.AddComponent<FileClickScript>().FileNameUI = Scene.Child(file, "FileNameText", typeof(Text)).GetComponent<Text>();
             Scene.Child(file, "FileDateText", typeof(Text));
-            GameObject folderRow = (GameObject)Field(d, "FolderPrefab");
+            GameObject folderRow = Ui.Get<GameObject>(d, "FolderPrefab");
             folderRow.AddComponent<FolderClickScript>();
             Scene.Child(folderRow, "FolderNameText", typeof(Text));
-            ((GameObject)Field(d, "FolderUPPrefab")).AddComponent<FolderUpClickScript>();
+            Ui.Get<GameObject>(d, "FolderUPPrefab").AddComponent<FolderUpClickScript>();
             if (d is PDF_DialogScript)
                 foreach (string t in new[] { "OrderToggle", "PartsListToggle", "EdgingPLToggle", "MapsToggle", "EdgingMapsToggle" })
-                    Scene.Child(((Toggle)Field(d, t)).gameObject, "Label", typeof(Text));
+                    Scene.Child(Ui.Get<Toggle>(d, t).gameObject, "Label", typeof(Text));
         }
         NewFolderScript nf = Scene.Prefabs["NewFolderPrefab"].GetComponent<NewFolderScript>();
         nf.FName.transform.SetParent(Scene.Child(nf.gameObject, "FolderNameField", typeof(InputField)).transform, false);
         return gi;
     }
 
-    static object Field(object o, string name)
-    {
-        return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(o);
-    }
-
-    static T Open<T>(GameObject gi, int window) where T : Component
-    {
-        gi.GetComponent<WindowsManager>().ChangeWindow(window);
-        EngineHost.Frame();
-        return EngineHost.Live<T>()[0];
-    }
-
     /// <summary>The row of the list showing name (a folder's or file's), or the folder-up row.</summary>
     static T Row<T>(Component dialog, string name) where T : Component
     {
-        GameObject list = (GameObject)Field(dialog, "FileContainer");
+        GameObject list = Ui.Get<GameObject>(dialog, "FileContainer");
         for (int i = 0; i < list.transform.childCount; i++)
         {
             GameObject row = list.transform.GetChild(i).gameObject;
@@ -80,7 +67,7 @@ public class FileTests
         GlobalParameters GP = gi.GetComponent<GlobalParameters>();
         Build.Part(GP.order, 600, 400, 2);
         GP.order.Info = "old";
-        NewDialogScript d = Open<NewDialogScript>(gi, 11);
+        NewDialogScript d = Ui.Open<NewDialogScript>(gi.GetComponent<WindowsManager>(), 11);
 
         d.IF.GetComponent<InputField>().text = "Kitchen";
         d.OpenClick();
@@ -104,10 +91,10 @@ public class FileTests
         Build.Part(GP.order, 600, 400, 2).Name = "Shelf";
         gi.GetComponent<IOScript>().SaveFile(Path.Combine(GP.ActivePath, "Kitchen.sct"));
         GP.order = Build.Order(2800, 2070, 4, 10);
-        NewDialogScript d = Open<NewDialogScript>(gi, 12);
+        NewDialogScript d = Ui.Open<NewDialogScript>(gi.GetComponent<WindowsManager>(), 12);
 
         Row<FileClickScript>(d, "Kitchen.sct").onClick();
-        Assert.Equal("K-7", ((Text)Field(d, "OrderS")).text);
+        Assert.Equal("K-7", Ui.Get<Text>(d, "OrderS").text);
         d.OpenClick();
 
         Assert.Equal("Shelf", GP.order.Parts[0].Name);
@@ -125,7 +112,7 @@ public class FileTests
         File.WriteAllText(Path.Combine(GP.ActivePath, "B.sct"), "an older project");
         Build.Part(GP.order, 600, 400, 2);
 
-        Open<MenuScript>(gi, 1).SaveClick();
+        Ui.Open<MenuScript>(gi.GetComponent<WindowsManager>(), 1).SaveClick();
         EngineHost.Frame();
         NewDialogScript d = EngineHost.Live<NewDialogScript>()[0];
         d.IF.GetComponent<InputField>().text = "A";
@@ -154,7 +141,7 @@ public class FileTests
         GameObject gi = Start(Temp.Dir());
         GlobalParameters GP = gi.GetComponent<GlobalParameters>();
         string home = GP.ActivePath;
-        NewDialogScript d = Open<NewDialogScript>(gi, 12);
+        NewDialogScript d = Ui.Open<NewDialogScript>(gi.GetComponent<WindowsManager>(), 12);
 
         d.NewFolderClick();
         EngineHost.Frame();
@@ -198,10 +185,10 @@ public class FileTests
         File.WriteAllText(pdf, "%PDF-1.4");
         NativeShare.Shared.Clear();
 
-        NewDialogScript d = Open<NewDialogScript>(gi, 12);
+        NewDialogScript d = Ui.Open<NewDialogScript>(gi.GetComponent<WindowsManager>(), 12);
         Row<FileClickScript>(d, "Kitchen.sct").onClick();
         d.ShareClick();
-        PDF_DialogScript p = Open<PDF_DialogScript>(gi, 16);
+        PDF_DialogScript p = Ui.Open<PDF_DialogScript>(gi.GetComponent<WindowsManager>(), 16);
         Row<FileClickScript>(p, "Kitchen.pdf").onClick();
         p.ShareClick();
 
@@ -236,7 +223,7 @@ public class FileTests
         GlobalParameters GP = gi.GetComponent<GlobalParameters>();
         WindowsManager WM = gi.GetComponent<WindowsManager>();
         GP.StartNewOrder(GP.ActivePath, "A.sct");
-        Open<MenuScript>(gi, 1).Click(13);
+        Ui.Open<MenuScript>(gi.GetComponent<WindowsManager>(), 1).Click(13);
         EngineHost.Frame();
         NewDialogScript d = EngineHost.Live<NewDialogScript>()[0];
 
@@ -262,7 +249,7 @@ public class FileTests
         string whole = File.ReadAllText(file);
         File.WriteAllText(file, truncated ? whole.Substring(0, whole.Length / 2) : "not a project");
         Order kept = GP.order;
-        NewDialogScript d = Open<NewDialogScript>(gi, 12);
+        NewDialogScript d = Ui.Open<NewDialogScript>(gi.GetComponent<WindowsManager>(), 12);
 
         Row<FileClickScript>(d, "bad.sct").onClick();
         d.OpenClick();
@@ -283,7 +270,7 @@ public class FileTests
         GlobalParameters GP = gi.GetComponent<GlobalParameters>();
         GP.ClickDelay = delay;
         string home = GP.ActivePath;
-        FolderClickScript pdf = Row<FolderClickScript>(Open<NewDialogScript>(gi, 12), "PDF");
+        FolderClickScript pdf = Row<FolderClickScript>(Ui.Open<NewDialogScript>(gi.GetComponent<WindowsManager>(), 12), "PDF");
 
         pdf.onClick();
         EngineHost.Frame(frames);
@@ -299,7 +286,7 @@ public class FileTests
     {
         GameObject gi = Start(Temp.Dir());
         GlobalParameters GP = gi.GetComponent<GlobalParameters>();
-        Open<NewDialogScript>(gi, 12).NewFolderClick();
+        Ui.Open<NewDialogScript>(gi.GetComponent<WindowsManager>(), 12).NewFolderClick();
         EngineHost.Frame();
         NewFolderScript nf = EngineHost.Live<NewFolderScript>()[0];
 

@@ -7,32 +7,6 @@ using Xunit;
 /// <summary>The input windows: sheet parameters, saved sheets, parts, offcuts and the keypad.</summary>
 public class InputTests
 {
-    static T F<T>(object o, string field)
-    {
-        return (T)o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(o);
-    }
-
-    static void SetF(object o, string field, object value)
-    {
-        o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(o, value);
-    }
-
-    /// <summary>A table row as the editor holds it: each text in a cell with a blinking cursor.</summary>
-    static void Row(GameObject row, string input, string[] toggles, params string[] texts)
-    {
-        row.AddComponent<Image>();
-        foreach (string n in texts)
-        {
-            GameObject text = Scene.Child(Scene.Child(row, n + "Cell", typeof(Image)), n, typeof(Text), typeof(EditTextSelect));
-            BlinkScript blink = Scene.Child(text, "Cursor", typeof(Image), typeof(BlinkScript)).GetComponent<BlinkScript>();
-            blink.wh = Color.white;
-            blink.bl = Color.black;
-        }
-        foreach (string n in toggles) Scene.Child(row, n, typeof(Toggle));
-        if (input != null)
-            Scene.Child(Scene.Child(Scene.Child(row, input + "Cell", typeof(Image)), input, typeof(InputField), typeof(InputFieldClickScript)), "Text", typeof(Text));
-    }
-
     /// <summary>Column headers carry their caption.</summary>
     static void Headers(Component window)
     {
@@ -43,33 +17,26 @@ public class InputTests
     /// <summary>Gives the window prefabs the named children their code finds.</summary>
     static void Prepare()
     {
-        GameObject keyb = Scene.Prefabs["KeyBoard_SMART"];
-        Scene.Child(F<Button>(keyb.GetComponent<KeyboardScript>(), "Knext").gameObject, "Label", typeof(Text));
-        Scene.Child(keyb, "ButtonShowClose", typeof(Button));
-
         PartsWindowScript parts = Scene.Prefabs["Parts_SMART"].GetComponent<PartsWindowScript>();
-        Row(F<GameObject>(parts, "RowPrefab"), "_NameCell", new[] { "_TurnCheck", "_PP" }, "_NCellText", "_LengthCellText", "_WidthCellText", "_AmountCellText");
+        Ui.PartsRow(parts);
         Headers(parts);
-        parts.ActiveRow = null;
         SnipsWindowScript snips = Scene.Prefabs["Snips_SMART"].GetComponent<SnipsWindowScript>();
-        Row(F<GameObject>(snips, "RowPrefab"), null, new[] { "_OffcutCell" }, "_NCellTextS", "_LengthCellTextS", "_WidthCellTextS", "_AmountCellTextS");
+        Ui.Row(Ui.Get<GameObject>(snips, "RowPrefab"), null, new[] { "_OffcutCell" }, "_NCellTextS", "_LengthCellTextS", "_WidthCellTextS", "_AmountCellTextS");
         Headers(snips);
-        snips.ActiveRow = null;
-        SetF(snips, "WarningWindow", Scene.Prefabs["WarningPrefab"]);
 
         ParametersScript ps = Scene.Prefabs["Parameters_SMART"].GetComponent<ParametersScript>();
         foreach (string n in new[] { "T1", "T2", "T1Note", "T2Note", "Material", "Thickness", "Order", "Date", "ReadyDate", "Info" })
-            F<Text>(ps, n).transform.SetParent(Scene.Child(ps.gameObject, n + "Field", typeof(InputField)).transform, false);
+            Ui.Get<Text>(ps, n).transform.SetParent(Scene.Child(ps.gameObject, n + "Field", typeof(InputField)).transform, false);
         ChangeValuesScript swap = Scene.Child(ps.gameObject, "SwapButton", typeof(ChangeValuesScript)).GetComponent<ChangeValuesScript>();
-        SetF(swap, "Length", F<Text>(ps, "ListLength"));
-        SetF(swap, "Width", F<Text>(ps, "ListWidth"));
+        Ui.Set(swap, "Length", Ui.Get<Text>(ps, "ListLength"));
+        Ui.Set(swap, "Width", Ui.Get<Text>(ps, "ListWidth"));
 
         SelectSheetScript sheets = Scene.Prefabs["SelectSheetPrefab"].GetComponent<SelectSheetScript>();
-        GameObject sheetRow = F<GameObject>(sheets, "RowPrefab");
+        GameObject sheetRow = Ui.Get<GameObject>(sheets, "RowPrefab");
         sheetRow.AddComponent<Toggle>();
         Scene.Child(sheetRow, "_SSRLengthText", typeof(Text));
         Scene.Child(sheetRow, "_SSRWidthText", typeof(Text));
-        F<GameObject>(sheets, "RowContainer").AddComponent<ToggleGroup>();
+        Ui.Get<GameObject>(sheets, "RowContainer").AddComponent<ToggleGroup>();
     }
 
     static readonly string[] Toggles = { null, "CheckBoxMenu", "CheckBoxParameters", "CheckBoxParts", "CheckBoxSnips" };
@@ -107,15 +74,15 @@ public class InputTests
     {
         GlobalParameters GP = Open(Build.Order(2800, 2070, 4, 10), 2);
         ParametersScript ps = GameObject.Find("ParamsWindow").GetComponent<ParametersScript>();
-        F<Text>(ps, "ListLength").text = "1220";
-        F<Text>(ps, "ListWidth").text = "3050";
+        Ui.Get<Text>(ps, "ListLength").text = "1220";
+        Ui.Get<Text>(ps, "ListWidth").text = "3050";
         GameObject.Find("SwapButton").GetComponent<ChangeValuesScript>().OnClick();
-        F<Text>(ps, "Blade").text = "5";
-        F<Text>(ps, "Padding").text = "15";
-        F<Text>(ps, "Material").GetComponentInParent<InputField>().text = "MDF";
-        F<Text>(ps, "Info").GetComponentInParent<InputField>().text = "rush";
-        F<Toggle>(ps, "WidthWay").isOn = false;
-        F<Toggle>(ps, "OptWay").isOn = true;
+        Ui.Get<Text>(ps, "Blade").text = "5";
+        Ui.Get<Text>(ps, "Padding").text = "15";
+        Ui.Get<Text>(ps, "Material").GetComponentInParent<InputField>().text = "MDF";
+        Ui.Get<Text>(ps, "Info").GetComponentInParent<InputField>().text = "rush";
+        Ui.Get<Toggle>(ps, "WidthWay").isOn = false;
+        Ui.Get<Toggle>(ps, "OptWay").isOn = true;
 
         Tap(1);
 
@@ -136,8 +103,8 @@ public class InputTests
         EngineHost.Frame();
         SelectSheetScript ss = GameObject.Find("ChangeSheet").GetComponent<SelectSheetScript>();
 
-        F<Text>(ss, "AddLength").text = "3050";
-        F<Text>(ss, "AddWidth").text = "1220";
+        Ui.Get<Text>(ss, "AddLength").text = "3050";
+        Ui.Get<Text>(ss, "AddWidth").text = "1220";
         ss.AddClick();
         GameObject.Find("sheet 0").GetComponent<Toggle>().isOn = true;
         ss.DelClick();
@@ -145,7 +112,7 @@ public class InputTests
         ss.OKClick();
 
         Assert.Equal(new[] { "2500 x 1830", "3050 x 1220" }, GP.Sheets.ConvertAll(s => s._length + " x " + s._width));
-        Assert.Equal(("3050", "1220"), (F<Text>(ps, "ListLength").text, F<Text>(ps, "ListWidth").text));
+        Assert.Equal(("3050", "1220"), (Ui.Get<Text>(ps, "ListLength").text, Ui.Get<Text>(ps, "ListWidth").text));
     }
 
     [Fact]
@@ -164,7 +131,7 @@ public class InputTests
         Cells("Row3", "8", "8", "4");
         GameObject.Find("LRow1").GetComponent<EditTextSelect>().OnClick();
         pw.DeleteRow();
-        Assert.Equal("6", F<Text>(pw, "PartsCount").text);
+        Assert.Equal("6", Ui.Get<Text>(pw, "PartsCount").text);
 
         Tap(1);
 
@@ -244,7 +211,7 @@ public class InputTests
     public void AnEmptySizeFieldWarnsAndKeepsTheWindow(int window)
     {
         GlobalParameters GP = Open(Build.Order(2800, 2070, 4, 10), window);
-        if (window == 2) F<Text>(GameObject.Find("ParamsWindow").GetComponent<ParametersScript>(), "ListWidth").text = "";
+        if (window == 2) Ui.Get<Text>(GameObject.Find("ParamsWindow").GetComponent<ParametersScript>(), "ListWidth").text = "";
         if (window == 3) GameObject.Find("PartsWindow").GetComponent<PartsWindowScript>().AddRow();
         if (window == 4) GameObject.Find("SnipsWindow").GetComponent<SnipsWindowScript>().AddRow();
 

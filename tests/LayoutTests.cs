@@ -1,77 +1,8 @@
 using System.Collections.Generic;
 using System.Globalization;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-
-/// <summary>Window prefab pieces for the layout, results and PDF tests.</summary>
-static class CutUi
-{
-    public static T Get<T>(object o, string field)
-    {
-        return (T)o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(o);
-    }
-
-    public static void Set(object o, string field, object value)
-    {
-        o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(o, value);
-    }
-
-    /// <summary>Children of the given names, each with the component.</summary>
-    public static void Kids(GameObject parent, System.Type component, params string[] names)
-    {
-        foreach (string n in names) Scene.Child(parent, n, component ?? typeof(RectTransform));
-    }
-
-    /// <summary>The keypad's "next" key shows a label.</summary>
-    public static void Keypad()
-    {
-        foreach (GameObject k in Scene.Prefabs.Values)
-            if (k.GetComponent<KeyboardScript>() != null) Kids(Get<Button>(k.GetComponent<KeyboardScript>(), "Knext").gameObject, typeof(Text), "Text");
-    }
-
-    /// <summary>The parts window's row cells and keypad button, for a window that sends the user
-    /// back to the parts list.</summary>
-    public static void Parts()
-    {
-        foreach (GameObject w in Scene.Prefabs.Values)
-        {
-            PartsWindowScript p = w.GetComponent<PartsWindowScript>();
-            if (p == null) continue;
-            Kids(w, typeof(Button), "ButtonShowClose");
-            GameObject row = Get<GameObject>(p, "RowPrefab");
-            Kids(row, typeof(Text), "_NCellText", "_LengthCellText", "_WidthCellText", "_AmountCellText");
-            Kids(row, typeof(Toggle), "_TurnCheck", "_PP");
-            Kids(row, typeof(InputField), "_NameCell");
-        }
-    }
-
-    /// <summary>The results window's sheet, part and offcut prefabs and its scrollbar; the
-    /// algorithm toggles of the results start window in one group.</summary>
-    public static void Results()
-    {
-        foreach (GameObject w in Scene.Prefabs.Values)
-        {
-            ResultWindowScript r = w.GetComponent<ResultWindowScript>();
-            if (r == null) continue;
-            Scene.Child(w, "ResultsScrollbar", typeof(Scrollbar));
-            GameObject list = Get<GameObject>(r, "ListPrefab"), part = Get<GameObject>(r, "PartPrefab"), snip = Get<GameObject>(r, "SnipPrefab");
-            GameObject two = Get<GameObject>(r, "_2SnipsPrefab"), one = Get<GameObject>(r, "_1SnipPrefab");
-            foreach (GameObject g in new[] { list, two, one }) g.AddComponent<LayoutElement>();
-            part.AddComponent<Image>();
-            Kids(list, typeof(Text), "ListText"); Kids(list, null, "_ListFon");
-            Kids(part, typeof(Text), "lengthText", "widthText", "HNText", "VNText");
-            Kids(snip, typeof(Text), "SlengthText", "SwidthText"); Kids(snip, null, "SnipPrefabFon");
-            Kids(two, typeof(Text), "1stSnipText", "2ndSnipText"); Kids(two, null, "1stSnip", "2ndSnip");
-            Kids(one, typeof(Text), "1SnipText"); Kids(one, null, "1SnipImage");
-            Kids(Get<GameObject>(r, "_SheetsSnipsRow"), typeof(Text), "Text");
-        }
-        ResultsStartScript s = Scene.Prefabs["ResultStart"].GetComponent<ResultsStartScript>();
-        ToggleGroup group = s.gameObject.AddComponent<ToggleGroup>();
-        foreach (string t in new[] { "LToggle", "WToggle", "OToggle" }) Get<Toggle>(s, t).group = group;
-    }
-}
 
 public class LayoutTests
 {
@@ -113,11 +44,36 @@ public class LayoutTests
         Assert.Equal(MyUtils.GetPartsCount(o), o.PartsPlased);
     }
 
+    /// <summary>The results window's sheet, part and offcut prefabs and its scrollbar; the
+    /// algorithm toggles of the results start window in one group.</summary>
+    static void ResultsPrefabs()
+    {
+        foreach (GameObject w in Scene.Prefabs.Values)
+        {
+            ResultWindowScript r = w.GetComponent<ResultWindowScript>();
+            if (r == null) continue;
+            Scene.Child(w, "ResultsScrollbar", typeof(Scrollbar));
+            GameObject list = Ui.Get<GameObject>(r, "ListPrefab"), part = Ui.Get<GameObject>(r, "PartPrefab"), snip = Ui.Get<GameObject>(r, "SnipPrefab");
+            GameObject two = Ui.Get<GameObject>(r, "_2SnipsPrefab"), one = Ui.Get<GameObject>(r, "_1SnipPrefab");
+            foreach (GameObject g in new[] { list, two, one }) g.AddComponent<LayoutElement>();
+            part.AddComponent<Image>();
+            Ui.Kids(list, typeof(Text), "ListText"); Ui.Kids(list, null, "_ListFon");
+            Ui.Kids(part, typeof(Text), "lengthText", "widthText", "HNText", "VNText");
+            Ui.Kids(snip, typeof(Text), "SlengthText", "SwidthText"); Ui.Kids(snip, null, "SnipPrefabFon");
+            Ui.Kids(two, typeof(Text), "1stSnipText", "2ndSnipText"); Ui.Kids(two, null, "1stSnip", "2ndSnip");
+            Ui.Kids(one, typeof(Text), "1SnipText"); Ui.Kids(one, null, "1SnipImage");
+            Ui.Kids(Ui.Get<GameObject>(r, "_SheetsSnipsRow"), typeof(Text), "Text");
+        }
+        ResultsStartScript s = Scene.Prefabs["ResultStart"].GetComponent<ResultsStartScript>();
+        ToggleGroup group = s.gameObject.AddComponent<ToggleGroup>();
+        foreach (string t in new[] { "LToggle", "WToggle", "OToggle" }) Ui.Get<Toggle>(s, t).group = group;
+    }
+
     static (GlobalParameters, WindowsManager) App_()
     {
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         GameObject gi = App.Start(Temp.Dir());
-        CutUi.Results();
+        ResultsPrefabs();
         return (gi.GetComponent<GlobalParameters>(), gi.GetComponent<WindowsManager>());
     }
 
@@ -137,7 +93,7 @@ public class LayoutTests
         EngineHost.Frame();
         ResultsStartScript start = GameObject.Find("Results_Start").GetComponent<ResultsStartScript>();
 
-        CutUi.Get<Toggle>(start, "OToggle").isOn = true;
+        Ui.Get<Toggle>(start, "OToggle").isOn = true;
         start.OKClick();
 
         o = GP.order;
@@ -171,8 +127,8 @@ public class LayoutTests
         Assert.Null(GameObject.Find("list2"));
         Assert.Equal("2800X2070 - 1 (1)", GameObject.Find("listtext1").GetComponent<Text>().text);
         string m = " " + GP.Lng[83], m2 = " " + GP.Lng[81];
-        Assert.Equal(("1", "7", "2.2" + m2, "6" + m), (CutUi.Get<Text>(r, "SheetsCount").text, CutUi.Get<Text>(r, "PartsCount").text,
-            CutUi.Get<Text>(r, "PartsSq").text, CutUi.Get<Text>(r, "LEdging1").text));
+        Assert.Equal(("1", "7", "2.2" + m2, "6" + m), (Ui.Get<Text>(r, "SheetsCount").text, Ui.Get<Text>(r, "PartsCount").text,
+            Ui.Get<Text>(r, "PartsSq").text, Ui.Get<Text>(r, "LEdging1").text));
     }
 
     // Stock offcuts are cut first; those marked for trimming lose the margin on every side.
@@ -234,8 +190,9 @@ public class LayoutTests
         Order o = GP.order = Build.Order(2800, 2070, 4, 10);
         Build.Part(o, 2500, 2100, 1, true);
         o.ChangeParameters = true;
-        CutUi.Keypad();
-        CutUi.Parts();
+        // The parts window it goes back to builds its rows.
+        foreach (GameObject w in Scene.Prefabs.Values)
+            if (w.GetComponent<PartsWindowScript>() != null) Ui.PartsRow(w.GetComponent<PartsWindowScript>());
 
         WM.ChangeWindow(6);
         EngineHost.Frame();

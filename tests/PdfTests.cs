@@ -30,8 +30,8 @@ public class PdfTests
             if (d == null) continue;
             d.IF.AddComponent<InputField>();
             foreach (string t in new[] { "OrderToggle", "PartsListToggle", "EdgingPLToggle", "MapsToggle", "EdgingMapsToggle" })
-                CutUi.Kids(CutUi.Get<Toggle>(d, t).gameObject, typeof(Text), "Text");
-            CutUi.Kids(CutUi.Get<GameObject>(d, "FilePrefab"), typeof(Text), "FileNameText", "FileDateText");
+                Ui.Kids(Ui.Get<Toggle>(d, t).gameObject, typeof(Text), "Text");
+            Ui.Kids(Ui.Get<GameObject>(d, "FilePrefab"), typeof(Text), "FileNameText", "FileDateText");
         }
         Order o = Build.Order(2800, 2070, 4, 10);
         Build.Part(o, 1800, 1200, 3).Name = "Полка";

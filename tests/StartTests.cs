@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -24,8 +23,8 @@ public class StartTests
     }
 
     /// <summary>App.Start with the structure these windows find in their prefabs: grouped
-    /// toggles with a label, the parameters window's text fields inside input fields, the
-    /// keypad's Next label and the GDPR follow-up window.</summary>
+    /// toggles with a label, the parameters window's text fields inside input fields and the
+    /// GDPR follow-up window.</summary>
     static GameObject StartApp(string folder = null)
     {
         CultureInfo.CurrentUICulture = new CultureInfo("en-US");
@@ -46,9 +45,7 @@ public class StartTests
         foreach (string w in new[] { "Parameters_SMART", "Parameters_PAD" })
             foreach (string f in "T1 T1Note T2 T2Note Material Thickness Order Date ReadyDate Info".Split(' '))
                 Kid(Scene.Prefabs[w], f).SetParent(Scene.Child(Scene.Prefabs[w], f + "Field", typeof(InputField)).transform, false);
-        foreach (string k in new[] { "KeyBoard_SMART", "KeyBoard_PAD" })
-            Scene.Child(Kid(Scene.Prefabs[k], "Knext").gameObject, "Label", typeof(Text));
-        Field<GameObject>(Scene.Prefabs["GDPRPrefab"].GetComponent<GDPRWindowScript>(), "AgreesGDPRPrefab").AddComponent<GDPRWindowScript>();
+        Ui.Get<GameObject>(Scene.Prefabs["GDPRPrefab"].GetComponent<GDPRWindowScript>(), "AgreesGDPRPrefab").AddComponent<GDPRWindowScript>();
         EngineHost.Frame();
         return gi;
     }
@@ -61,11 +58,6 @@ public class StartTests
     }
 
     static Transform Kid(GameObject go, string name) { return Kids(go).Find(t => t.name == name); }
-
-    static T Field<T>(object o, string name)
-    {
-        return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(o);
-    }
 
     /// <summary>The open window (or overlay) carrying the script.</summary>
     static T Open<T>() where T : Component
@@ -93,7 +85,7 @@ public class StartTests
         GlobalParameters GP = gi.GetComponent<GlobalParameters>();
         StartWindowScript s = Open<StartWindowScript>();
 
-        Field<Toggle>(s, "TabToggle").isOn = true;
+        Ui.Get<Toggle>(s, "TabToggle").isOn = true;
         s.ClickToggle();
         s.LNGClick();
         EngineHost.Frame();
@@ -104,11 +96,11 @@ public class StartTests
         s.UnitsClick();
         EngineHost.Frame();
         UnitsScript units = Open<UnitsScript>();
-        Field<Toggle>(units, "II").isOn = true;
+        Ui.Get<Toggle>(units, "II").isOn = true;
         units.OnValueChange(3);
         units.Change();
-        Assert.Equal(Languages.RUS[0], Field<Text>(s, "LngText").text);
-        Assert.Equal(Languages.RUS[88], Field<Text>(s, "UnitsText").text);
+        Assert.Equal(Languages.RUS[0], Ui.Get<Text>(s, "LngText").text);
+        Assert.Equal(Languages.RUS[88], Ui.Get<Text>(s, "UnitsText").text);
         s.StartClick();
 
         Assert.Equal(2, GP.Device);
@@ -140,7 +132,7 @@ public class StartTests
         EngineHost.Frame();
 
         Assert.Equal(Constants.FILE_MENU, WM(gi).ActiveWindow);
-        Assert.Equal(Languages.GER[1], Field<Text>(Open<MenuScript>(), "NP_TExt").text);
+        Assert.Equal(Languages.GER[1], Ui.Get<Text>(Open<MenuScript>(), "NP_TExt").text);
     }
 
     [Fact]
@@ -158,9 +150,9 @@ public class StartTests
         EngineHost.Frame();
         UnitsScript units = Open<UnitsScript>();
 
-        Field<Toggle>(units, "DI").isOn = true;
+        Ui.Get<Toggle>(units, "DI").isOn = true;
         units.OnValueChange(2);
-        Assert.Contains(GP.Lng[87], Field<Text>(units, "warning").text);
+        Assert.Contains(GP.Lng[87], Ui.Get<Text>(units, "warning").text);
         units.Change();
 
         Parameters par = GP.order.parameters;
@@ -181,7 +173,7 @@ public class StartTests
         EngineHost.Frame();
         DeviceScript d = Open<DeviceScript>();
 
-        Field<Toggle>(d, "TabToggle").isOn = true;
+        Ui.Get<Toggle>(d, "TabToggle").isOn = true;
         d.Click();
         d.OKClick();
 
@@ -223,7 +215,7 @@ public class StartTests
         ToFileMenu();
         GameObject.Find("CheckBoxParameters").GetComponent<Toggle>().isOn = true;
         EngineHost.Frame();
-        Field<Text>(Open<ParametersScript>(), "ListLength").text = "3000";
+        Ui.Get<Text>(Open<ParametersScript>(), "ListLength").text = "3000";
 
         WM(gi).Orientation_Change();
         EngineHost.Frame();
@@ -231,12 +223,12 @@ public class StartTests
         Assert.Equal("LandscapeFon", WM(gi).Fon.transform.parent.name);
         Assert.Equal("LandscapeMenu", GameObject.Find("Menu").transform.parent.name);
         Assert.Equal(WM(gi).FonRect.width, Open<ParametersScript>().GetComponent<RectTransform>().sizeDelta.x);
-        Assert.Equal("3000", Field<Text>(Open<ParametersScript>(), "ListLength").text);
+        Assert.Equal("3000", Ui.Get<Text>(Open<ParametersScript>(), "ListLength").text);
 
         Screen.orientation = ScreenOrientation.Portrait;
         EngineHost.Frame(2);
         Assert.Equal("PortretFon", WM(gi).Fon.transform.parent.name);
-        Assert.Equal("3000", Field<Text>(Open<ParametersScript>(), "ListLength").text);
+        Assert.Equal("3000", Ui.Get<Text>(Open<ParametersScript>(), "ListLength").text);
         Assert.Equal(Constants.SETTINGS_WINDOW, WM(gi).ActiveWindow);
     }
 
@@ -258,7 +250,7 @@ public class StartTests
         ToFileMenu();
         Open<MenuScript>().Click(Constants.PRO_WINDOW);
         EngineHost.Frame();
-        Assert.Equal(GP.Lng[89], Field<Text>(Open<GetPROScript>(), "text1").text);
+        Assert.Equal(GP.Lng[89], Ui.Get<Text>(Open<GetPROScript>(), "text1").text);
         Open<GetPROScript>().GoToPRO();
         Open<GetPROScript>().CloseWindow();
         Assert.Equal(Constants.FILE_MENU, WM(gi).ActiveWindow);
