@@ -11,7 +11,7 @@ public class LayoutTests
     /// inside its stock offcut (within the margins if the offcut is marked for trimming), with at
     /// least the kerf to every other copy on the same board.
     /// </summary>
-    public static void AssertValidLayout(Order o)
+    internal static void AssertValidLayout(Order o)
     {
         int pad = o.parameters.Padding, kerf = o.parameters.Blade;
         List<int[]> rects = new List<int[]>();
