@@ -81,12 +81,12 @@ public static class Scene
         }
     }
 
-    static FieldInfo Field(object target, string field)
+    public static FieldInfo Field(object target, string field)
     {
         return target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
     }
 
-    static void Set(object target, string field, object value) { Field(target, field).SetValue(target, value); }
+    public static void Set(object target, string field, object value) { Field(target, field).SetValue(target, value); }
 
     static GameObject Rect(GameObject parent, string name, float width, float height)
     {
@@ -182,7 +182,7 @@ public static class Scene
 
         foreach (KeyValuePair<string, Type> w in Windows)
             foreach (string variant in new[] { "_SMART", "_SMART_PORT", "_SMART_LAND", "_PAD", "_PAD_PORT", "_PAD_LAND" })
-                if (typeof(WindowsManager).GetField(w.Key + variant, BindingFlags.Instance | BindingFlags.NonPublic) != null)
+                if (Field(wm, w.Key + variant) != null)
                     Set(wm, w.Key + variant, Prefabs[w.Key + variant] = Prefab(w.Key + variant, w.Value));
         // The keypad: a label on its Next key, and its show/close button, which the parts and
         // offcuts windows find by name.

@@ -39,7 +39,7 @@ public class EdgingTests
         GameObject gi = App.Start(Temp.Dir());
         GlobalParameters GP = gi.GetComponent<GlobalParameters>();
         foreach (GameObject w in Scene.Prefabs.Values)
-            if (w.GetComponent<EdgingWindowScript>() != null) Ui.Set(w.GetComponent<EdgingWindowScript>(), "RowPrefab", Row());
+            if (w.GetComponent<EdgingWindowScript>() != null) Scene.Set(w.GetComponent<EdgingWindowScript>(), "RowPrefab", Row());
         GP.order = Build.Order(2800, 2070, 4, 10);
         Build.Part(GP.order, 600, 400, 3);
         Build.Part(GP.order, 1000, 500, 2);

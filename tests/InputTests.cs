@@ -28,8 +28,8 @@ public class InputTests
         foreach (string n in new[] { "T1", "T2", "T1Note", "T2Note", "Material", "Thickness", "Order", "Date", "ReadyDate", "Info" })
             Ui.Get<Text>(ps, n).transform.SetParent(Scene.Child(ps.gameObject, n + "Field", typeof(InputField)).transform, false);
         ChangeValuesScript swap = Scene.Child(ps.gameObject, "SwapButton", typeof(ChangeValuesScript)).GetComponent<ChangeValuesScript>();
-        Ui.Set(swap, "Length", Ui.Get<Text>(ps, "ListLength"));
-        Ui.Set(swap, "Width", Ui.Get<Text>(ps, "ListWidth"));
+        Scene.Set(swap, "Length", Ui.Get<Text>(ps, "ListLength"));
+        Scene.Set(swap, "Width", Ui.Get<Text>(ps, "ListWidth"));
 
         SelectSheetScript sheets = Scene.Prefabs["SelectSheetPrefab"].GetComponent<SelectSheetScript>();
         GameObject sheetRow = Ui.Get<GameObject>(sheets, "RowPrefab");

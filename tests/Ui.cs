@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -6,14 +5,7 @@ using UnityEngine.UI;
 /// opening a window.</summary>
 static class Ui
 {
-    static FieldInfo Field(object o, string field)
-    {
-        return o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-    }
-
-    public static T Get<T>(object o, string field) { return (T)Field(o, field).GetValue(o); }
-
-    public static void Set(object o, string field, object value) { Field(o, field).SetValue(o, value); }
+    public static T Get<T>(object o, string field) { return (T)Scene.Field(o, field).GetValue(o); }
 
     /// <summary>Children of the given names, each with the component.</summary>
     public static void Kids(GameObject parent, System.Type component, params string[] names)
