@@ -7,37 +7,10 @@ using Xunit;
 /// <summary>The project files: new, open, save, browse, share, autosave, through the file dialog.</summary>
 public class FileTests
 {
-    /// <summary>The app started on a fresh folder, the file dialogs' rows and fields built.</summary>
-    static GameObject Start(string folder)
-    {
-        GameObject gi = App.Start(folder);
-        foreach (KeyValuePair<string, GameObject> p in Scene.Prefabs)
-        {
-            Component d = p.Value.GetComponent<NewDialogScript>() ?? (Component)p.Value.GetComponent<PDF_DialogScript>();
-            if (d == null) continue;
-            GameObject input = Ui.Get<GameObject>(d, "IF");
-            input.name = p.Key.StartsWith("PDF") ? "PDFFileInputField" : "NewFileInputField";
-            input.AddComponent<InputField>();
-            GameObject file = Ui.Get<GameObject>(d, "FilePrefab");
-            file.AddComponent<FileClickScript>().FileNameUI = Scene.Child(file, "FileNameText", typeof(Text)).GetComponent<Text>();
-            Scene.Child(file, "FileDateText", typeof(Text));
-            GameObject folderRow = Ui.Get<GameObject>(d, "FolderPrefab");
-            folderRow.AddComponent<FolderClickScript>();
-            Scene.Child(folderRow, "FolderNameText", typeof(Text));
-            Ui.Get<GameObject>(d, "FolderUPPrefab").AddComponent<FolderUpClickScript>();
-            if (d is PDF_DialogScript)
-                foreach (string t in new[] { "OrderToggle", "PartsListToggle", "EdgingPLToggle", "MapsToggle", "EdgingMapsToggle" })
-                    Scene.Child(Ui.Get<Toggle>(d, t).gameObject, "Label", typeof(Text));
-        }
-        NewFolderScript nf = Scene.Prefabs["NewFolderPrefab"].GetComponent<NewFolderScript>();
-        nf.FName.transform.SetParent(Scene.Child(nf.gameObject, "FolderNameField", typeof(InputField)).transform, false);
-        return gi;
-    }
-
     /// <summary>The row of the list showing name (a folder's or file's), or the folder-up row.</summary>
     static T Row<T>(Component dialog, string name) where T : Component
     {
-        GameObject list = Ui.Get<GameObject>(dialog, "FileContainer");
+        GameObject list = Scene.Get<GameObject>(dialog, "FileContainer");
         for (int i = 0; i < list.transform.childCount; i++)
         {
             GameObject row = list.transform.GetChild(i).gameObject;
@@ -63,7 +36,7 @@ public class FileTests
     [Fact]
     public void NewProject()
     {
-        GameObject gi = Start(Temp.Dir());
+        GameObject gi = App.Start(Temp.Dir());
         GlobalParameters GP = gi.GetComponent<GlobalParameters>();
         Build.Part(GP.order, 600, 400, 2);
         GP.order.Info = "old";
@@ -84,7 +57,7 @@ public class FileTests
     [Fact]
     public void OpenAProject()
     {
-        GameObject gi = Start(Temp.Dir());
+        GameObject gi = App.Start(Temp.Dir());
         GlobalParameters GP = gi.GetComponent<GlobalParameters>();
         GP.order = Build.Order(2800, 2070, 4, 10);
         GP.order._Order = "K-7";
@@ -94,7 +67,7 @@ public class FileTests
         NewDialogScript d = Ui.Open<NewDialogScript>(gi.GetComponent<WindowsManager>(), 12);
 
         Row<FileClickScript>(d, "Kitchen.sct").onClick();
-        Assert.Equal("K-7", Ui.Get<Text>(d, "OrderS").text);
+        Assert.Equal("K-7", Scene.Get<Text>(d, "OrderS").text);
         d.OpenClick();
 
         Assert.Equal("Shelf", GP.order.Parts[0].Name);
@@ -106,7 +79,7 @@ public class FileTests
     [Fact]
     public void SaveSaveAs()
     {
-        GameObject gi = Start(Temp.Dir());
+        GameObject gi = App.Start(Temp.Dir());
         GlobalParameters GP = gi.GetComponent<GlobalParameters>();
         IOScript io = gi.GetComponent<IOScript>();
         File.WriteAllText(Path.Combine(GP.ActivePath, "B.sct"), "an older project");
@@ -138,7 +111,7 @@ public class FileTests
     [Fact]
     public void BrowseFoldersNewFolderDelete()
     {
-        GameObject gi = Start(Temp.Dir());
+        GameObject gi = App.Start(Temp.Dir());
         GlobalParameters GP = gi.GetComponent<GlobalParameters>();
         string home = GP.ActivePath;
         NewDialogScript d = Ui.Open<NewDialogScript>(gi.GetComponent<WindowsManager>(), 12);
@@ -176,7 +149,7 @@ public class FileTests
     [Fact]
     public void ShareAFile()
     {
-        GameObject gi = Start(Temp.Dir());
+        GameObject gi = App.Start(Temp.Dir());
         GlobalParameters GP = gi.GetComponent<GlobalParameters>();
         string project = Path.Combine(GP.ActivePath, "Kitchen.sct");
         gi.GetComponent<IOScript>().SaveFile(project);
@@ -199,7 +172,7 @@ public class FileTests
     public void AutosaveAndKeepSettings()
     {
         string folder = Temp.Dir();
-        GameObject gi = Start(folder);
+        GameObject gi = App.Start(folder);
         GlobalParameters GP = gi.GetComponent<GlobalParameters>();
         GP.Sheets.Add(new Sheet { Length = 2800, Width = 2070, _length = "2800", _width = "2070" });
         Build.Part(GP.order, 600, 400, 2);
@@ -219,7 +192,7 @@ public class FileTests
     [Fact]
     public void ASingleClickOnAFolderKeepsTheOpenProject()
     {
-        GameObject gi = Start(Temp.Dir());
+        GameObject gi = App.Start(Temp.Dir());
         GlobalParameters GP = gi.GetComponent<GlobalParameters>();
         WindowsManager WM = gi.GetComponent<WindowsManager>();
         GP.StartNewOrder(GP.ActivePath, "A.sct");
@@ -241,7 +214,7 @@ public class FileTests
     [InlineData(true)]
     public void ADamagedProjectShowsAnErrorLineAndKeepsTheOrder(bool truncated)
     {
-        GameObject gi = Start(Temp.Dir());
+        GameObject gi = App.Start(Temp.Dir());
         GlobalParameters GP = gi.GetComponent<GlobalParameters>();
         string file = Path.Combine(GP.ActivePath, "bad.sct");
         Build.Part(GP.order, 600, 400, 2);
@@ -266,7 +239,7 @@ public class FileTests
     [InlineData(1f, 20, true)]
     public void AFolderOpensOnASecondClickWithinTheClickDelay(float delay, int frames, bool opens)
     {
-        GameObject gi = Start(Temp.Dir());
+        GameObject gi = App.Start(Temp.Dir());
         GlobalParameters GP = gi.GetComponent<GlobalParameters>();
         GP.ClickDelay = delay;
         string home = GP.ActivePath;
@@ -284,7 +257,7 @@ public class FileTests
     [InlineData("PDF")]
     public void NewFolderStaysOpenForAnEmptyOrTakenName(string name)
     {
-        GameObject gi = Start(Temp.Dir());
+        GameObject gi = App.Start(Temp.Dir());
         GlobalParameters GP = gi.GetComponent<GlobalParameters>();
         Ui.Open<NewDialogScript>(gi.GetComponent<WindowsManager>(), 12).NewFolderClick();
         EngineHost.Frame();

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -7,45 +6,12 @@ using Xunit;
 /// <summary>The input windows: sheet parameters, saved sheets, parts, offcuts and the keypad.</summary>
 public class InputTests
 {
-    /// <summary>Column headers carry their caption.</summary>
-    static void Headers(Component window)
-    {
-        foreach (FieldInfo f in window.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
-            if (f.FieldType == typeof(Image)) Scene.Child(((Image)f.GetValue(window)).gameObject, "Label", typeof(Text));
-    }
-
-    /// <summary>Gives the window prefabs the named children their code finds.</summary>
-    static void Prepare()
-    {
-        PartsWindowScript parts = Scene.Prefabs["Parts_SMART"].GetComponent<PartsWindowScript>();
-        Ui.PartsRow(parts);
-        Headers(parts);
-        SnipsWindowScript snips = Scene.Prefabs["Snips_SMART"].GetComponent<SnipsWindowScript>();
-        Ui.Row(Ui.Get<GameObject>(snips, "RowPrefab"), null, new[] { "_OffcutCell" }, "_NCellTextS", "_LengthCellTextS", "_WidthCellTextS", "_AmountCellTextS");
-        Headers(snips);
-
-        ParametersScript ps = Scene.Prefabs["Parameters_SMART"].GetComponent<ParametersScript>();
-        foreach (string n in new[] { "T1", "T2", "T1Note", "T2Note", "Material", "Thickness", "Order", "Date", "ReadyDate", "Info" })
-            Ui.Get<Text>(ps, n).transform.SetParent(Scene.Child(ps.gameObject, n + "Field", typeof(InputField)).transform, false);
-        ChangeValuesScript swap = Scene.Child(ps.gameObject, "SwapButton", typeof(ChangeValuesScript)).GetComponent<ChangeValuesScript>();
-        Scene.Set(swap, "Length", Ui.Get<Text>(ps, "ListLength"));
-        Scene.Set(swap, "Width", Ui.Get<Text>(ps, "ListWidth"));
-
-        SelectSheetScript sheets = Scene.Prefabs["SelectSheetPrefab"].GetComponent<SelectSheetScript>();
-        GameObject sheetRow = Ui.Get<GameObject>(sheets, "RowPrefab");
-        sheetRow.AddComponent<Toggle>();
-        Scene.Child(sheetRow, "_SSRLengthText", typeof(Text));
-        Scene.Child(sheetRow, "_SSRWidthText", typeof(Text));
-        Ui.Get<GameObject>(sheets, "RowContainer").AddComponent<ToggleGroup>();
-    }
-
     static readonly string[] Toggles = { null, "CheckBoxMenu", "CheckBoxParameters", "CheckBoxParts", "CheckBoxSnips" };
 
     /// <summary>Starts the app on the order and opens the window by its menu toggle.</summary>
     static GlobalParameters Open(Order o, int window)
     {
         GameObject gi = App.Start(Temp.Dir());
-        Prepare();
         GlobalParameters GP = gi.GetComponent<GlobalParameters>();
         GP.order = o;
         Tap(window);
@@ -74,15 +40,14 @@ public class InputTests
     {
         GlobalParameters GP = Open(Build.Order(2800, 2070, 4, 10), 2);
         ParametersScript ps = GameObject.Find("ParamsWindow").GetComponent<ParametersScript>();
-        Ui.Get<Text>(ps, "ListLength").text = "1220";
-        Ui.Get<Text>(ps, "ListWidth").text = "3050";
+        Scene.Get<Text>(ps, "ListLength").text = "1220";
+        Scene.Get<Text>(ps, "ListWidth").text = "3050";
         GameObject.Find("SwapButton").GetComponent<ChangeValuesScript>().OnClick();
-        Ui.Get<Text>(ps, "Blade").text = "5";
-        Ui.Get<Text>(ps, "Padding").text = "15";
-        Ui.Get<Text>(ps, "Material").GetComponentInParent<InputField>().text = "MDF";
-        Ui.Get<Text>(ps, "Info").GetComponentInParent<InputField>().text = "rush";
-        Ui.Get<Toggle>(ps, "WidthWay").isOn = false;
-        Ui.Get<Toggle>(ps, "OptWay").isOn = true;
+        Scene.Get<Text>(ps, "Blade").text = "5";
+        Scene.Get<Text>(ps, "Padding").text = "15";
+        Scene.Get<Text>(ps, "Material").GetComponentInParent<InputField>().text = "MDF";
+        Scene.Get<Text>(ps, "Info").GetComponentInParent<InputField>().text = "rush";
+        Scene.Get<Toggle>(ps, "OptWay").isOn = true;
 
         Tap(1);
 
@@ -103,8 +68,8 @@ public class InputTests
         EngineHost.Frame();
         SelectSheetScript ss = GameObject.Find("ChangeSheet").GetComponent<SelectSheetScript>();
 
-        Ui.Get<Text>(ss, "AddLength").text = "3050";
-        Ui.Get<Text>(ss, "AddWidth").text = "1220";
+        Scene.Get<Text>(ss, "AddLength").text = "3050";
+        Scene.Get<Text>(ss, "AddWidth").text = "1220";
         ss.AddClick();
         GameObject.Find("sheet 0").GetComponent<Toggle>().isOn = true;
         ss.DelClick();
@@ -112,7 +77,7 @@ public class InputTests
         ss.OKClick();
 
         Assert.Equal(new[] { "2500 x 1830", "3050 x 1220" }, GP.Sheets.ConvertAll(s => s._length + " x " + s._width));
-        Assert.Equal(("3050", "1220"), (Ui.Get<Text>(ps, "ListLength").text, Ui.Get<Text>(ps, "ListWidth").text));
+        Assert.Equal(("3050", "1220"), (Scene.Get<Text>(ps, "ListLength").text, Scene.Get<Text>(ps, "ListWidth").text));
     }
 
     [Fact]
@@ -131,7 +96,7 @@ public class InputTests
         Cells("Row3", "8", "8", "4");
         GameObject.Find("LRow1").GetComponent<EditTextSelect>().OnClick();
         pw.DeleteRow();
-        Assert.Equal("6", Ui.Get<Text>(pw, "PartsCount").text);
+        Assert.Equal("6", Scene.Get<Text>(pw, "PartsCount").text);
 
         Tap(1);
 
@@ -211,7 +176,7 @@ public class InputTests
     public void AnEmptySizeFieldWarnsAndKeepsTheWindow(int window)
     {
         GlobalParameters GP = Open(Build.Order(2800, 2070, 4, 10), window);
-        if (window == 2) Ui.Get<Text>(GameObject.Find("ParamsWindow").GetComponent<ParametersScript>(), "ListWidth").text = "";
+        if (window == 2) Scene.Get<Text>(GameObject.Find("ParamsWindow").GetComponent<ParametersScript>(), "ListWidth").text = "";
         if (window == 3) GameObject.Find("PartsWindow").GetComponent<PartsWindowScript>().AddRow();
         if (window == 4) GameObject.Find("SnipsWindow").GetComponent<SnipsWindowScript>().AddRow();
 

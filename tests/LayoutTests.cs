@@ -44,36 +44,10 @@ public class LayoutTests
         Assert.Equal(MyUtils.GetPartsCount(o), o.PartsPlased);
     }
 
-    /// <summary>The results window's sheet, part and offcut prefabs and its scrollbar; the
-    /// algorithm toggles of the results start window in one group.</summary>
-    static void ResultsPrefabs()
-    {
-        foreach (GameObject w in Scene.Prefabs.Values)
-        {
-            ResultWindowScript r = w.GetComponent<ResultWindowScript>();
-            if (r == null) continue;
-            Scene.Child(w, "ResultsScrollbar", typeof(Scrollbar));
-            GameObject list = Ui.Get<GameObject>(r, "ListPrefab"), part = Ui.Get<GameObject>(r, "PartPrefab"), snip = Ui.Get<GameObject>(r, "SnipPrefab");
-            GameObject two = Ui.Get<GameObject>(r, "_2SnipsPrefab"), one = Ui.Get<GameObject>(r, "_1SnipPrefab");
-            foreach (GameObject g in new[] { list, two, one }) g.AddComponent<LayoutElement>();
-            part.AddComponent<Image>();
-            Ui.Kids(list, typeof(Text), "ListText"); Ui.Kids(list, null, "_ListFon");
-            Ui.Kids(part, typeof(Text), "lengthText", "widthText", "HNText", "VNText");
-            Ui.Kids(snip, typeof(Text), "SlengthText", "SwidthText"); Ui.Kids(snip, null, "SnipPrefabFon");
-            Ui.Kids(two, typeof(Text), "1stSnipText", "2ndSnipText"); Ui.Kids(two, null, "1stSnip", "2ndSnip");
-            Ui.Kids(one, typeof(Text), "1SnipText"); Ui.Kids(one, null, "1SnipImage");
-            Ui.Kids(Ui.Get<GameObject>(r, "_SheetsSnipsRow"), typeof(Text), "Text");
-        }
-        ResultsStartScript s = Scene.Prefabs["ResultStart"].GetComponent<ResultsStartScript>();
-        ToggleGroup group = s.gameObject.AddComponent<ToggleGroup>();
-        foreach (string t in new[] { "LToggle", "WToggle", "OToggle" }) Ui.Get<Toggle>(s, t).group = group;
-    }
-
     static (GlobalParameters, WindowsManager) App_()
     {
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         GameObject gi = App.Start(Temp.Dir());
-        ResultsPrefabs();
         return (gi.GetComponent<GlobalParameters>(), gi.GetComponent<WindowsManager>());
     }
 
@@ -93,7 +67,7 @@ public class LayoutTests
         EngineHost.Frame();
         ResultsStartScript start = GameObject.Find("Results_Start").GetComponent<ResultsStartScript>();
 
-        Ui.Get<Toggle>(start, "OToggle").isOn = true;
+        Scene.Get<Toggle>(start, "OToggle").isOn = true;
         start.OKClick();
 
         o = GP.order;
@@ -127,8 +101,8 @@ public class LayoutTests
         Assert.Null(GameObject.Find("list2"));
         Assert.Equal("2800X2070 - 1 (1)", GameObject.Find("listtext1").GetComponent<Text>().text);
         string m = " " + GP.Lng[83], m2 = " " + GP.Lng[81];
-        Assert.Equal(("1", "7", "2.2" + m2, "6" + m), (Ui.Get<Text>(r, "SheetsCount").text, Ui.Get<Text>(r, "PartsCount").text,
-            Ui.Get<Text>(r, "PartsSq").text, Ui.Get<Text>(r, "LEdging1").text));
+        Assert.Equal(("1", "7", "2.2" + m2, "6" + m), (Scene.Get<Text>(r, "SheetsCount").text, Scene.Get<Text>(r, "PartsCount").text,
+            Scene.Get<Text>(r, "PartsSq").text, Scene.Get<Text>(r, "LEdging1").text));
     }
 
     // Stock offcuts are cut first; those marked for trimming lose the margin on every side.
@@ -190,9 +164,6 @@ public class LayoutTests
         Order o = GP.order = Build.Order(2800, 2070, 4, 10);
         Build.Part(o, 2500, 2100, 1, true);
         o.ChangeParameters = true;
-        // The parts window it goes back to builds its rows.
-        foreach (GameObject w in Scene.Prefabs.Values)
-            if (w.GetComponent<PartsWindowScript>() != null) Ui.PartsRow(w.GetComponent<PartsWindowScript>());
 
         WM.ChangeWindow(6);
         EngineHost.Frame();

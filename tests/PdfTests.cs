@@ -24,15 +24,6 @@ public class PdfTests
     {
         GameObject gi = App.Start(Temp.Dir());
         GlobalParameters GP = gi.GetComponent<GlobalParameters>();
-        foreach (GameObject w in Scene.Prefabs.Values)
-        {
-            PDF_DialogScript d = w.GetComponent<PDF_DialogScript>();
-            if (d == null) continue;
-            d.IF.AddComponent<InputField>();
-            foreach (string t in new[] { "OrderToggle", "PartsListToggle", "EdgingPLToggle", "MapsToggle", "EdgingMapsToggle" })
-                Ui.Kids(Ui.Get<Toggle>(d, t).gameObject, typeof(Text), "Text");
-            Ui.Kids(Ui.Get<GameObject>(d, "FilePrefab"), typeof(Text), "FileNameText", "FileDateText");
-        }
         Order o = Build.Order(2800, 2070, 4, 10);
         Build.Part(o, 1800, 1200, 3).Name = "Полка";
         Build.Part(o, 600, 400, 4);

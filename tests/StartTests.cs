@@ -22,42 +22,13 @@ public class StartTests
         Assert.True(Directory.Exists(Path.Combine(GP.ActivePath, "PDF")));
     }
 
-    /// <summary>App.Start with the structure these windows find in their prefabs: grouped
-    /// toggles with a label, the parameters window's text fields inside input fields and the
-    /// GDPR follow-up window.</summary>
+    /// <summary>The app started in portrait, the system's language English.</summary>
     static GameObject StartApp(string folder = null)
     {
         CultureInfo.CurrentUICulture = new CultureInfo("en-US");
         Screen.orientation = ScreenOrientation.Portrait;
-        EngineHost.Reset();
-        Scene.UseFolder(folder ?? Temp.Dir());
-        GameObject gi = Scene.Build();
-        foreach (string w in new[] { "StartWindow", "LNG_Window", "LNG_SMART", "LNG_PAD", "Units_Window", "Units_SMART", "Units_PAD", "Device_SMART", "Device_PAD" })
-        {
-            ToggleGroup g = Scene.Prefabs[w].AddComponent<ToggleGroup>();
-            foreach (Transform t in Kids(Scene.Prefabs[w]))
-                if (t.gameObject.GetComponent<Toggle>() != null)
-                {
-                    t.gameObject.GetComponent<Toggle>().group = g;
-                    Scene.Child(t.gameObject, "Label", typeof(Text));
-                }
-        }
-        foreach (string w in new[] { "Parameters_SMART", "Parameters_PAD" })
-            foreach (string f in "T1 T1Note T2 T2Note Material Thickness Order Date ReadyDate Info".Split(' '))
-                Kid(Scene.Prefabs[w], f).SetParent(Scene.Child(Scene.Prefabs[w], f + "Field", typeof(InputField)).transform, false);
-        Ui.Get<GameObject>(Scene.Prefabs["GDPRPrefab"].GetComponent<GDPRWindowScript>(), "AgreesGDPRPrefab").AddComponent<GDPRWindowScript>();
-        EngineHost.Frame();
-        return gi;
+        return App.Start(folder ?? Temp.Dir());
     }
-
-    static List<Transform> Kids(GameObject go)
-    {
-        List<Transform> kids = new List<Transform>();
-        for (int i = 0; i < go.transform.childCount; i++) kids.Add(go.transform.GetChild(i));
-        return kids;
-    }
-
-    static Transform Kid(GameObject go, string name) { return Kids(go).Find(t => t.name == name); }
 
     /// <summary>The open window (or overlay) carrying the script.</summary>
     static T Open<T>() where T : Component
@@ -85,7 +56,7 @@ public class StartTests
         GlobalParameters GP = gi.GetComponent<GlobalParameters>();
         StartWindowScript s = Open<StartWindowScript>();
 
-        Ui.Get<Toggle>(s, "TabToggle").isOn = true;
+        Scene.Get<Toggle>(s, "TabToggle").isOn = true;
         s.ClickToggle();
         s.LNGClick();
         EngineHost.Frame();
@@ -96,11 +67,11 @@ public class StartTests
         s.UnitsClick();
         EngineHost.Frame();
         UnitsScript units = Open<UnitsScript>();
-        Ui.Get<Toggle>(units, "II").isOn = true;
+        Scene.Get<Toggle>(units, "II").isOn = true;
         units.OnValueChange(3);
         units.Change();
-        Assert.Equal(Languages.RUS[0], Ui.Get<Text>(s, "LngText").text);
-        Assert.Equal(Languages.RUS[88], Ui.Get<Text>(s, "UnitsText").text);
+        Assert.Equal(Languages.RUS[0], Scene.Get<Text>(s, "LngText").text);
+        Assert.Equal(Languages.RUS[88], Scene.Get<Text>(s, "UnitsText").text);
         s.StartClick();
 
         Assert.Equal(2, GP.Device);
@@ -132,7 +103,7 @@ public class StartTests
         EngineHost.Frame();
 
         Assert.Equal(Constants.FILE_MENU, WM(gi).ActiveWindow);
-        Assert.Equal(Languages.GER[1], Ui.Get<Text>(Open<MenuScript>(), "NP_TExt").text);
+        Assert.Equal(Languages.GER[1], Scene.Get<Text>(Open<MenuScript>(), "NP_TExt").text);
     }
 
     [Fact]
@@ -150,9 +121,9 @@ public class StartTests
         EngineHost.Frame();
         UnitsScript units = Open<UnitsScript>();
 
-        Ui.Get<Toggle>(units, "DI").isOn = true;
+        Scene.Get<Toggle>(units, "DI").isOn = true;
         units.OnValueChange(2);
-        Assert.Contains(GP.Lng[87], Ui.Get<Text>(units, "warning").text);
+        Assert.Contains(GP.Lng[87], Scene.Get<Text>(units, "warning").text);
         units.Change();
 
         Parameters par = GP.order.parameters;
@@ -173,7 +144,7 @@ public class StartTests
         EngineHost.Frame();
         DeviceScript d = Open<DeviceScript>();
 
-        Ui.Get<Toggle>(d, "TabToggle").isOn = true;
+        Scene.Get<Toggle>(d, "TabToggle").isOn = true;
         d.Click();
         d.OKClick();
 
@@ -215,7 +186,7 @@ public class StartTests
         ToFileMenu();
         GameObject.Find("CheckBoxParameters").GetComponent<Toggle>().isOn = true;
         EngineHost.Frame();
-        Ui.Get<Text>(Open<ParametersScript>(), "ListLength").text = "3000";
+        Scene.Get<Text>(Open<ParametersScript>(), "ListLength").text = "3000";
 
         WM(gi).Orientation_Change();
         EngineHost.Frame();
@@ -223,12 +194,12 @@ public class StartTests
         Assert.Equal("LandscapeFon", WM(gi).Fon.transform.parent.name);
         Assert.Equal("LandscapeMenu", GameObject.Find("Menu").transform.parent.name);
         Assert.Equal(WM(gi).FonRect.width, Open<ParametersScript>().GetComponent<RectTransform>().sizeDelta.x);
-        Assert.Equal("3000", Ui.Get<Text>(Open<ParametersScript>(), "ListLength").text);
+        Assert.Equal("3000", Scene.Get<Text>(Open<ParametersScript>(), "ListLength").text);
 
         Screen.orientation = ScreenOrientation.Portrait;
         EngineHost.Frame(2);
         Assert.Equal("PortretFon", WM(gi).Fon.transform.parent.name);
-        Assert.Equal("3000", Ui.Get<Text>(Open<ParametersScript>(), "ListLength").text);
+        Assert.Equal("3000", Scene.Get<Text>(Open<ParametersScript>(), "ListLength").text);
         Assert.Equal(Constants.SETTINGS_WINDOW, WM(gi).ActiveWindow);
     }
 
@@ -250,7 +221,7 @@ public class StartTests
         ToFileMenu();
         Open<MenuScript>().Click(Constants.PRO_WINDOW);
         EngineHost.Frame();
-        Assert.Equal(GP.Lng[89], Ui.Get<Text>(Open<GetPROScript>(), "text1").text);
+        Assert.Equal(GP.Lng[89], Scene.Get<Text>(Open<GetPROScript>(), "text1").text);
         Open<GetPROScript>().GoToPRO();
         Open<GetPROScript>().CloseWindow();
         Assert.Equal(Constants.FILE_MENU, WM(gi).ActiveWindow);
