@@ -67,6 +67,8 @@ public class InputTests
         ps.SelectSheetClick();
         EngineHost.Frame();
         SelectSheetScript ss = GameObject.Find("ChangeSheet").GetComponent<SelectSheetScript>();
+        ss.AddClick();
+        Assert.Equal("AddLength", GP.GetComponent<WindowsManager>().SelectedEditText.name);
 
         Scene.Get<Text>(ss, "AddLength").text = "3050";
         Scene.Get<Text>(ss, "AddWidth").text = "1220";

@@ -153,6 +153,44 @@ public class StartTests
         Assert.Equal("FileMenu_PAD(Clone)", WM(gi).Fon.transform.GetChild(0).name);
     }
 
+    // Each layout has prefabs of its own: every window opens in them, and again when turned.
+    [Theory]
+    [InlineData(Constants.DEVICE_SMART, false)]
+    [InlineData(Constants.DEVICE_SMART, true)]
+    [InlineData(Constants.DEVICE_PAD, false)]
+    [InlineData(Constants.DEVICE_PAD, true)]
+    public void EveryWindowOpensAndTurnsInEachLayout(int device, bool landscape)
+    {
+        GameObject gi = StartApp();
+        GlobalParameters GP = gi.GetComponent<GlobalParameters>();
+        ToFileMenu();
+        Open<MenuScript>().Click(Constants.DEVICE_DIALOG);
+        EngineHost.Frame();
+        DeviceScript d = Open<DeviceScript>();
+        Scene.Get<Toggle>(d, device == Constants.DEVICE_PAD ? "TabToggle" : "SmartToggle").isOn = true;
+        d.Click();
+        d.OKClick();
+        if (landscape) WM(gi).Orientation_Change();
+        Order o = Build.Order(2800, 2070, 4, 10);
+        Build.Part(o, 600, 400, 5).ELength = 2;
+        Build.Snip(o, 700, 450, 1);
+        GP.order = MyUtils.GetMaps(Constants.ALGORITM_OPT, o, true);
+        GP.order.parameters.ColorON = true;
+
+        foreach (int w in new[] { 2, 3, 4, 5, 6, 7, 8, 11, 12, 16, 18, 21, 22, 24, 1 })
+        {
+            WM(gi).ChangeWindow(w);
+            EngineHost.Frame();
+            Assert.Equal(w, WM(gi).ActiveWindow);
+            if (w == Constants.RESULT_WINDOW) Assert.NotNull(GameObject.Find("listFon_1"));
+            WM(gi).Orientation_Change();
+            EngineHost.Frame();
+            WM(gi).Orientation_Change();
+            EngineHost.Frame();
+        }
+        Assert.Equal(device, GP.Device);
+    }
+
     [Fact]
     public void Exit()
     {
