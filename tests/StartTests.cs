@@ -49,6 +49,17 @@ public class StartTests
         EngineHost.Frame();
     }
 
+    /// <summary>From the File menu, the device window's toggle tapped and OK.</summary>
+    static void ChooseDevice(string toggle)
+    {
+        Open<MenuScript>().Click(Constants.DEVICE_DIALOG);
+        EngineHost.Frame();
+        DeviceScript d = Open<DeviceScript>();
+        Scene.Get<Toggle>(d, toggle).isOn = true;
+        d.Click();
+        d.OKClick();
+    }
+
     [Fact]
     public void FirstRunSetup()
     {
@@ -140,13 +151,8 @@ public class StartTests
     {
         GameObject gi = StartApp();
         ToFileMenu();
-        Open<MenuScript>().Click(Constants.DEVICE_DIALOG);
-        EngineHost.Frame();
-        DeviceScript d = Open<DeviceScript>();
 
-        Scene.Get<Toggle>(d, "TabToggle").isOn = true;
-        d.Click();
-        d.OKClick();
+        ChooseDevice("TabToggle");
 
         Assert.Equal(Constants.DEVICE_PAD, gi.GetComponent<GlobalParameters>().Device);
         Assert.Equal(Constants.FILE_MENU, WM(gi).ActiveWindow);
@@ -164,12 +170,7 @@ public class StartTests
         GameObject gi = StartApp();
         GlobalParameters GP = gi.GetComponent<GlobalParameters>();
         ToFileMenu();
-        Open<MenuScript>().Click(Constants.DEVICE_DIALOG);
-        EngineHost.Frame();
-        DeviceScript d = Open<DeviceScript>();
-        Scene.Get<Toggle>(d, device == Constants.DEVICE_PAD ? "TabToggle" : "SmartToggle").isOn = true;
-        d.Click();
-        d.OKClick();
+        ChooseDevice(device == Constants.DEVICE_PAD ? "TabToggle" : "SmartToggle");
         if (landscape) WM(gi).Orientation_Change();
         Order o = Build.Order(2800, 2070, 4, 10);
         Build.Part(o, 600, 400, 5).ELength = 2;
