@@ -129,6 +129,8 @@ public class CuttingWindowScript : MonoBehaviour
         {
             // In offcut mode, the counter shows -ActiveSheet, the position that DrawActiveSheet reads.
             ActiveSheetText.text = string.Empty + (ActiveSheet*-1);
+            // The toggle's handler reads the offcut position from _SavedActiveSnip.
+            _SavedActiveSnip = ActiveSheet;
             SnipsToggle.isOn = true;
             SheetsToggleText.color = Color.black;
             SnipsToggleText.color = Color.white;

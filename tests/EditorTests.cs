@@ -225,6 +225,25 @@ public class EditorTests
     }
 
     [Fact]
+    public void CuttingWindowReopensOnTheOffcutItWasLeftOn()
+    {
+        Order o = Build.Order(2440, 1220, 3, 10);
+        Build.Part(o, 600, 400, 2);
+        Build.Part(o, 2000, 1000, 1);
+        Build.Snip(o, 700, 500, 2);
+        WindowsManager WM = Start(MyUtils.GetMaps(Constants.ALGORITM_LENGTH, o, true));
+        CuttingWindowScript w = Ui.Open<CuttingWindowScript>(WM, 8);
+        Assert.Equal((1, 2), (o.SheetCount, o.UsedSnipsCount));
+
+        Scene.Get<Toggle>(w, "SnipsToggle").isOn = true;
+        w.ForwardSheetClick();
+        Ui.Open<ParametersScript>(WM, 2);
+        w = Ui.Open<CuttingWindowScript>(WM, 8);
+
+        Assert.Equal((-2, "2"), (Scene.Get<int>(w, "ActiveSheet"), Shown(w, "ActiveSheetText")));
+    }
+
+    [Fact]
     public void CuttingWindowOpensOnTheOffcutWhenNoSheetIsUsed()
     {
         Order o = Build.Order(2800, 2070, 4, 10);
