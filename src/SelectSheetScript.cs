@@ -135,6 +135,7 @@ public class SelectSheetScript : MonoBehaviour
 	/// Нажатие Cancel 
 	/// </summary>
 	public void CancelClick(){
+		GetComponentInParent<ParametersScript> ().SheetsWindowIsShow = false;
 		GetComponentInParent<ParametersScript> ().KeybInstantiate ();
 		DestroyImmediate (this.gameObject);
 	}

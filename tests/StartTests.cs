@@ -243,6 +243,23 @@ public class StartTests
     }
 
     [Fact]
+    public void TurningAfterTheSheetPickerIsCancelledLeavesItClosed()
+    {
+        GameObject gi = StartApp();
+        ToFileMenu();
+        GameObject.Find("CheckBoxParameters").GetComponent<Toggle>().isOn = true;
+        EngineHost.Frame();
+        Open<ParametersScript>().SelectSheetClick();
+        EngineHost.Frame();
+        Open<SelectSheetScript>().CancelClick();
+
+        WM(gi).Orientation_Change();
+        EngineHost.Frame();
+        Assert.Empty(EngineHost.Live<SelectSheetScript>());
+        Open<ParametersScript>();
+    }
+
+    [Fact]
     public void ProAndAdsScreens()
     {
         GameObject gi = StartApp();
