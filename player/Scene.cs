@@ -218,6 +218,9 @@ public static class Scene
         if (p.GetComponent<SelectSheetScript>() is SelectSheetScript ss)
         {
             SheetRows(Get<GameObject>(ss, "RowPrefab"), Get<GameObject>(ss, "RowContainer"));
+            // Named as size fields for the keypad, which edits names beginning with A as counts.
+            Get<Text>(ss, "AddLength").gameObject.name = "NewSheetLength";
+            Get<Text>(ss, "AddWidth").gameObject.name = "NewSheetWidth";
             Cursor(Get<Text>(ss, "AddLength"));
             Cursor(Get<Text>(ss, "AddWidth"));
         }

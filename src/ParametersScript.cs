@@ -200,6 +200,12 @@ public class ParametersScript : MonoBehaviour
     /// </summary>
     public void NextEditText()
     {
+        if (SheetsWindowIsShow)
+        {
+            // The sheet selector covers this window, so Next moves through its fields.
+            SelectSheet.GetComponent<SelectSheetScript>().NextEditText();
+            return;
+        }
 
         if (EventSystem.current.currentSelectedGameObject != null)
         {

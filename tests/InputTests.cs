@@ -68,7 +68,7 @@ public class InputTests
         EngineHost.Frame();
         SelectSheetScript ss = GameObject.Find("ChangeSheet").GetComponent<SelectSheetScript>();
         ss.AddClick();
-        Assert.Equal("AddLength", GP.GetComponent<WindowsManager>().SelectedEditText.name);
+        Assert.Same(Scene.Get<Text>(ss, "AddLength").gameObject, GP.GetComponent<WindowsManager>().SelectedEditText);
 
         Scene.Get<Text>(ss, "AddLength").text = "3050";
         Scene.Get<Text>(ss, "AddWidth").text = "1220";
@@ -80,6 +80,31 @@ public class InputTests
 
         Assert.Equal(new[] { "2500 x 1830", "3050 x 1220" }, GP.Sheets.ConvertAll(s => s._length + " x " + s._width));
         Assert.Equal(("3050", "1220"), (Scene.Get<Text>(ps, "ListLength").text, Scene.Get<Text>(ps, "ListWidth").text));
+    }
+
+    // Next on the keypad moves from the picker's length field to its width field, and the
+    // keypad edits both as sizes in the units' format.
+    [Theory]
+    [InlineData(1, "2 8 0 0", "1 5 3 0", "2800 x 1530")]
+    [InlineData(2, "9 6 dot 5", "4 8", "96.5\" x 48\"")]
+    public void SheetSizeTypedInThePickerIsAdded(int units, string length, string width, string added)
+    {
+        Order o = Build.Order(2800, 2070, 4, 10);
+        o.parameters.Units = units;
+        GlobalParameters GP = Open(o, 2);
+        GP.Sheets = new List<Sheet>();
+        GameObject.Find("ParamsWindow").GetComponent<ParametersScript>().SelectSheetClick();
+        EngineHost.Frame();
+        SelectSheetScript ss = GameObject.Find("ChangeSheet").GetComponent<SelectSheetScript>();
+        KeyboardScript kb = GameObject.Find("KeyBoard").GetComponent<KeyboardScript>();
+
+        Scene.Get<Text>(ss, "AddLength").GetComponent<EditTextSelect>().OnClick();
+        foreach (string key in length.Split(' ')) kb.KeyDown(key);
+        kb.NextKeyDown();
+        foreach (string key in width.Split(' ')) kb.KeyDown(key);
+        ss.AddClick();
+
+        Assert.Equal(new[] { added }, GP.Sheets.ConvertAll(s => s._length + " x " + s._width));
     }
 
     [Fact]
