@@ -1763,7 +1763,7 @@ public class EditorWindowScript : MonoBehaviour
 			}
 
 		}
-		else  // условие для снипа
+		else if (ActiveSheet < 0)  // условие для снипа
 		{
 			Debug.Log("Editor Del Snip ActiveSnipID = " + ActiveSnipID);
 			GP.order.Snips[ActiveSnipID].nCutted--;

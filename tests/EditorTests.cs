@@ -154,6 +154,21 @@ public class EditorTests
     }
 
     [Fact]
+    public void DeleteWithNoPageLeftChangesNothing()
+    {
+        Order o = Build.Order(2800, 2070, 4, 10);
+        Build.Part(o, 600, 400, 2);
+        WindowsManager WM = Start(MyUtils.GetMaps(Constants.ALGORITM_LENGTH, o, true));
+        EditorWindowScript e = Ui.Open<EditorWindowScript>(WM, 7);
+
+        e.DeleteSheet();
+        e.DeleteSheet();
+
+        Assert.Equal((0, 0, 0), (o.SheetCount, o.UsedSnipsCount, e.ActiveSheet));
+        Assert.Equal(0, o.Parts[0].nPlased);
+    }
+
+    [Fact]
     public void AStockOffcutAddedInTheEditorIsAPageOfItsOwnUntilDeleted()
     {
         Order o = Build.Order(2800, 2070, 4, 10);
