@@ -457,9 +457,9 @@ public class ResultWindowScript : MonoBehaviour
             }
             for (int io = 0; io < GP.order.NSnips.Count; io++)
             {
-                // Offcuts on a sheet are only drawn when list >= 0. The same condition for parts
-                // is list > 0, so a placement with list 0 is skipped for parts.
-                if (GP.order.NSnips[io].onList && GP.order.NSnips[io].list >= 0)
+                // Offcuts and parts are drawn on a sheet when list > 0, as sheets are numbered
+                // from 1; a placement with list 0 is on no sheet.
+                if (GP.order.NSnips[io].onList && GP.order.NSnips[io].list > 0)
                     SnipToList(io, ListFons[GP.order.NSnips[io].list - 1]);
             }
             for (int io = 0; io < GP.order.Parts.Count; io++)
