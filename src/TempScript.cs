@@ -168,7 +168,7 @@ public class TempScript : MonoBehaviour
 						{						
 							string toint = Size.Substring(0,Size.IndexOf("\""));
 							nint3 = (int)(Math.Round(float.Parse(toint)));
-						} else nint3 = (int)(Math.Round(float.Parse(Size)));						
+						} else if(Size.IndexOf("/")==-1) nint3 = (int)(Math.Round(float.Parse(Size)));						
 						if(Size.IndexOf("/")!=-1) 
 						{
 							string toint2 = Size.Substring(Size.IndexOf(" ")+1,(Size.IndexOf("/")-Size.IndexOf(" ")-1));
@@ -180,7 +180,7 @@ public class TempScript : MonoBehaviour
 							nsecl3 = (int)(Math.Round((((float)toint3/(float)toint5)*100)));
 						}
 
-						if(nsecl3>0)_Size = String.Empty + nint3 + "."+nsecl3 +"\"";
+						if(nsecl3>0)_Size = String.Empty + nint3 + "."+nsecl3.ToString("00") +"\"";
 						else _Size = String.Empty + nint3 + "\"";
 						
 						break;

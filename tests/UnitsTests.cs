@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 
 public class UnitsTests
@@ -37,5 +38,14 @@ public class UnitsTests
     {
         Assert.Equal(converted, MyUtils.ConvertSize(size, units, newunits));
         Assert.Equal(Constants.SIZE_OK, MyUtils.CheckString(converted, newunits, Constants.MAX_LENGTH_LIMIT));
+    }
+
+    // The sandbox converter reads whole inches before the mark and the fraction after it.
+    [Theory]
+    [InlineData("2\" 1/16", "2.06\"")]
+    [InlineData("3/8", "0.38\"")]
+    public void TempScriptConvertsFractionalToDecimalInches(string size, string converted)
+    {
+        Assert.Equal(converted, new GameObject().AddComponent<TempScript>().ConvertSize(size, 2, 3));
     }
 }
