@@ -115,6 +115,7 @@ public class MyUtils
                         // Example: 2.5 gives 2 and round(0.5 * 32) = 16, reduced to 1/2, so "2
                         // 1/2\"".
                         int x3 = (int)Math.Round((x - x2) * d);
+                        if (x3 == d) { x2++; x3 = 0; }
                         if (x3 == 0)
                         {
                             // With no fraction only the whole inches are written, as "12\"".

@@ -115,9 +115,10 @@ public class TempScript : MonoBehaviour
 						int _nint2 = 64;
 						int Integer2 = ((int)Math.Truncate(sFloat));
 					int Numerator2 = ((int)Math.Round(((sFloat - Integer2)*_nint2)));
+					if(Numerator2 == _nint2) { Integer2++; Numerator2 = 0; }
 					// The zero case must stay apart from the loop below, which would never end on
 					// 0. For example, 2.375 gives 24/64, which reduces to 2" 3/8.
-					if(Numerator2 == 0) _Size = Size+"\"";
+					if(Numerator2 == 0) _Size = Integer2+"\"";
 					else {
 					bool not2 = true;
 						while (not2)
