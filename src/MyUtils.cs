@@ -1830,7 +1830,8 @@ public class MyUtils
             {
                 if (!File.Exists(fontfile)) fontfile = GameObject.Find("GI").GetComponent<GlobalParameters>().SetFont();
                 FileStream MyFileStream = new FileStream(fontfile, FileMode.Open, FileAccess.Read);
-                font = new Font(pdf, MyFileStream, true);
+                try { font = new Font(pdf, MyFileStream, true); }
+                finally { MyFileStream.Close(); }
             }
             catch { }; //Иначе берем COURIER
             font.SetSize(10f);
