@@ -288,6 +288,7 @@ void Start()
 
                 // Reparent before placing: PlacePartToSnip and the redraw rebuild the views.
                 transform.SetParent(OldParent, false);      // возвращаем назад
+                transform.position = OldPos;
 
                 // Snip views are named snip1..snipN by the redraw; the first one that contains the
                 // drop point wins.
