@@ -460,15 +460,15 @@ public partial class GlobalParameters : MonoBehaviour
 
     /// <summary>
     /// Mobile apps are often killed while paused, so settings and the current order are saved to
-    /// autosave.sct on pause. This needs SketchCutFolderPath set, which only the Android branch of
-    /// Start does.
+    /// autosave.sct on pause, in the SketchCut folder, or in the app's data folder where Start set
+    /// none (iOS, the editor, an Android storage that could not be used).
     /// </summary>
     void OnApplicationPause(bool pauseStatus)
     {
         if (pauseStatus) //Выходим
         {
             gameObject.GetComponent<IOScript>().SaveSettings(order.parameters);
-            GetComponent<IOScript>().SaveFile(Path.Combine(SketchCutFolderPath, "autosave.sct"));
+            GetComponent<IOScript>().SaveFile(Path.Combine(string.IsNullOrEmpty(SketchCutFolderPath) ? Application.persistentDataPath : SketchCutFolderPath, "autosave.sct"));
         }
     }
 

@@ -190,6 +190,25 @@ public class FileTests
     }
 
     [Fact]
+    public void AutosaveOnIOSGoesToTheAppsFolder()
+    {
+        Application.platform = RuntimePlatform.IPhonePlayer;
+        try
+        {
+            GameObject gi = App.Start(Temp.Dir());
+            Build.Part(gi.GetComponent<GlobalParameters>().order, 600, 400, 2);
+
+            EngineHost.ApplicationPause(true);
+
+            Assert.Single(gi.GetComponent<IOScript>().readFile(Path.Combine(Application.persistentDataPath, "autosave.sct")).Parts);
+        }
+        finally
+        {
+            Application.platform = RuntimePlatform.Android;
+        }
+    }
+
+    [Fact]
     public void ASingleClickOnAFolderKeepsTheOpenProject()
     {
         GameObject gi = App.Start(Temp.Dir());
