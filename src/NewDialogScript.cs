@@ -462,9 +462,10 @@ public class NewDialogScript : MonoBehaviour {
 
                 for (int i = 0; i < files.Length; i++)
                 {
-                    // A name matches when it equals a listed file without its extension, e.g.
-                    // "Kitchen" matches "Kitchen.sct"; an empty name never matches.
-                    if (!IF.GetComponent<InputField>().text.Equals(string.Empty) && IF.GetComponent<InputField>().text.Equals(files[i].Substring(0, files[i].LastIndexOf("."))))
+                    // A name matches when it equals a listed file without its extension in any
+                    // letter case, e.g. "kitchen" matches "Kitchen.sct", as the device's storage
+                    // takes them for one file; an empty name never matches.
+                    if (!IF.GetComponent<InputField>().text.Equals(string.Empty) && IF.GetComponent<InputField>().text.Equals(files[i].Substring(0, files[i].LastIndexOf(".")), System.StringComparison.OrdinalIgnoreCase))
                     {
                         exist = true;   
                     }
@@ -523,7 +524,7 @@ public class NewDialogScript : MonoBehaviour {
 
                 for (int i = 0; i < files.Length; i++)
                 {
-                    if (!IF.GetComponent<InputField>().text.Equals(string.Empty) && IF.GetComponent<InputField>().text.Equals(files[i].Substring(0, files[i].LastIndexOf("."))))
+                    if (!IF.GetComponent<InputField>().text.Equals(string.Empty) && IF.GetComponent<InputField>().text.Equals(files[i].Substring(0, files[i].LastIndexOf(".")), System.StringComparison.OrdinalIgnoreCase))
                     {
                         exist2 = true;
                     }

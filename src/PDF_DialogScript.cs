@@ -445,11 +445,11 @@ public class PDF_DialogScript : MonoBehaviour
 
         ReadCheck();
 
-        // The name is compared with each file name minus its last extension. An empty name never
-        // counts as a clash.
+        // The name is compared with each file name minus its last extension, in any letter case.
+        // An empty name never counts as a clash.
         for(int i=0;i<files.Length;i++)
         {
-            if (!IF.GetComponent<InputField>().text.Equals(string.Empty) && IF.GetComponent<InputField>().text.Equals(files[i].Substring(0,files[i].LastIndexOf("."))))
+            if (!IF.GetComponent<InputField>().text.Equals(string.Empty) && IF.GetComponent<InputField>().text.Equals(files[i].Substring(0,files[i].LastIndexOf(".")), System.StringComparison.OrdinalIgnoreCase))
             {
                 SameFile = true;
             }

@@ -321,13 +321,14 @@ public class SaveasDialogScript : MonoBehaviour {
         bool bbb = false;
 
         // Listed files are compared with their extension removed, because the input field holds
-        // only the bare name and ".sct" is appended on save. The loop runs over every file without
-        // stopping at the first match.
+        // only the bare name and ".sct" is appended on save, and in any letter case, which the
+        // device's storage does not tell apart. The loop runs over every file without stopping at
+        // the first match.
         for (int i = 0; i < files.Length; i++)
         {
             // An empty name never counts as an existing file. A listed name with no dot would give
             // LastIndexOf -1 and make Substring throw.
-            if (!IF.GetComponent<InputField>().text.Equals(string.Empty) && IF.GetComponent<InputField>().text.Equals(files[i].Substring(0, files[i].LastIndexOf("."))))
+            if (!IF.GetComponent<InputField>().text.Equals(string.Empty) && IF.GetComponent<InputField>().text.Equals(files[i].Substring(0, files[i].LastIndexOf(".")), StringComparison.OrdinalIgnoreCase))
             {
                 bbb = true;
             }

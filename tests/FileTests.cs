@@ -108,6 +108,23 @@ public class FileTests
         Assert.Equal("B.sct", Caption());
     }
 
+    [Theory]
+    [InlineData(Constants.NEW_FILE_DIALOG)]
+    [InlineData(Constants.SAVE_AS_FILE_DIALOG)]
+    public void NewOrSaveAsAsksBeforeReplacingAFileNamedInOtherLetterCase(int window)
+    {
+        GameObject gi = App.Start(Temp.Dir());
+        GlobalParameters GP = gi.GetComponent<GlobalParameters>();
+        gi.GetComponent<IOScript>().SaveFile(Path.Combine(GP.ActivePath, "Kitchen.sct"));
+        NewDialogScript d = Ui.Open<NewDialogScript>(gi.GetComponent<WindowsManager>(), window);
+
+        d.IF.GetComponent<InputField>().text = "kitchen";
+        d.OpenClick();
+
+        Assert.Single(EngineHost.Live<SelectWindowScript>());
+        Assert.Equal(window, gi.GetComponent<WindowsManager>().ActiveWindow);
+    }
+
     [Fact]
     public void BrowseFoldersNewFolderDelete()
     {
