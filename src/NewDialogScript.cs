@@ -464,7 +464,7 @@ public class NewDialogScript : MonoBehaviour {
                 {
                     // A name matches when it equals a listed file without its extension in any
                     // letter case, e.g. "kitchen" matches "Kitchen.sct", as the device's storage
-                    // takes them for one file; an empty name never matches.
+                    // takes them for one file; an empty name never matches, and starts nothing.
                     if (!IF.GetComponent<InputField>().text.Equals(string.Empty) && IF.GetComponent<InputField>().text.Equals(files[i].Substring(0, files[i].LastIndexOf(".")), System.StringComparison.OrdinalIgnoreCase))
                     {
                         exist = true;   
@@ -478,7 +478,7 @@ public class NewDialogScript : MonoBehaviour {
                     GameObject SF = (GameObject)Instantiate(SelectFIlePrefab);
                     SF.GetComponent<SelectWindowScript>().SetMessage(GP.Lng[13], IF.GetComponent<InputField>().text + ".sct" + "\n"+GP.Lng[16]);
                 }
-                else
+                else if (!IF.GetComponent<InputField>().text.Equals(string.Empty))
                 {
                     GP.StartNewOrder(activePath, IF.GetComponent<InputField>().text + ".sct");
                     GP.ActivePath = activePath;
@@ -535,7 +535,7 @@ public class NewDialogScript : MonoBehaviour {
                     GameObject SF = (GameObject)Instantiate(SelectFIlePrefab);
                     SF.GetComponent<SelectWindowScript>().SetMessage(GP.Lng[13], IF.GetComponent<InputField>().text + ".sct" + "\n" + GP.Lng[16]);
                 }
-                else
+                else if (!IF.GetComponent<InputField>().text.Equals(string.Empty))
                 {
                     //do save
                     GP.ActiveFile = IF.GetComponent<InputField>().text + ".sct";

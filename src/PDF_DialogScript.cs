@@ -446,7 +446,7 @@ public class PDF_DialogScript : MonoBehaviour
         ReadCheck();
 
         // The name is compared with each file name minus its last extension, in any letter case.
-        // An empty name never counts as a clash.
+        // An empty name never counts as a clash, and writes nothing.
         for(int i=0;i<files.Length;i++)
         {
             if (!IF.GetComponent<InputField>().text.Equals(string.Empty) && IF.GetComponent<InputField>().text.Equals(files[i].Substring(0,files[i].LastIndexOf(".")), System.StringComparison.OrdinalIgnoreCase))
@@ -461,7 +461,7 @@ public class PDF_DialogScript : MonoBehaviour
             GameObject Ask = Instantiate(SelectFIlePrefab);
             Ask.GetComponent<SelectWindowScript>().SetMessage(GP.Lng[13],IF.GetComponent<InputField>().text + ".pdf\n" +  GP.Lng[16]);
         }
-        else
+        else if (!IF.GetComponent<InputField>().text.Equals(string.Empty))
         {
             string FileName = IF.GetComponent<InputField>().text + ".pdf";
             

@@ -326,8 +326,8 @@ public class SaveasDialogScript : MonoBehaviour {
         // the first match.
         for (int i = 0; i < files.Length; i++)
         {
-            // An empty name never counts as an existing file. A listed name with no dot would give
-            // LastIndexOf -1 and make Substring throw.
+            // An empty name never counts as an existing file, and is not saved. A listed name with
+            // no dot would give LastIndexOf -1 and make Substring throw.
             if (!IF.GetComponent<InputField>().text.Equals(string.Empty) && IF.GetComponent<InputField>().text.Equals(files[i].Substring(0, files[i].LastIndexOf(".")), StringComparison.OrdinalIgnoreCase))
             {
                 bbb = true;
@@ -341,7 +341,7 @@ public class SaveasDialogScript : MonoBehaviour {
             GameObject prefabToSpawn = Instantiate(SelectFIlePrefab) as GameObject;
             prefabToSpawn.GetComponent<SelectWindowScript>().SetMessage("Warning!", "The file: \n" + IF.GetComponent<InputField>().text + ".sct\nwill be overwrited.");
         }
-        else
+        else if (!IF.GetComponent<InputField>().text.Equals(string.Empty))
         {
             // The active file name and the saved path both get ".sct" appended, matching the
             // extension fixed by the mask in Start.

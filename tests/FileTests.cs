@@ -126,6 +126,21 @@ public class FileTests
     }
 
     [Fact]
+    public void SaveAsWithAnEmptyNameSavesNothing()
+    {
+        GameObject gi = App.Start(Temp.Dir());
+        GlobalParameters GP = gi.GetComponent<GlobalParameters>();
+        GP.StartNewOrder(GP.ActivePath, "A.sct");
+        NewDialogScript d = Ui.Open<NewDialogScript>(gi.GetComponent<WindowsManager>(), Constants.SAVE_AS_FILE_DIALOG);
+
+        d.IF.GetComponent<InputField>().text = "";
+        d.OpenClick();
+
+        Assert.Equal(new[] { "A.sct" }, gi.GetComponent<IOScript>().GetFiles(GP.ActivePath, "*.sct"));
+        Assert.Equal(("A.sct", Constants.SAVE_AS_FILE_DIALOG), (GP.ActiveFile, gi.GetComponent<WindowsManager>().ActiveWindow));
+    }
+
+    [Fact]
     public void BrowseFoldersNewFolderDelete()
     {
         GameObject gi = App.Start(Temp.Dir());
