@@ -215,9 +215,7 @@ public partial class GlobalParameters : MonoBehaviour
                 {
                 }
             }
-            // ActivePath.Equals(null) is an instance call, so a null ActivePath throws here
-            // instead of taking the default path.
-            if (ActivePath.Equals(null) || ActivePath.Equals(string.Empty))
+            if (ActivePath == null || ActivePath.Equals(string.Empty))
             {
                 ActivePath = GetComponent<IOScript>().SetDefualtActivePath(InternalStoragePath, "SketchCut");
             }
