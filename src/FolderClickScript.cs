@@ -63,8 +63,8 @@ public class FolderClickScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Same counting as in FileClickScript: two clicks within clickdelay count as a double click; a
-    /// late second click is lost and the third click restarts the count.
+    /// Two clicks within clickdelay count as a double click; a late second click counts as a new
+    /// first click.
     /// </summary>
     bool DoubleClick()
     {
@@ -75,7 +75,7 @@ public class FolderClickScript : MonoBehaviour
             clicked = 0f;
             clicktime = 0f;
             return true;
-        } else if (clicked > 2f) clicked = 0f;
+        } else if (clicked > 1f) { clicked = 1f; clicktime = Time.time; }
 
         return false;
     }

@@ -61,8 +61,8 @@ public class FolderUpClickScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Two clicks within clickdelay count as a double click; a slow second click leaves the count
-    /// at 2 and the third click resets it.
+    /// Two clicks within clickdelay count as a double click; a slow second click counts as a new
+    /// first click.
     /// </summary>
     bool DoubleClick()
     {
@@ -73,7 +73,7 @@ public class FolderUpClickScript : MonoBehaviour
             clicked = 0f;
             clicktime = 0f;
             return true;
-        } else if (clicked > 2f) clicked = 0f;
+        } else if (clicked > 1f) { clicked = 1f; clicktime = Time.time; }
 
         return false;
     }
