@@ -46,6 +46,7 @@ public class MenuScript : MonoBehaviour {
         Units_Text.text = local[48];
         Exit_Text.text = local[51];
         Devise_Text.text = local[52];
+        FromMe_Text.text = local[50];
     }
 
     public void SaveClick()
