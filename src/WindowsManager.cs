@@ -805,9 +805,9 @@ public class WindowsManager : MonoBehaviour
                     break;
                 case 2:
                     Window = Instantiate(Active_Parameters);
-                    // On tablets the parameters panels start at 80% scale; Orientation_Change sets
-                    // them back to full size in portrait.
-                    if (GP.Device == 2)
+                    // On tablets the parameters panels are shown at 80% scale in landscape and at
+                    // full size in portrait, as Orientation_Change sets them.
+                    if ((GP.Device == 2) && ((GP.Device_Orientation == 3) || (GP.Device_Orientation == 4)))
                     {
                         Vector3 Localscale = new Vector3(0.8f, 0.8f, 1f);
                         GameObject.Find("CutParPanel").transform.localScale = Localscale;
