@@ -135,10 +135,9 @@ public static class Languages{
 		"השתמש ב- iTunes כדי לקבל את הקבצים שלך", "פרמטרים השתנו", "רשימת החלקים השתנתה", "רשימת השרידים שונתה", "חלקים שאינם ממוקמים קיימים.", "", "חלקים שאינם ממוקמים", ""};
 		
 	/// <summary>
-	/// German table. Positions 10 and 11 both read "Ja", so two different buttons carry the same
-	/// label in German. The index order still matches the other tables.
+	/// German table. The index order matches the other tables.
 	/// </summary>
-	public static string[] GER = new string[] {"Deutsche", "Neu", "Ordner", "Fährt", "Speichern als...", "Öffnen", "Löschen", "Löschen?", "Löschen", "Stornieren", "Ja", "Ja", "Nein", "Warnung!", "Ordner existiert bereits", "Datei", "Die Datei existiert bereits! \n Datei umschreiben?", "Datei umschreiben?", "Error",
+	public static string[] GER = new string[] {"Deutsche", "Neu", "Ordner", "Fährt", "Speichern als...", "Öffnen", "Löschen", "Löschen?", "Löschen", "Stornieren", "Ok", "Ja", "Nein", "Warnung!", "Ordner existiert bereits", "Datei", "Die Datei existiert bereits! \n Datei umschreiben?", "Datei umschreiben?", "Error",
 		"Fehler beim Löschen der Datei ", "Fehler beim Löschen des Ordners ", "Erstellen", "Neuer Ordner", "Geben Sie den Ordnernamen ein:", "Öffnen", "Andern", "Anfang", "Schließen", "Nächste", 
 		"Diese Funktion ist in der PRO-Version verfügbar.", "Menü", "Speichern", "Parametern", "Teile", "Überreste", "Kanten", "Ergebnisse", "Editor", "Schneiden", "Bildschirm Rotation",
 		"Länge", "Breite", "Platten", "Menge", "Name", "Senden an", "Als PDF exportieren", "Sprache", "Maßeinheiten", "Hilfe", "Vom Entwickler", "Ausgang", "Gerät auswählen", "Schneiden", 
