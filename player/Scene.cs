@@ -115,7 +115,8 @@ public static class Scene
 
     /// <summary>
     /// Builds the scene: "GI" with WindowsManager, ADS_Script, IOScript and GlobalParameters, added
-    /// in the script execution order, the canvas and every prefab. Frames are then the host's.
+    /// in the script execution order, and KeyboardScript, the canvas and every prefab. Frames are
+    /// then the host's.
     /// </summary>
     public static GameObject Build()
     {
@@ -156,6 +157,7 @@ public static class Scene
         GlobalParameters gp = gi.AddComponent<GlobalParameters>();
         gp.ClickDelay = 0.5f;
         Fill(gp);
+        gi.AddComponent<KeyboardScript>(); // the copy whose Start takes the "GI" branch
 
         Set(wm, "Canvas", canvas);
         Set(wm, "Fon", fon);

@@ -66,7 +66,7 @@ public class KeyboardScript : MonoBehaviour
 
     /// <summary>
     /// The object named "GI" also carries this script. That copy only fetches its siblings and
-    /// skips all keypad setup.
+    /// skips all keypad setup, and its Update leaves the keyboard's keys to the keypad.
     /// </summary>
     void Start()
     {
@@ -730,6 +730,9 @@ public class KeyboardScript : MonoBehaviour
     //--------------------------------------------------------------------------------
     void Update()
     {
+        // The keypad's own copy handles the keys, so a key acts once.
+        if (gameObject.name.Equals("GI")) return;
+
         // GetKeyUp fires once when the key is released. Tab acts as Next, and the digit keys on
         // both the main row and the numpad send the same keys as the on-screen buttons.
         if (Input.GetKeyUp(KeyCode.Tab))

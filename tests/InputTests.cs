@@ -245,6 +245,23 @@ public class InputTests
         Assert.Equal("400", Cell("WRow1").text);
     }
 
+    // A key of the computer's keyboard types once, and Tab moves on one field.
+    [Fact]
+    public void KeysOfTheKeyboardActOnce()
+    {
+        Open(Build.Order(2800, 2070, 4, 10), 3);
+        GameObject.Find("PartsWindow").GetComponent<PartsWindowScript>().AddRow();
+        EngineHost.Frame();
+        GameObject.Find("LRow1").GetComponent<EditTextSelect>().OnClick();
+        foreach (KeyCode key in new[] { KeyCode.Alpha6, KeyCode.Tab, KeyCode.Keypad4 })
+        {
+            EngineHost.PressKey(key);
+            EngineHost.Frame();
+        }
+
+        Assert.Equal(("6", "4"), (Cell("LRow1").text, Cell("WRow1").text));
+    }
+
     // The keypad writes sizes in the units' format, and leaving the window stores them in mm.
     [Theory]
     [InlineData(2, "2 dot 5 ok", "2.5\"")]
