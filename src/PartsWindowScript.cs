@@ -643,7 +643,7 @@ public class PartsWindowScript : MonoBehaviour
             int A_mm = MyUtils.CheckString(A.text, Units, 25000);
             if (L_mm == 4 || W_mm == 4)
             { EmptyExist = true; }
-            if (L_mm == 1 || W_mm == 1)
+            if (L_mm == 1 || W_mm == 1 || A_mm == 1)
             {
                 Debug.Log("BIG SIZE IN ROW " + i);
                 BigSizeExist = true;
@@ -661,7 +661,7 @@ public class PartsWindowScript : MonoBehaviour
                 NullSizeExist = true;
                 L.color = Color.red; W.color = Color.red; A.color = Color.red;
             }
-            if (L_mm == 0 && W_mm == 0 && W_mm == 0)
+            if (L_mm == 0 && W_mm == 0 && (A_mm == 0 || A_mm == 3))
             {
                 // Sizes are converted to millimetres with the window's units before the fit check
                 // against the sheet, which is in millimetres.

@@ -179,21 +179,23 @@ public class InputTests
         Assert.Equal("1000", Assert.Single(GP.order.Snips)._length);
     }
 
+    // A part bigger than the sheet, or with a count that is no number, warns.
     [Theory]
-    [InlineData("3000", "500", false, Constants.PARTS_WINDOW)]
-    [InlineData("2000", "2400", false, Constants.PARTS_WINDOW)]
-    [InlineData("2000", "2400", true, 1)]
-    public void APartBiggerThanTheSheetWarnsAndKeepsTheWindow(string length, string width, bool turn, int window)
+    [InlineData("3000", "500", "1", false, Constants.PARTS_WINDOW, 115)]
+    [InlineData("2000", "2400", "1", false, Constants.PARTS_WINDOW, 115)]
+    [InlineData("2000", "2400", "1", true, 1, 115)]
+    [InlineData("600", "400", "x", false, Constants.PARTS_WINDOW, 116)]
+    public void ABadPartWarnsAndKeepsTheWindow(string length, string width, string count, bool turn, int window, int message)
     {
         GlobalParameters GP = Open(Build.Order(2800, 2070, 4, 10), 3);
         GameObject.Find("PartsWindow").GetComponent<PartsWindowScript>().AddRow();
-        Cells("Row1", length, width, "1");
+        Cells("Row1", length, width, count);
         GameObject.Find("TCRow1").GetComponent<Toggle>().isOn = turn;
 
         Tap(1);
 
         Assert.Equal(window, GP.GetComponent<WindowsManager>().ActiveWindow);
-        Assert.Equal(window != 1, Warned(GP.Lng[115]));
+        Assert.Equal(window != 1, Warned(GP.Lng[message]));
     }
 
     [Theory]
