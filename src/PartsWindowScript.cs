@@ -637,10 +637,11 @@ public class PartsWindowScript : MonoBehaviour
             }
 
             // Codes returned by CheckString are read as: 0 accepted, 1 over MaxList, 2 error, 3
-            // null size, 4 empty. The count limit is 25000 regardless of units.
+            // null size, 4 empty. The count is checked as a whole number (units 1), so its limit
+            // is 25000 regardless of units.
             int L_mm = MyUtils.CheckString(L.text, Units, MaxList);
             int W_mm = MyUtils.CheckString(W.text, Units, MaxList);
-            int A_mm = MyUtils.CheckString(A.text, Units, 25000);
+            int A_mm = MyUtils.CheckString(A.text, 1, 25000);
             if (L_mm == 4 || W_mm == 4)
             { EmptyExist = true; }
             if (L_mm == 1 || W_mm == 1 || A_mm == 1)
@@ -828,7 +829,7 @@ public class PartsWindowScript : MonoBehaviour
             Text A = GameObject.Find("ARow" + i).GetComponent<Text>();
             int L_mm = MyUtils.CheckString(L.text, Units, MaxList);
             int W_mm = MyUtils.CheckString(W.text, Units, MaxList);
-            int A_mm = MyUtils.CheckString(A.text, Units, 25000);
+            int A_mm = MyUtils.CheckString(A.text, 1, 25000);
             if (L_mm==1||L_mm==2)
                 L.color = Color.red;
             if (W_mm == 1 || W_mm == 2)

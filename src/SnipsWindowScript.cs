@@ -635,7 +635,7 @@ public class SnipsWindowScript : MonoBehaviour
             // zero size.
             _lengthFlag = MyUtils.CheckString(Length.text, Units, MaxSize);
             _widthFlag = MyUtils.CheckString(Width.text, Units, MaxSize);
-            _amountFlag = MyUtils.CheckString(Amount.text, Units, 25000);
+            _amountFlag = MyUtils.CheckString(Amount.text, 1, 25000);
 
             if (Length.text.Equals(string.Empty) || Width.text.Equals(string.Empty))
             {

@@ -198,6 +198,24 @@ public class InputTests
         Assert.Equal(window != 1, Warned(GP.Lng[message]));
     }
 
+    // A count is a number of pieces in any units, not a size in inches over the size limit.
+    [Theory]
+    [InlineData(3)]
+    [InlineData(4)]
+    public void ACountOf990InInchesIsKept(int window)
+    {
+        Order o = Build.Order(2800, 2070, 4, 10);
+        o.parameters.Units = 2;
+        GlobalParameters GP = Open(o, window);
+        if (window == 3) GameObject.Find("PartsWindow").GetComponent<PartsWindowScript>().AddRow();
+        if (window == 4) GameObject.Find("SnipsWindow").GetComponent<SnipsWindowScript>().AddRow();
+        Cells(window == 3 ? "Row1" : "RowS1", "10\"", "5\"", "990");
+
+        Tap(1);
+
+        Assert.Equal(990, window == 3 ? Assert.Single(GP.order.Parts).Amount : Assert.Single(GP.order.Snips).Amount);
+    }
+
     [Theory]
     [InlineData(2)]
     [InlineData(3)]
