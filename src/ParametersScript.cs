@@ -54,7 +54,8 @@ public class ParametersScript : MonoBehaviour
         {            
             LoadOrder();
         }
-        KeybInstantiate();
+        // An open sheet selector has a keyboard of its own; closing it creates this one.
+        if (!SheetsWindowIsShow) KeybInstantiate();
     }
 
     public void ItInPRODialog()
@@ -805,7 +806,7 @@ public class ParametersScript : MonoBehaviour
         if (SheetsWindowIsShow)
         {
             // The selector is reopened before the fields are filled. It is parented to this window
-            // and destroys the keyboard, which Start then recreates.
+            // and has its own keyboard; this window's one is created when the selector closes.
             SelectSheetClick();
         }
         ListLength.text = WM.Sets_State_Strings[0];

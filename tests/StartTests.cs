@@ -259,6 +259,27 @@ public class StartTests
         Open<ParametersScript>();
     }
 
+    // The parameters window rebuilt under the open picker makes no keypad of its own until a
+    // size is picked, so one keypad is left.
+    [Fact]
+    public void TurningWithTheSheetPickerOpenLeavesOneKeypad()
+    {
+        GameObject gi = StartApp();
+        ToFileMenu();
+        GameObject.Find("CheckBoxParameters").GetComponent<Toggle>().isOn = true;
+        EngineHost.Frame();
+        Open<ParametersScript>().SelectSheetClick();
+        EngineHost.Frame();
+
+        WM(gi).Orientation_Change();
+        EngineHost.Frame();
+        GameObject.Find("sheet 0").GetComponent<Toggle>().isOn = true;
+        Open<SelectSheetScript>().OKClick();
+        EngineHost.Frame();
+
+        Assert.Single(EngineHost.Live<KeyboardScript>(), k => k.gameObject != gi);
+    }
+
     [Fact]
     public void ProAndAdsScreens()
     {
