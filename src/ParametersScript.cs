@@ -611,12 +611,12 @@ public class ParametersScript : MonoBehaviour
         if (P)
         {
            
-            GP.order._Order = Order.text;
-            GP.order.Material = Material.text;
-            GP.order.Date = Date.text;
-            GP.order.Thickness = Thickness.text;            
-            GP.order.ReadyDate = ReadyDate.text;
-            GP.order.Info = Info.text;
+            GP.order._Order = Order.GetComponentInParent<InputField>().text;
+            GP.order.Material = Material.GetComponentInParent<InputField>().text;
+            GP.order.Date = Date.GetComponentInParent<InputField>().text;
+            GP.order.Thickness = Thickness.GetComponentInParent<InputField>().text;            
+            GP.order.ReadyDate = ReadyDate.GetComponentInParent<InputField>().text;
+            GP.order.Info = Info.GetComponentInParent<InputField>().text;
 
             //--------------------------------- UPDATE Parameters  -----------------------------------
             Debug.Log("read params GP._ListLenght = " + GP.order.parameters._ListLength + "   ListLength.text = " + ListLength.text);
@@ -679,10 +679,10 @@ public class ParametersScript : MonoBehaviour
             }
 
             GP.order.parameters.Algoritm = Way;
-            GP.order.parameters.Edging1 = T1.text;
-            GP.order.parameters.Edging2 = T2.text;
-            GP.order.parameters.Edging1Note = T1Note.text;
-            GP.order.parameters.Edging2Note = T2Note.text;
+            GP.order.parameters.Edging1 = T1.GetComponentInParent<InputField>().text;
+            GP.order.parameters.Edging2 = T2.GetComponentInParent<InputField>().text;
+            GP.order.parameters.Edging1Note = T1Note.GetComponentInParent<InputField>().text;
+            GP.order.parameters.Edging2Note = T2Note.GetComponentInParent<InputField>().text;
             // If no corner toggle is on, StartPoint keeps its previous value.
             if (LUP.isOn)
             {
@@ -774,17 +774,17 @@ public class ParametersScript : MonoBehaviour
         WM.Sets_State_Strings[1] = ListWidth.text;
         WM.Sets_State_Strings[2] = Blade.text;
         WM.Sets_State_Strings[3] = Padding.text;
-        WM.Sets_State_Strings[4] = T1.text;
-        WM.Sets_State_Strings[5] = T1Note.text;
-        WM.Sets_State_Strings[6] = T2.text;
-        WM.Sets_State_Strings[7] = T2Note.text;
+        WM.Sets_State_Strings[4] = T1.GetComponentInParent<InputField>().text;
+        WM.Sets_State_Strings[5] = T1Note.GetComponentInParent<InputField>().text;
+        WM.Sets_State_Strings[6] = T2.GetComponentInParent<InputField>().text;
+        WM.Sets_State_Strings[7] = T2Note.GetComponentInParent<InputField>().text;
         Debug.Log("Material save " + Material.text);
-        WM.Sets_State_Strings[8] = Material.text;
-        WM.Sets_State_Strings[9] = Thickness.text;
-        WM.Sets_State_Strings[10] = Order.text;
-        WM.Sets_State_Strings[11] = Date.text;
-        WM.Sets_State_Strings[12] = ReadyDate.text;
-        WM.Sets_State_Strings[13] = Info.text;
+        WM.Sets_State_Strings[8] = Material.GetComponentInParent<InputField>().text;
+        WM.Sets_State_Strings[9] = Thickness.GetComponentInParent<InputField>().text;
+        WM.Sets_State_Strings[10] = Order.GetComponentInParent<InputField>().text;
+        WM.Sets_State_Strings[11] = Date.GetComponentInParent<InputField>().text;
+        WM.Sets_State_Strings[12] = ReadyDate.GetComponentInParent<InputField>().text;
+        WM.Sets_State_Strings[13] = Info.GetComponentInParent<InputField>().text;
 
         WM.Sets_State_Toggle[0] = LengthWay.isOn;
         WM.Sets_State_Toggle[1] = WidthWay.isOn;

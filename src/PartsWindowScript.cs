@@ -562,7 +562,7 @@ public class PartsWindowScript : MonoBehaviour
                 WM.Parts_State_Strings[NTS+3] = "1";
             else
                 WM.Parts_State_Strings[NTS + 3] = "0";
-            WM.Parts_State_Strings[NTS + 4] = GameObject.Find("PNameRow" + i).GetComponentInChildren<Text>().text;
+            WM.Parts_State_Strings[NTS + 4] = GameObject.Find("PNameRow" + i).GetComponent<InputField>().text;
             if (GameObject.Find("PPRow" + i).GetComponent<Toggle>().isOn)
                 WM.Parts_State_Strings[NTS + 5] = "1";
             else
@@ -687,7 +687,7 @@ public class PartsWindowScript : MonoBehaviour
                     P.Length_mm = int.Parse(MyUtils.ConvertSize(L.text, Units, 1));
                     P.Width_mm = int.Parse(MyUtils.ConvertSize(W.text, Units, 1));
                     P.Sq = (P.Length_mm * P.Width_mm);
-                    P.Name= GameObject.Find("PNameRow" + i).GetComponentInChildren<Text>().text;
+                    P.Name= GameObject.Find("PNameRow" + i).GetComponent<InputField>().text;
                     P.Turn = T;
                     P.PP = GameObject.Find("PPRow" + i).GetComponent<Toggle>().isOn;
                     // Extra length, width and slot values are carried over from the existing part
