@@ -525,7 +525,7 @@ public class SnipsWindowScript : MonoBehaviour
         // Four strings per row, e.g. 12 strings restore 3 rows.
         int stringCount = WM.Snips_State_Strings.Length / 4;
         int j = 0;
-        for (int i = 6; i < rowCount; i++)
+        for (int i = 0; i < rowCount; i++)
         {
             DestroyImmediate(RowContainer.gameObject.transform.GetChild(0).gameObject);
         }
