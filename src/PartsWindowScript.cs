@@ -728,9 +728,8 @@ public class PartsWindowScript : MonoBehaviour
         if (ErrorExist)
         { ErrorMessage = ErrorMessage + GP.Lng[116]; }
 
-        // NullSizeExist adds its text to the message but does not by itself block acceptance; only
-        // empty, oversized and error rows do.
-        if ((!EmptyExist && !BigSizeExist) && !ErrorExist)
+        // Empty, oversized, error and zero-size rows block acceptance, so none is dropped unseen.
+        if ((!EmptyExist && !BigSizeExist) && !ErrorExist && !NullSizeExist)
         {
             DataOK = true;
             // Order state is reset only when CheckEdited finds a difference, so pressing accept

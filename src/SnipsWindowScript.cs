@@ -705,8 +705,8 @@ public class SnipsWindowScript : MonoBehaviour
         {
             Message += GP.Lng[116];
         }
-        // Zero sizes add a line to the message but do not block saving on their own.
-        if(!EmptyExist && !BigSizeExist && !ErrorExist)
+        // Zero sizes block saving too, so such a row is not dropped unseen.
+        if(!EmptyExist && !BigSizeExist && !ErrorExist && !NullSizeExist)
         {
             Readed = true;
             GP.order.ChangeSnips = CheckEdited(newWP);
