@@ -547,9 +547,9 @@ public class SnipsWindowScript : MonoBehaviour
             GameObject AmountCell = GameObject.Find("_AmountCellTextS");
             AmountCell.name = "ARowS" + i;
             AmountCell.GetComponent<Text>().text = WM.Snips_State_Strings[j+2];
-            // The red quantity marker is taken from the order's list, so this assumes it holds at
-            // least as many entries as the saved rows.
-            if (GP.order.Snips[i-1].Amount == 0)
+            // The red quantity marker is taken from the order's list, which can be shorter than
+            // the saved rows; a row past its end gets none.
+            if (i <= GP.order.Snips.Count && GP.order.Snips[i-1].Amount == 0)
             {
                 AmountCell.GetComponent<Text>().color = Color.red;
             }

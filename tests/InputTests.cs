@@ -233,6 +233,50 @@ public class InputTests
         Assert.True(Warned(GP.Lng[114]));
     }
 
+    // A part with a zero size warns on every save and turn, and the order keeps a part for each
+    // row, so nothing indexes it past its end.
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void APartWithAZeroSizeWarnsOnEverySaveAndTurn(bool turn)
+    {
+        GlobalParameters GP = Open(Build.Order(2800, 2070, 4, 10), 3);
+        WindowsManager WM = GP.GetComponent<WindowsManager>();
+        GP.ActiveFile = "order.sct";
+        for (int i = 0; i < 2; i++) GameObject.Find("PartsWindow").GetComponent<PartsWindowScript>().AddRow();
+        Cells("Row1", "0", "400", "1");
+        Cells("Row2", "500", "300", "1");
+
+        WM.ClickSaveButton();
+        if (turn) WM.Orientation_Change(); else WM.ClickSaveButton();
+        EngineHost.Frame();
+
+        Assert.Equal(3, WM.ActiveWindow);
+        Assert.True(Warned(GP.Lng[118]));
+        Assert.Equal(("0", "500"), (Cell("LRow1").text, Cell("LRow2").text));
+    }
+
+    // An offcut row with no count is left out, so the order is shorter than the table: turning
+    // the screen must not index the order by row.
+    [Fact]
+    public void AnOffcutRowWithNoCountSavedThenTurned()
+    {
+        GlobalParameters GP = Open(Build.Order(2800, 2070, 4, 10), 4);
+        WindowsManager WM = GP.GetComponent<WindowsManager>();
+        GP.ActiveFile = "order.sct";
+        for (int i = 0; i < 2; i++) GameObject.Find("SnipsWindow").GetComponent<SnipsWindowScript>().AddRow();
+        Cells("RowS1", "600", "400", "0");
+        Cells("RowS2", "500", "300", "1");
+
+        WM.ClickSaveButton();
+        WM.Orientation_Change();
+        EngineHost.Frame();
+
+        Assert.Equal(4, WM.ActiveWindow);
+        Assert.Equal("500", Assert.Single(GP.order.Snips)._length);
+        Assert.Equal(("0", "1"), (Cell("ARowS1").text, Cell("ARowS2").text));
+    }
+
     [Fact]
     public void OnScreenKeypad()
     {
