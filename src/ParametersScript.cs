@@ -500,8 +500,8 @@ public class ParametersScript : MonoBehaviour
                     }
                     break;
                 // For kerf, a zero or empty value is not an error. It is replaced by a zero in the
-                // current units' format (with an inch mark for units 2 and 3) and the field stays
-                // valid.
+                // current units' format (with an inch mark for units 2 and 3) and the field is
+                // valid, shown in black.
                 case 3:
                     {
                         switch (GP.order.parameters.Units)
@@ -516,6 +516,7 @@ public class ParametersScript : MonoBehaviour
                                 Blade.text = "0\"";
                                 break;
                         }                        
+                        Blade.color = Color.black;
                     }
                     break;
                 case 4:
@@ -532,6 +533,7 @@ public class ParametersScript : MonoBehaviour
                                 Blade.text = "0\"";
                                 break;
                         }
+                        Blade.color = Color.black;
                     }
                     break;
                 case 1:
@@ -573,6 +575,7 @@ public class ParametersScript : MonoBehaviour
                                 Padding.text = "0\"";
                                 break;
                         }
+                        Padding.color = Color.black;
                     }
                     break;
                 case 4:
@@ -589,6 +592,7 @@ public class ParametersScript : MonoBehaviour
                                 Padding.text = "0\"";
                                 break;
                         }
+                        Padding.color = Color.black;
                     }
                     break;
                 case 1:
