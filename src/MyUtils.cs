@@ -62,31 +62,31 @@ public class MyUtils
                             .ToString(NumberFormatInfo.InvariantInfo) + INCH;
                         break;
                     case 3:
-                        int nominator = int.Parse(Size);
+                        int mm = int.Parse(Size);
                         int denominator = MAX_DENOMINATOR;
                         // Whole inches and the remainder in 32nds, both truncated, so the fraction
                         // never rounds up. Example: 100 mm gives 3 and 29.98, truncated to 29, so
                         // "3 29/32\"".
-                        int igh = (int)(nominator / 25.4f);
-                        int sml = (int)((nominator - igh * 25.4f) / 25.4f * denominator);
+                        int wholeInches = (int)(mm / 25.4f);
+                        int numerator = (int)((mm - wholeInches * 25.4f) / 25.4f * denominator);
                         // A zero fraction prints only whole inches, as "3\"".
-                        if (sml != 0)
+                        if (numerator != 0)
                         {
                             bool f = true;
                             // Reduces the fraction by halving while the numerator is even; 16/32
                             // becomes 1/2 and 8/32 becomes 1/4.
                             while (f)
                             {
-                                if ((sml % 2 == 0) && (sml != 0))
+                                if ((numerator % 2 == 0) && (numerator != 0))
                                 {
-                                    sml = sml / 2;
+                                    numerator = numerator / 2;
                                     denominator = denominator / 2;
                                 }
                                 else f = false;
                             }
-                            rezult = string.Empty + igh + SPACE + sml + SLASH + denominator + INCH;
+                            rezult = string.Empty + wholeInches + SPACE + numerator + SLASH + denominator + INCH;
                         }
-                        else rezult = string.Empty + igh + INCH; ;
+                        else rezult = string.Empty + wholeInches + INCH; ;
                         break;
                 }
                 break;
@@ -109,31 +109,31 @@ public class MyUtils
                         break;
                     case 3:
                         if (Size.IndexOf(INCH) != -1) Size = Size.Remove(Size.IndexOf(INCH), 1);
-                        float x = float.Parse(Size, NumberFormatInfo.InvariantInfo);
-                        int d = MAX_DENOMINATOR;
-                        int x2 = (int)Math.Truncate(x);
+                        float inches = float.Parse(Size, NumberFormatInfo.InvariantInfo);
+                        int denominator = MAX_DENOMINATOR;
+                        int wholeInches = (int)Math.Truncate(inches);
                         // Example: 2.5 gives 2 and round(0.5 * 32) = 16, reduced to 1/2, so "2
                         // 1/2\"".
-                        int x3 = (int)Math.Round((x - x2) * d);
-                        if (x3 == d) { x2++; x3 = 0; }
-                        if (x3 == 0)
+                        int numerator = (int)Math.Round((inches - wholeInches) * denominator);
+                        if (numerator == denominator) { wholeInches++; numerator = 0; }
+                        if (numerator == 0)
                         {
                             // With no fraction only the whole inches are written, as "12\"".
-                            rezult = x2 + INCH;
+                            rezult = wholeInches + INCH;
                         }
                         else
                         {
                             bool f = true;
                             while (f)
                             {
-                                if ((x3 % 2 == 0) && (x3 != 0))
+                                if ((numerator % 2 == 0) && (numerator != 0))
                                 {
-                                    x3 = x3 / 2;
-                                    d = d / 2;
+                                    numerator = numerator / 2;
+                                    denominator = denominator / 2;
                                 }
                                 else f = false;
                             }
-                            rezult = x2 + SPACE + x3 + SLASH + d + INCH; ;
+                            rezult = wholeInches + SPACE + numerator + SLASH + denominator + INCH; ;
                         }
                         break;
                 }
@@ -143,76 +143,76 @@ public class MyUtils
                 {
                     case 1:
                         if (Size.IndexOf(INCH) != -1) Size = Size.Remove(Size.IndexOf(INCH), 1);
-                        int x2 = 0;
-                        int x3 = 0;
+                        int wholeMM = 0;
+                        int mm = 0;
                         // A leading whole part is read only when the space is followed by at least
                         // three characters, as in "1 1/2".
                         if (Size.IndexOf(SPACE) != -1 && Size.IndexOf(SPACE) < Size.Length - 3)
                         {
-                            string sto = Size.Substring(0, Size.IndexOf(SPACE));
-                            float x1 = float.Parse(sto, NumberFormatInfo.InvariantInfo);
-                            x2 = (int)(Math.Round(x1 * 25.4f));
+                            string wholeText = Size.Substring(0, Size.IndexOf(SPACE));
+                            float inches = float.Parse(wholeText, NumberFormatInfo.InvariantInfo);
+                            wholeMM = (int)(Math.Round(inches * 25.4f));
                         }
                         // A plain number such as "3" is whole inches.
                         if (Size.IndexOf(SPACE) == -1 && Size.IndexOf(SLASH) == -1)
                         {
-                            float x1 = float.Parse(Size, NumberFormatInfo.InvariantInfo);
-                            x2 = (int)(Math.Round(x1 * 25.4f));
+                            float inches = float.Parse(Size, NumberFormatInfo.InvariantInfo);
+                            wholeMM = (int)(Math.Round(inches * 25.4f));
                         }
                         // A trailing space as in "3 " is whole inches too.
                         if (Size.IndexOf(SPACE) != -1 && Size.IndexOf(SPACE) == Size.Length - 1)
                         {
                             Size = Size.Remove(Size.IndexOf(SPACE), 1);
-                            float x1 = float.Parse(Size, NumberFormatInfo.InvariantInfo);
-                            x2 = (int)(Math.Round(x1 * 25.4f));
+                            float inches = float.Parse(Size, NumberFormatInfo.InvariantInfo);
+                            wholeMM = (int)(Math.Round(inches * 25.4f));
                         };
                         // Numerator is the text between the space and the slash, or from the start
                         // when there is no space, since IndexOf returns -1 and the substring
                         // starts at 0.
                         if (Size.IndexOf(SLASH) != -1)
                         {
-                            string sto = Size.Substring(Size.IndexOf(SPACE) + 1, Size.IndexOf(SLASH) - Size.IndexOf(SPACE) - 1);
-                            int x4 = int.Parse(sto);
-                            string sto2 = Size.Substring(Size.IndexOf(SLASH) + 1, Size.Length - Size.IndexOf(SLASH) - 1);
-                            int x5 = int.Parse(sto2);
+                            string numeratorText = Size.Substring(Size.IndexOf(SPACE) + 1, Size.IndexOf(SLASH) - Size.IndexOf(SPACE) - 1);
+                            int numerator = int.Parse(numeratorText);
+                            string denominatorText = Size.Substring(Size.IndexOf(SLASH) + 1, Size.Length - Size.IndexOf(SLASH) - 1);
+                            int denominator = int.Parse(denominatorText);
                             // Example: "1 1/2\"" gives 25 + round(12.7) = 25 + 13 = 38 mm.
-                            x3 = (int)(Math.Round((float)x4 / (float)x5 * 25.4f));
+                            mm = (int)(Math.Round((float)numerator / (float)denominator * 25.4f));
                         }
-                        x3 = x3 + x2;
-                        rezult = string.Empty + x3;
+                        mm = mm + wholeMM;
+                        rezult = string.Empty + mm;
                         break;
                     case 2:
                         // The inch mark is required here; without it Remove throws.
                         Size = Size.Remove(Size.IndexOf(INCH));
-                        float x11 = 0;
-                        float x12 = 0;
+                        float wholeInches = 0;
+                        float fraction = 0;
                         if (Size.IndexOf(SPACE) != -1)
                         {
-                            string sto = Size.Substring(0, Size.IndexOf(SPACE));
+                            string wholeText = Size.Substring(0, Size.IndexOf(SPACE));
                             // The whole part is rounded to an integer, so a decimal whole part
                             // loses its fraction.
-                            x11 = (int)Math.Round(float.Parse(sto, NumberFormatInfo.InvariantInfo));
+                            wholeInches = (int)Math.Round(float.Parse(wholeText, NumberFormatInfo.InvariantInfo));
                         }
                         else if (Size.IndexOf(SLASH) == -1)
                         {
-                            x11 = (int)Math.Round(float.Parse(Size, NumberFormatInfo.InvariantInfo));
+                            wholeInches = (int)Math.Round(float.Parse(Size, NumberFormatInfo.InvariantInfo));
                         }
                         if (Size.IndexOf(SLASH) != -1)
                         {
-                            string sto = Size.Substring(Size.IndexOf(SPACE) + 1, Size.IndexOf(SLASH) - Size.IndexOf(SPACE) - 1);
-                            int x5 = int.Parse(sto);
-                            string sto2 = Size.Substring(Size.IndexOf(SLASH) + 1, Size.Length - Size.IndexOf(SLASH) - 1);
-                            int x4 = int.Parse(sto2);
+                            string numeratorText = Size.Substring(Size.IndexOf(SPACE) + 1, Size.IndexOf(SLASH) - Size.IndexOf(SPACE) - 1);
+                            int numerator = int.Parse(numeratorText);
+                            string denominatorText = Size.Substring(Size.IndexOf(SLASH) + 1, Size.Length - Size.IndexOf(SLASH) - 1);
+                            int denominator = int.Parse(denominatorText);
                             // Example: "2 3/8\"" gives 2 + 0.38 = "2.38\"".
-                            x12 = (float)Math.Round((x5 / (float)x4), 2);
+                            fraction = (float)Math.Round((numerator / (float)denominator), 2);
                         }
-                        if (x12 > 0)
+                        if (fraction > 0)
                         {
-                            rezult = string.Empty + ((x11 + x12).ToString(NumberFormatInfo.InvariantInfo)) + INCH;
+                            rezult = string.Empty + ((wholeInches + fraction).ToString(NumberFormatInfo.InvariantInfo)) + INCH;
                         }
                         else
                         {
-                            rezult = string.Empty + x11 + INCH;
+                            rezult = string.Empty + wholeInches + INCH;
                         }
                         break;
                     case 3:
