@@ -49,19 +49,19 @@ public class MyUtils
         Debug.Log(">> " + Size + " U-" + Units + " NU-" + newunits);
         switch (Units)
         {
-            case 1:
+            case Constants.UNITS_MM:
                 switch (newunits)
                 {
-                    case 1:
+                    case Constants.UNITS_MM:
                         rezult = Size;
                         break;
-                    case 2:
+                    case Constants.UNITS_DECIMAL_INCHES:
                         // Example: "100" gives 3.94" (100 / 25.4 = 3.937, rounded to 2 places).
                         rezult = string.Empty +
                             Math.Round((int.Parse(Size) / 25.4f), 2)
                             .ToString(NumberFormatInfo.InvariantInfo) + INCH;
                         break;
-                    case 3:
+                    case Constants.UNITS_IMPERIAL_INCHES:
                         int mm = int.Parse(Size);
                         int denominator = MAX_DENOMINATOR;
                         // Whole inches and the remainder in 32nds, both truncated, so the fraction
@@ -90,10 +90,10 @@ public class MyUtils
                         break;
                 }
                 break;
-            case 2:
+            case Constants.UNITS_DECIMAL_INCHES:
                 switch (newunits)
                 {
-                    case 1:
+                    case Constants.UNITS_MM:
                         // Only the first inch mark is removed; parsing is invariant, so a dot is
                         // the decimal separator.
                         if (Size.IndexOf(INCH) != -1) Size = Size.Remove(Size.IndexOf(INCH), 1);
@@ -103,11 +103,11 @@ public class MyUtils
                         // rounding.
                         rezult = string.Empty + (int)(Math.Round(dec * 25.4f));
                         break;
-                    case 2:
+                    case Constants.UNITS_DECIMAL_INCHES:
                         if (Size.IndexOf(INCH) == -1) Size = Size + INCH;
                         rezult = Size;
                         break;
-                    case 3:
+                    case Constants.UNITS_IMPERIAL_INCHES:
                         if (Size.IndexOf(INCH) != -1) Size = Size.Remove(Size.IndexOf(INCH), 1);
                         float inches = float.Parse(Size, NumberFormatInfo.InvariantInfo);
                         int denominator = MAX_DENOMINATOR;
@@ -138,10 +138,10 @@ public class MyUtils
                         break;
                 }
                 break;
-            case 3:
+            case Constants.UNITS_IMPERIAL_INCHES:
                 switch (newunits)
                 {
-                    case 1:
+                    case Constants.UNITS_MM:
                         if (Size.IndexOf(INCH) != -1) Size = Size.Remove(Size.IndexOf(INCH), 1);
                         int wholeMM = 0;
                         int mm = 0;
@@ -181,7 +181,7 @@ public class MyUtils
                         mm = mm + wholeMM;
                         rezult = string.Empty + mm;
                         break;
-                    case 2:
+                    case Constants.UNITS_DECIMAL_INCHES:
                         // The inch mark is required here; without it Remove throws.
                         Size = Size.Remove(Size.IndexOf(INCH));
                         float wholeInches = 0;
@@ -215,7 +215,7 @@ public class MyUtils
                             rezult = string.Empty + wholeInches + INCH;
                         }
                         break;
-                    case 3:
+                    case Constants.UNITS_IMPERIAL_INCHES:
                         rezult = Size;
                         break;
                 }
@@ -252,7 +252,7 @@ public class MyUtils
         int rezult = 0; // 0 - ok, 1 - > limit, 2 - ошибка конвертации, 3 - нулевое значение, 4 - пустая строка
         switch (units)
         {
-            case 1: //mm
+            case Constants.UNITS_MM: //mm
                 if (Size.Length == 0) rezult = 4;
                 else
                 {
@@ -269,7 +269,7 @@ public class MyUtils
                     }
                 }
                 break;
-            case 2: //decimal					
+            case Constants.UNITS_DECIMAL_INCHES: //decimal					
                 if ((Size.Length > 0) && (Size.IndexOf(INCH) != -1)) Size = Size.Remove(Size.IndexOf(INCH), 1);
                 if (Size.Length == 0) rezult = 4;
                 else if (Size.Equals("0 ") || Size.Equals("0") || Size.Equals("0.")) rezult = 3;
@@ -282,7 +282,7 @@ public class MyUtils
                     {
                         // Parsing the converted value catches malformed input; any exception
                         // becomes code 2.
-                        int rez = int.Parse(ConvertSize(Size, units, 1));
+                        int rez = int.Parse(ConvertSize(Size, units, Constants.UNITS_MM));
                         if (rez == 0) rezult = 3;
                         else if (rez <= limit) rezult = 0;
                         else rezult = 1;
@@ -293,7 +293,7 @@ public class MyUtils
                     }
                 }
                 break;
-            case 3: //fraction					
+            case Constants.UNITS_IMPERIAL_INCHES: //fraction					
                 if ((Size.Length > 0) && (Size.IndexOf(INCH) != -1)) Size = Size.Remove(Size.IndexOf(INCH), 1);
                 if (Size.Length == 0) rezult = 4;
                 else if (Size.Equals("0 ") || Size.Equals("0.") || Size.Equals("0"))
@@ -308,7 +308,7 @@ public class MyUtils
                     if ((Size.Length > 0) && (Size.IndexOf(INCH) == -1)) Size = Size + INCH;
                     try
                     {
-                        int rez = int.Parse(ConvertSize(Size, units, 1));
+                        int rez = int.Parse(ConvertSize(Size, units, Constants.UNITS_MM));
                         if (rez == 0) rezult = 3;
                         else if (rez <= limit) rezult = 0;
                         else rezult = 1;
@@ -2212,8 +2212,8 @@ public class MyUtils
                     if (lengS > 15 && widS > 15)
                     {
                         float textS1 = 9;
-                        string length = ConvertSize(o.NSnips[k].Length_mm.ToString(), 1, o.parameters.Units);
-                        string width = ConvertSize(o.NSnips[k].Width_mm.ToString(), 1, o.parameters.Units);
+                        string length = ConvertSize(o.NSnips[k].Length_mm.ToString(), Constants.UNITS_MM, o.parameters.Units);
+                        string width = ConvertSize(o.NSnips[k].Width_mm.ToString(), Constants.UNITS_MM, o.parameters.Units);
                         f.SetSize(textS1);
                         if (f.StringWidth(length) > lengS) textS1 = textS1 * (lengS / f.StringWidth(length)) - (float)0.5;
                         L_Size(page, f, textS1, length, XL + 10, YW + lengS / 2);
@@ -3193,8 +3193,8 @@ public class MyUtils
 		if(length>15 && width>15)
 		{
 			float textS1=9;
-			string sLength=ConvertSize(o.NSnips[i].Length_mm.ToString(), 1, o.parameters.Units);
-			string sWidth=ConvertSize(o.NSnips[i].Width_mm.ToString(), 1, o.parameters.Units);
+			string sLength=ConvertSize(o.NSnips[i].Length_mm.ToString(), Constants.UNITS_MM, o.parameters.Units);
+			string sWidth=ConvertSize(o.NSnips[i].Width_mm.ToString(), Constants.UNITS_MM, o.parameters.Units);
 			f.SetSize(textS1);
 			if (f.StringWidth(sLength)>length ) textS1=textS1*(length/f.StringWidth(sLength))-(float)0.5;
 			L_Size(p, f, textS1, sLength, X+10, Y+length/2);
@@ -3390,7 +3390,7 @@ public class MyUtils
 		string mm2, m2;
 		// Unit 1 uses metric labels; any other unit uses the imperial ones, matching GetSqInUnits
 		// and GetLengthInUnits.
-		if (unit==1)
+		if (unit==Constants.UNITS_MM)
 		{			
 			mm2=L[83];
 			m2=L[81];
@@ -4124,7 +4124,7 @@ public class MyUtils
         // mm² to m² to 3 places, then times 10.763 for ft² in non-metric units, so the ft² value
         // is rounded twice.
         float result = (float)Math.Round((Sq / 1000000f), 3);
-        if (Units == 1) return result.ToString();
+        if (Units == Constants.UNITS_MM) return result.ToString();
         result = (float)Math.Round((result * 10.763f), 3);
         return result.ToString();
     }
@@ -4133,7 +4133,7 @@ public class MyUtils
     {
         // mm to m, or to feet at 3.28 per metre; example 5000 mm gives 5 or 16.4.
         float result = (float)Math.Round((L/1000f), 2);
-        if (Units == 1) return result.ToString();
+        if (Units == Constants.UNITS_MM) return result.ToString();
         result = (float)Math.Round((result*3.28f), 2);
         return result.ToString();
     }
