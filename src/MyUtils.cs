@@ -249,30 +249,30 @@ public class MyUtils
     //------------------------------------------------------
     public static int CheckString(string Size, int units, int limit) //Проверяет на пустую строку, возвращает значение int
     {
-        int rezult = 0; // 0 - ok, 1 - > limit, 2 - ошибка конвертации, 3 - нулевое значение, 4 - пустая строка
+        int rezult = Constants.SIZE_OK; // 0 - ok, 1 - > limit, 2 - ошибка конвертации, 3 - нулевое значение, 4 - пустая строка
         switch (units)
         {
             case Constants.UNITS_MM: //mm
-                if (Size.Length == 0) rezult = 4;
+                if (Size.Length == 0) rezult = Constants.SIZE_EMPTY;
                 else
                 {
                     try
                     {
                         int rez = int.Parse(Size);
-                        if (rez == 0) rezult = 3;
-                        else if (rez <= limit) rezult = 0;
-                        else rezult = 1;
+                        if (rez == 0) rezult = Constants.SIZE_NULL;
+                        else if (rez <= limit) rezult = Constants.SIZE_OK;
+                        else rezult = Constants.SIZE_BIG;
                     }
                     catch
                     {
-                        rezult = 2;
+                        rezult = Constants.SIZE_ERROR;
                     }
                 }
                 break;
             case Constants.UNITS_DECIMAL_INCHES: //decimal					
                 if ((Size.Length > 0) && (Size.IndexOf(INCH) != -1)) Size = Size.Remove(Size.IndexOf(INCH), 1);
-                if (Size.Length == 0) rezult = 4;
-                else if (Size.Equals("0 ") || Size.Equals("0") || Size.Equals("0.")) rezult = 3;
+                if (Size.Length == 0) rezult = Constants.SIZE_EMPTY;
+                else if (Size.Equals("0 ") || Size.Equals("0") || Size.Equals("0.")) rezult = Constants.SIZE_NULL;
                 else
                 {
                     // ConvertSize from decimal inches to mm handles the inch mark, so it is
@@ -283,22 +283,22 @@ public class MyUtils
                         // Parsing the converted value catches malformed input; any exception
                         // becomes code 2.
                         int rez = int.Parse(ConvertSize(Size, units, Constants.UNITS_MM));
-                        if (rez == 0) rezult = 3;
-                        else if (rez <= limit) rezult = 0;
-                        else rezult = 1;
+                        if (rez == 0) rezult = Constants.SIZE_NULL;
+                        else if (rez <= limit) rezult = Constants.SIZE_OK;
+                        else rezult = Constants.SIZE_BIG;
                     }
                     catch
                     {
-                        rezult = 2;
+                        rezult = Constants.SIZE_ERROR;
                     }
                 }
                 break;
             case Constants.UNITS_IMPERIAL_INCHES: //fraction					
                 if ((Size.Length > 0) && (Size.IndexOf(INCH) != -1)) Size = Size.Remove(Size.IndexOf(INCH), 1);
-                if (Size.Length == 0) rezult = 4;
+                if (Size.Length == 0) rezult = Constants.SIZE_EMPTY;
                 else if (Size.Equals("0 ") || Size.Equals("0.") || Size.Equals("0"))
                 {
-                    rezult = 3;
+                    rezult = Constants.SIZE_NULL;
                 }
                 else if (//"1 1/" "1 1" "1"
                     ((Size.IndexOf(SPACE) != -1) && (Size.IndexOf(SLASH) == -1) && (Size.IndexOf(SPACE) == Size.Length - 1)) || //"1 "
@@ -309,16 +309,16 @@ public class MyUtils
                     try
                     {
                         int rez = int.Parse(ConvertSize(Size, units, Constants.UNITS_MM));
-                        if (rez == 0) rezult = 3;
-                        else if (rez <= limit) rezult = 0;
-                        else rezult = 1;
+                        if (rez == 0) rezult = Constants.SIZE_NULL;
+                        else if (rez <= limit) rezult = Constants.SIZE_OK;
+                        else rezult = Constants.SIZE_BIG;
                     }
                     catch
                     {
-                        rezult = 2;
+                        rezult = Constants.SIZE_ERROR;
                     }
                 }
-                else rezult = 2;
+                else rezult = Constants.SIZE_ERROR;
                 Debug.Log("Check Size " + Size + " flag - " + rezult);
                 break;
         }
