@@ -428,9 +428,9 @@ public class MyUtils
         // Any other value returns the order unchanged.
         switch (alg)
         {
-            case 1: o = OldAlgoritm(o, false); break;
-            case 2: o = OldAlgoritm(o, true); break;
-            case 3: o = Optimum2(o); break;
+            case Constants.ALGORITM_LENGTH: o = OldAlgoritm(o, false); break;
+            case Constants.ALGORITM_WIDTH: o = OldAlgoritm(o, true); break;
+            case Constants.ALGORITM_OPT: o = Optimum2(o); break;
             default: break;
         }
         return o;
@@ -792,21 +792,21 @@ public class MyUtils
             {
                 switch (o.parameters.Algoritm)
                 {
-                    case 1:
+                    case Constants.ALGORITM_LENGTH:
                         while (FindLongPart_OLD(o, io, false) != -1)
                         {
                             Debug.Log("Snips Cut length");
                             DetaltoList(o, FindLongPart_OLD(o, io, false), io, false);
                         }
                         break;
-                    case 2:
+                    case Constants.ALGORITM_WIDTH:
                         while (FindLongPart_OLD(o, io, true) != -1)
                         {
                             Debug.Log("Snips Cut width");
                             DetaltoList(o, FindLongPart_OLD(o, io, true), io, true);
                         }
                         break;
-                    case 3:
+                    case Constants.ALGORITM_OPT:
                         // Same placement rule as Optimum2, applied to offcuts.
                         id = FindPart(o, io);
                         vol = GetBestWay2(o, io, id);
