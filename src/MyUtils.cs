@@ -3217,10 +3217,10 @@ public class MyUtils
 				o.Snips[i].nDrawed=0;
 			}
 
-            List<int> UUUUlist = new List<int>();
-            List<int> VVVlist = new List<int>();
-            List<int> HHHlist = new List<int>();
-            List<int> DDDlist = new List<int>();
+            List<int> smallList = new List<int>();
+            List<int> longList = new List<int>();
+            List<int> wideList = new List<int>();
+            List<int> largeList = new List<int>();
             List<int> EEElist = new List<int>();
 
 			float tempWidth=80;
@@ -3230,142 +3230,142 @@ public class MyUtils
             int p_LW = o.parameters.ListWidth_mm;
 			for(int i=0; i<o.Snips.Count; i++)
 			{
-				int dd=o.Snips[i].nCutted-o.Snips[i].nDrawed;
-				if(dd>0)
+				int copies=o.Snips[i].nCutted-o.Snips[i].nDrawed;
+				if(copies>0)
 				{					
 					int SL=o.Snips[i].Length_mm;
 					int W=o.Snips[i].Width_mm;
                     // A copy exactly half a sheet in a side counts as long or wide.
                     if ((SL < limitLength) && (W < limitWidth))
                     {
-                        for (int hh = 0; hh < dd; hh++)
+                        for (int hh = 0; hh < copies; hh++)
                         {
-                            UUUUlist.Add(i);                            
+                            smallList.Add(i);                            
                         }
                     }
                     if ((SL >= limitLength) && (W < limitWidth))
                     {
-                        for (int hh = 0; hh < dd; hh++)
+                        for (int hh = 0; hh < copies; hh++)
                         {
-                            VVVlist.Add(i);
+                            longList.Add(i);
                         }
                     }
                     if ((SL < limitLength) && (W >= limitWidth))
                     {
-                        for (int hh = 0; hh < dd; hh++)
+                        for (int hh = 0; hh < copies; hh++)
                         {
-                            HHHlist.Add(i);
+                            wideList.Add(i);
                         }
                     }
                     if ((SL >= limitLength) && (W >= limitWidth))
                     {
-                        for (int hh = 0; hh < dd; hh++)
+                        for (int hh = 0; hh < copies; hh++)
                         {
-                            DDDlist.Add(i);
+                            largeList.Add(i);
                         }
                     }
 				}
 			}
 
-            if (UUUUlist.Count >= 4)
+            if (smallList.Count >= 4)
             {
-                int aaaa = UUUUlist.Count;
+                int smallCount = smallList.Count;
                 // Integer division already truncates; 7 small copies give one page of four, then a
                 // page of three.
-                int bbbb = (int)Math.Truncate((float)(aaaa / 4));
-                for (int hh = 0; hh < bbbb; hh++)
+                int pagesOfFour = (int)Math.Truncate((float)(smallCount / 4));
+                for (int hh = 0; hh < pagesOfFour; hh++)
                 {
                    
-                    Draw_4Snips(L, o, f, pdf, UUUUlist[0], UUUUlist[1], UUUUlist[2], UUUUlist[3], Edging);
+                    Draw_4Snips(L, o, f, pdf, smallList[0], smallList[1], smallList[2], smallList[3], Edging);
                     for (int i1 = 0; i1 < 4; i1++)
-                        UUUUlist.RemoveAt(0);
+                        smallList.RemoveAt(0);
                 }
             }
-            if (UUUUlist.Count == 3)
+            if (smallList.Count == 3)
             {
-                Draw_4Snips(L, o, f, pdf, UUUUlist[0], UUUUlist[1], UUUUlist[2], -1, Edging);
+                Draw_4Snips(L, o, f, pdf, smallList[0], smallList[1], smallList[2], -1, Edging);
                 for (int i1 = 0; i1 < 3; i1++)
-                    UUUUlist.RemoveAt(0);
+                    smallList.RemoveAt(0);
             }
 
 
             // One or two small copies left share a page with a long or wide copy when there is
             // one, otherwise they get their own page.
-            if ((UUUUlist.Count == 2) && (VVVlist.Count == 0) && (HHHlist.Count == 0)) {
-                Draw_4Snips(L, o, f, pdf, UUUUlist[0], UUUUlist[1], -1, -1, Edging);
+            if ((smallList.Count == 2) && (longList.Count == 0) && (wideList.Count == 0)) {
+                Draw_4Snips(L, o, f, pdf, smallList[0], smallList[1], -1, -1, Edging);
             }
 
-            if ((UUUUlist.Count == 1) && (VVVlist.Count == 0) && (HHHlist.Count == 0)) {
-                Draw_4Snips(L, o, f, pdf, UUUUlist[0], -1, -1, -1, Edging);
+            if ((smallList.Count == 1) && (longList.Count == 0) && (wideList.Count == 0)) {
+                Draw_4Snips(L, o, f, pdf, smallList[0], -1, -1, -1, Edging);
             }
 
-            if ((UUUUlist.Count == 1) || (UUUUlist.Count == 2))
+            if ((smallList.Count == 1) || (smallList.Count == 2))
             {
-                if ((VVVlist.Count != 0) || (HHHlist.Count != 0))
+                if ((longList.Count != 0) || (wideList.Count != 0))
                 {
-                    int id1 = UUUUlist[0];
+                    int id1 = smallList[0];
                     int id2 = -1;
-                    if (UUUUlist.Count == 2) id2 = UUUUlist[1];
+                    if (smallList.Count == 2) id2 = smallList[1];
 
                     // A long copy is taken when the long count is odd with an even wide count, or
                     // is even and non-zero while the wide count is even; otherwise a wide copy is
                     // taken.
-                    if ((VVVlist.Count % 2 != 0 && HHHlist.Count % 2 == 0) || (VVVlist.Count != 0 && VVVlist.Count % 2 == 0 && HHHlist.Count % 2 == 0))
+                    if ((longList.Count % 2 != 0 && wideList.Count % 2 == 0) || (longList.Count != 0 && longList.Count % 2 == 0 && wideList.Count % 2 == 0))
                     {
-                        Draw_3Snips(L, o, f, pdf, id1, id2, VVVlist[0], true, Edging);
+                        Draw_3Snips(L, o, f, pdf, id1, id2, longList[0], true, Edging);
                         // Removing while the count shrinks stops early, so with two entries only
                         // one is removed; the list is not read afterwards.
-                        for (int i1 = 0; i1 < UUUUlist.Count; i1++) UUUUlist.RemoveAt(0);
-                        VVVlist.RemoveAt(0);
+                        for (int i1 = 0; i1 < smallList.Count; i1++) smallList.RemoveAt(0);
+                        longList.RemoveAt(0);
                     }
-                    else if ((HHHlist.Count % 2 != 0) || ((HHHlist.Count != 0) && (HHHlist.Count % 2 == 0)))
+                    else if ((wideList.Count % 2 != 0) || ((wideList.Count != 0) && (wideList.Count % 2 == 0)))
                     {
 
-                        Draw_3Snips(L, o, f, pdf, id1, id2, HHHlist[0], false, Edging);
-                        for (int i1 = 0; i1 < UUUUlist.Count; i1++) UUUUlist.RemoveAt(0);
-                        HHHlist.RemoveAt(0);
+                        Draw_3Snips(L, o, f, pdf, id1, id2, wideList[0], false, Edging);
+                        for (int i1 = 0; i1 < smallList.Count; i1++) smallList.RemoveAt(0);
+                        wideList.RemoveAt(0);
 
 
                     }
                 }
             }
 
-            int aa5 = (int)Math.Truncate((float)(float)(VVVlist.Count / 2));
-			if(VVVlist.Count>=2)
+            int pages = (int)Math.Truncate((float)(float)(longList.Count / 2));
+			if(longList.Count>=2)
 			{
-				for(int hh=0; hh<aa5;hh++)
+				for(int hh=0; hh<pages;hh++)
 				{
-					Draw_2Snips(L, o, f, pdf, VVVlist[0], VVVlist[1], true, Edging);
-					for (int i1=0; i1<2; i1++) VVVlist.RemoveAt(0);				
+					Draw_2Snips(L, o, f, pdf, longList[0], longList[1], true, Edging);
+					for (int i1=0; i1<2; i1++) longList.RemoveAt(0);				
 				}
 			}
             
-			if(VVVlist.Count==1)
+			if(longList.Count==1)
 			{		
-				Draw_1Snips(L, o, f, pdf, VVVlist[0], Edging);
-				VVVlist.RemoveAt(0);
+				Draw_1Snips(L, o, f, pdf, longList[0], Edging);
+				longList.RemoveAt(0);
 			}
-			aa5 = (int)Math.Truncate((float)(float)(HHHlist.Count / 2));
-			if(HHHlist.Count>=2)
+			pages = (int)Math.Truncate((float)(float)(wideList.Count / 2));
+			if(wideList.Count>=2)
 			{
-				for(int hh=0; hh<aa5;hh++)
+				for(int hh=0; hh<pages;hh++)
 				{
-					Draw_2Snips(L, o, f, pdf, HHHlist[0], HHHlist[1], false, Edging);
-					for (int i1=0; i1<2; i1++) HHHlist.RemoveAt(0);				
+					Draw_2Snips(L, o, f, pdf, wideList[0], wideList[1], false, Edging);
+					for (int i1=0; i1<2; i1++) wideList.RemoveAt(0);				
 				}
 			}
             
-			if(HHHlist.Count==1)
+			if(wideList.Count==1)
 			{
-				Draw_1Snips(L, o, f, pdf, HHHlist[0], Edging);
-				HHHlist.RemoveAt(0);
+				Draw_1Snips(L, o, f, pdf, wideList[0], Edging);
+				wideList.RemoveAt(0);
 			}
-			//DDDlist
-			aa5 = DDDlist.Count;
-			for(int hh=0; hh<aa5;hh++)
+			//largeList
+			pages = largeList.Count;
+			for(int hh=0; hh<pages;hh++)
 			{
-				Draw_1Snips(L, o, f, pdf, DDDlist[0], Edging);
-				DDDlist.RemoveAt(0);
+				Draw_1Snips(L, o, f, pdf, largeList[0], Edging);
+				largeList.RemoveAt(0);
 			}
 		}
 	}	
