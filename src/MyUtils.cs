@@ -3330,7 +3330,7 @@ public class MyUtils
                 }
             }
 
-            int pages = (int)Math.Truncate((float)(float)(longList.Count / 2));
+            int pages = (int)Math.Truncate((float)(longList.Count / 2));
 			if(longList.Count>=2)
 			{
 				for(int hh=0; hh<pages;hh++)
@@ -3345,7 +3345,7 @@ public class MyUtils
 				Draw_1Snips(L, o, f, pdf, longList[0], Edging);
 				longList.RemoveAt(0);
 			}
-			pages = (int)Math.Truncate((float)(float)(wideList.Count / 2));
+			pages = (int)Math.Truncate((float)(wideList.Count / 2));
 			if(wideList.Count>=2)
 			{
 				for(int hh=0; hh<pages;hh++)
