@@ -3718,11 +3718,11 @@ public class MyUtils
 	{
 		p.SetBrushColor(8421504);				
         p.FillRect(X, Y, 15, 15);
-		p.SetBrushColor(16777215);				
+		p.SetBrushColor(white);				
 		p.FillRect(X + 0.75, Y + 0.75, 13.5, 13.5);
 		p.SetBrushColor(8421504); 
 		p.FillRect(X + 1.25f, Y + 1.25f, 12.5, 12.5);
-		p.SetBrushColor(16777215);				
+		p.SetBrushColor(white);				
 		if(dir)
 		{
 			p.FillRect(X + 2, Y + 2, 5, 7);
@@ -3964,9 +3964,9 @@ public class MyUtils
 		PDFjet.NET.TextLine text=new PDFjet.NET.TextLine(font, s);		
 		switch (alignt)
 		{
-			case 1: text.SetLocation(X, Y); break;
-			case 2: text.SetLocation(X-font.StringWidth(s), Y); break;
-			case 3: text.SetLocation(X-font.StringWidth(s)/ 2, Y); break;
+			case Constants.ALIGNT_LEFT: text.SetLocation(X, Y); break;
+			case Constants.ALIGNT_RIGHT: text.SetLocation(X-font.StringWidth(s), Y); break;
+			case Constants.ALIGNT_CENTER: text.SetLocation(X-font.StringWidth(s)/ 2, Y); break;
 		}
 		text.DrawOn(page);
 	}
@@ -3978,9 +3978,9 @@ public class MyUtils
 		PDFjet.NET.TextLine text=new PDFjet.NET.TextLine(font, s);
 		switch (alignt)
 		{
-			case 1: text.SetLocation(X, Y); break;
-			case 2: text.SetLocation(X-font.StringWidth(s), Y); break;
-			case 3: text.SetLocation(X-font.StringWidth(s)/ 2, Y); break;
+			case Constants.ALIGNT_LEFT: text.SetLocation(X, Y); break;
+			case Constants.ALIGNT_RIGHT: text.SetLocation(X-font.StringWidth(s), Y); break;
+			case Constants.ALIGNT_CENTER: text.SetLocation(X-font.StringWidth(s)/ 2, Y); break;
 		}
 		text.SetTextDirection(dir);
 		text.DrawOn(page);
@@ -3993,9 +3993,9 @@ public class MyUtils
 		PDFjet.NET.TextLine text=new PDFjet.NET.TextLine(font, s);
 		switch (alignt)
 		{
-			case 1: text.SetLocation(X, Y); break;
-			case 2: text.SetLocation(X-font.StringWidth(s), Y); break;
-			case 3: text.SetLocation(X-font.StringWidth(s)/ 2, Y); break;
+			case Constants.ALIGNT_LEFT: text.SetLocation(X, Y); break;
+			case Constants.ALIGNT_RIGHT: text.SetLocation(X-font.StringWidth(s), Y); break;
+			case Constants.ALIGNT_CENTER: text.SetLocation(X-font.StringWidth(s)/ 2, Y); break;
 		}
 		text.SetTextDirection(dir);
 		text.SetColor(color);
@@ -4134,7 +4134,7 @@ public class MyUtils
         // mm to m, or to feet at 3.28 per metre; example 5000 mm gives 5 or 16.4.
         float result = (float)Math.Round((L/1000f), 2);
         if (Units == Constants.UNITS_MM) return result.ToString();
-        result = (float)Math.Round((result*3.28f), 2);
+        result = (float)Math.Round((result*Constants.Feet), 2);
         return result.ToString();
     }
 }
