@@ -11,7 +11,7 @@ public class UnitsScript : MonoBehaviour {
     /// <summary>
     /// The pending choice. It is applied to GP only when Change is pressed.
     /// </summary>
-    int u = 1;
+    int u = Constants.UNITS_MM;
     void Start()
     {
         GP = GameObject.Find("GI").GetComponent<GlobalParameters>();
@@ -26,32 +26,32 @@ public class UnitsScript : MonoBehaviour {
         title.text = GP.Lng[48];
         switch(u)
         {
-            case 1:
+            case Constants.UNITS_MM:
                 units.text = GP.Lng[48] + ": " + GP.Lng[86];
                 break;
-            case 2:
+            case Constants.UNITS_DECIMAL_INCHES:
                 units.text = GP.Lng[48] + ": " + GP.Lng[87];
                 break;
-            case 3:
+            case Constants.UNITS_IMPERIAL_INCHES:
                 units.text = GP.Lng[48] + ": " + GP.Lng[88];
                 break;
         }
         WM = GameObject.Find("GI").GetComponent<WindowsManager>();
         switch (u)
         {
-            case 1:
+            case Constants.UNITS_MM:
                 MM.isOn = true;
                 mm.color = Color.white;
                 di.color = Color.black;
                 ii.color = Color.black;
                 break;
-            case 2:
+            case Constants.UNITS_DECIMAL_INCHES:
                 DI.isOn = true;
                 mm.color = Color.black;
                 di.color = Color.white;
                 ii.color = Color.black;
                 break;
-            case 3:
+            case Constants.UNITS_IMPERIAL_INCHES:
                 II.isOn = true;
                 mm.color = Color.black;
                 di.color = Color.black;
@@ -63,7 +63,7 @@ public class UnitsScript : MonoBehaviour {
     {
         switch (i)
         {
-            case 1:
+            case Constants.UNITS_MM:
                 // Toggle events fire for the toggle being switched off as well, so only the one
                 // that turned on updates the choice.
                 if (MM.isOn)
@@ -74,7 +74,7 @@ public class UnitsScript : MonoBehaviour {
                     u = i;
                 }
                 break;
-            case 2:
+            case Constants.UNITS_DECIMAL_INCHES:
                 if (DI.isOn)
                 {
                         mm.color = Color.black;
@@ -83,7 +83,7 @@ public class UnitsScript : MonoBehaviour {
                     u = i;
                 }
                 break;
-            case 3:
+            case Constants.UNITS_IMPERIAL_INCHES:
                 if (II.isOn)
                 {
                         mm.color = Color.black;
@@ -98,13 +98,13 @@ public class UnitsScript : MonoBehaviour {
         {
             switch (u)
             {
-                case 1:
+                case Constants.UNITS_MM:
                     warning.text = GP.Lng[92] + ":\n" + GP.Lng[86] + " \n" + GP.Lng[93];
                     break;
-                case 2:
+                case Constants.UNITS_DECIMAL_INCHES:
                     warning.text = GP.Lng[92] + ":\n" + GP.Lng[87] + " \n" + GP.Lng[93];
                     break;
-                case 3:
+                case Constants.UNITS_IMPERIAL_INCHES:
                     warning.text = GP.Lng[92] + ":\n" + GP.Lng[88] + " \n" + GP.Lng[93];
                     break;
             }
@@ -116,7 +116,7 @@ public class UnitsScript : MonoBehaviour {
     {
         // When WM.ActiveWindow is 50, the picker is closed by destroying it; otherwise the picker
         // moves on to another window.
-        if (WM.ActiveWindow != 50)
+        if (WM.ActiveWindow != Constants.START_DIALOG)
         {
             // ChangeUnits is called only on a real change, so confirming the current units does
             // nothing.
@@ -124,7 +124,7 @@ public class UnitsScript : MonoBehaviour {
             {
                 GP.ChangeUnits(u);
             }
-            WM.ShowWindow(2);
+            WM.ShowWindow(Constants.SETTINGS_WINDOW);
         }else
         {
             if (u != GameObject.Find("GI").GetComponent<GlobalParameters>().order.parameters.Units)
@@ -143,9 +143,9 @@ public class UnitsScript : MonoBehaviour {
     public void Cancel()
     {
         // Cancel never touches GP, so the pending choice is dropped.
-        if (WM.ActiveWindow != 50)
+        if (WM.ActiveWindow != Constants.START_DIALOG)
         {
-            WM.ShowWindow(1);
+            WM.ShowWindow(Constants.FILE_MENU);
         }else
             DestroyImmediate(this.gameObject);
     }
