@@ -11,11 +11,11 @@ public class UnitsScript : MonoBehaviour {
     /// <summary>
     /// The pending choice. It is applied to GP only when Change is pressed.
     /// </summary>
-    int u = Constants.UNITS_MM;
+    int newUnits = Constants.UNITS_MM;
     void Start()
     {
         GP = GameObject.Find("GI").GetComponent<GlobalParameters>();
-        u = GP.order.parameters.Units;
+        newUnits = GP.order.parameters.Units;
         mm.text = GP.Lng[86] + "\n(500 mm.)";
         di.text = GP.Lng[87] + "\n(19.68\")";
         // Each label shows 500 mm in its own format: 500 / 25.4 = 19.685, shown as 19.68", and as
@@ -24,7 +24,7 @@ public class UnitsScript : MonoBehaviour {
         change.text = GP.Lng[10];
         cancel.text = GP.Lng[9];
         title.text = GP.Lng[48];
-        switch(u)
+        switch(newUnits)
         {
             case Constants.UNITS_MM:
                 units.text = GP.Lng[48] + ": " + GP.Lng[86];
@@ -37,7 +37,7 @@ public class UnitsScript : MonoBehaviour {
                 break;
         }
         WM = GameObject.Find("GI").GetComponent<WindowsManager>();
-        switch (u)
+        switch (newUnits)
         {
             case Constants.UNITS_MM:
                 MM.isOn = true;
@@ -71,7 +71,7 @@ public class UnitsScript : MonoBehaviour {
                         mm.color = Color.white;
                         di.color = Color.black;
                         ii.color = Color.black;
-                    u = i;
+                    newUnits = i;
                 }
                 break;
             case Constants.UNITS_DECIMAL_INCHES:
@@ -80,7 +80,7 @@ public class UnitsScript : MonoBehaviour {
                         mm.color = Color.black;
                         di.color = Color.white;
                         ii.color = Color.black;
-                    u = i;
+                    newUnits = i;
                 }
                 break;
             case Constants.UNITS_IMPERIAL_INCHES:
@@ -89,14 +89,14 @@ public class UnitsScript : MonoBehaviour {
                         mm.color = Color.black;
                         di.color = Color.black;
                         ii.color = Color.white;
-                    u = i;
+                    newUnits = i;
                 }
                 break;
         }
         // The warning appears only while the pending choice differs from the units in use.
-        if (GP.order.parameters.Units != u)
+        if (GP.order.parameters.Units != newUnits)
         {
-            switch (u)
+            switch (newUnits)
             {
                 case Constants.UNITS_MM:
                     warning.text = GP.Lng[92] + ":\n" + GP.Lng[86] + " \n" + GP.Lng[93];
@@ -120,16 +120,16 @@ public class UnitsScript : MonoBehaviour {
         {
             // ChangeUnits is called only on a real change, so confirming the current units does
             // nothing.
-            if (u != GameObject.Find("GI").GetComponent<GlobalParameters>().order.parameters.Units)
+            if (newUnits != GameObject.Find("GI").GetComponent<GlobalParameters>().order.parameters.Units)
             {
-                GP.ChangeUnits(u);
+                GP.ChangeUnits(newUnits);
             }
             WM.ShowWindow(Constants.SETTINGS_WINDOW);
         }else
         {
-            if (u != GameObject.Find("GI").GetComponent<GlobalParameters>().order.parameters.Units)
+            if (newUnits != GameObject.Find("GI").GetComponent<GlobalParameters>().order.parameters.Units)
             {
-                GP.ChangeUnits(u);
+                GP.ChangeUnits(newUnits);
 
                 // Refreshes the start window's units label, which it finds by the name it gives
                 // itself in its Start method.
