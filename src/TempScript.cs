@@ -10,7 +10,7 @@ public class TempScript : MonoBehaviour
     public Text di;
     public Text ii;
     public InputField _if;
-    private int m=1, d=2, i=3;
+    private int m=Constants.UNITS_MM, d=Constants.UNITS_DECIMAL_INCHES, i=Constants.UNITS_IMPERIAL_INCHES;
     void Start()
     {
     }
@@ -64,16 +64,16 @@ public class TempScript : MonoBehaviour
         string _Size = string.Empty;
         switch (Units)
         {
-            case 1:
+            case Constants.UNITS_MM:
                 switch (newunits)
                 {
-                    case 1:
+                    case Constants.UNITS_MM:
                         _Size = Size;
                         break;
-                    case 2:
+                    case Constants.UNITS_DECIMAL_INCHES:
             		    _Size = String.Empty + (Math.Round((int.Parse(Size)/25.4f),2))+"\"";						
 						break;
-                    case 3:
+                    case Constants.UNITS_IMPERIAL_INCHES:
             		int _nint = (int.Parse(Size));
 					int _sint = 64;
 					// Both parts truncate. For example, 44 mm gives 1 whole inch and 46/64, which
@@ -97,19 +97,19 @@ public class TempScript : MonoBehaviour
                         break;
                 }
                 break;
-            case 2:
+            case Constants.UNITS_DECIMAL_INCHES:
                 switch (newunits)
                 {
-                    case 1:
+                    case Constants.UNITS_MM:
 						if(Size.IndexOf("\"")!=-1) Size = Size.Remove(Size.IndexOf("\""), 1);
 						// float.Parse follows the current culture's decimal separator.
 						_Size = String.Empty + ((int)(Math.Round((float.Parse(Size)*25.4f))));
                         break;
-                    case 2:
+                    case Constants.UNITS_DECIMAL_INCHES:
 				      if(Size.IndexOf("\"")==-1) Size = Size + "\"";
             		    _Size = Size;
 						break;
-                    case 3:
+                    case Constants.UNITS_IMPERIAL_INCHES:
 						if(Size.IndexOf("\"")!=-1) Size = Size.Remove(Size.IndexOf("\""), 1);
 						float sFloat = float.Parse(Size);
 						int _nint2 = 64;
@@ -136,10 +136,10 @@ public class TempScript : MonoBehaviour
                         break;
                 }
                 break;
-            case 3:
+            case Constants.UNITS_IMPERIAL_INCHES:
                 switch (newunits)
                 {
-                    case 1:
+                    case Constants.UNITS_MM:
 					    // Expects whole inches before the inch mark and the numerator between the
 					    // first space and the slash. Each part is rounded on its own, so 2" 3/8
 					    // gives 51 + 10 = 61 mm. Text with neither a mark nor a slash yields 0.
@@ -162,7 +162,7 @@ public class TempScript : MonoBehaviour
 						nsecl3mm = nsecl3mm + nint3mm;
 						_Size = String.Empty + nsecl3mm;
                         break;
-                    case 2:
+                    case Constants.UNITS_DECIMAL_INCHES:
 					    int nint3 = 0;
 					    int nsecl3 = 0;
 						if(Size.IndexOf("\"")!=-1) 
@@ -185,7 +185,7 @@ public class TempScript : MonoBehaviour
 						else _Size = String.Empty + nint3 + "\"";
 						
 						break;
-                    case 3:
+                    case Constants.UNITS_IMPERIAL_INCHES:
 						_Size = Size;
 						break;
                 }
@@ -204,7 +204,7 @@ public class TempScript : MonoBehaviour
         int result = 0;
         switch (units)
         {
-            case 1:
+            case Constants.UNITS_MM:
                 if (Size.Length == 0) Size = "0";
 				try
 				{
@@ -213,23 +213,23 @@ public class TempScript : MonoBehaviour
 				}
 				catch {result = 2;}
                 break;
-            case 2:if (Size.Length == 0) Size = "0\"";
+            case Constants.UNITS_DECIMAL_INCHES:if (Size.Length == 0) Size = "0\"";
 				if(Size.IndexOf("\"")==-1) Size = Size+"\"";
 				try
 				{
-					if (int.Parse(ConvertSize(Size,1,UNITS)) <= limit) result = 0;
+					if (int.Parse(ConvertSize(Size,Constants.UNITS_MM,UNITS)) <= limit) result = 0;
 					else result = 1;
 				}
 				catch {result = 2;}
                 break;
-            case 3:
+            case Constants.UNITS_IMPERIAL_INCHES:
                 if (Size.Length == 0) Size = "0\"";
 				// A bare whole number gets the inch mark so it is read as whole inches; without
 				// either mark, ConvertSize would return 0.
 				if(Size.IndexOf("/")==-1 && Size.IndexOf("\"")==-1 ) Size = Size+"\"";
 				try
 				{
-					if (int.Parse(ConvertSize(Size,1,UNITS)) <= limit) result = 0;
+					if (int.Parse(ConvertSize(Size,Constants.UNITS_MM,UNITS)) <= limit) result = 0;
 					else result = 1;
 				}
 				catch {result = 2;}
