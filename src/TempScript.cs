@@ -18,9 +18,9 @@ public class TempScript : MonoBehaviour
     public void MMtoDI()
     {
         int check = CheckString(_if.text, m, 2000, m);
-        if (check == 0) mm.text = "ok";
-        else if (check == 1) mm.text = "big";
-        else if (check == 2) mm.text = "error";
+        if (check == Constants.SIZE_OK) mm.text = "ok";
+        else if (check == Constants.SIZE_BIG) mm.text = "big";
+        else if (check == Constants.SIZE_ERROR) mm.text = "error";
     }
 
     public void MMtoII()
@@ -37,9 +37,9 @@ public class TempScript : MonoBehaviour
     public void DItoMM()
     {
         int check = CheckString(_if.text, d, 2000, d);
-        if (check == 0) di.text = "ok";
-        else if (check == 1) di.text = "big";
-        else if (check == 2) di.text = "error";
+        if (check == Constants.SIZE_OK) di.text = "ok";
+        else if (check == Constants.SIZE_BIG) di.text = "big";
+        else if (check == Constants.SIZE_ERROR) di.text = "error";
     }
 
     public void IItoDI()
@@ -50,9 +50,9 @@ public class TempScript : MonoBehaviour
     public void IItoMM()
     {
         int check = CheckString(_if.text, i, 2000, i);
-        if (check == 0) ii.text = "ok";
-        else if (check == 1) ii.text = "big";
-        else if (check == 2) ii.text = "error";
+        if (check == Constants.SIZE_OK) ii.text = "ok";
+        else if (check == Constants.SIZE_BIG) ii.text = "big";
+        else if (check == Constants.SIZE_ERROR) ii.text = "error";
     }
 
     /// <summary>
@@ -201,26 +201,26 @@ public class TempScript : MonoBehaviour
     /// </summary>
     public int CheckString(string Size, int units, int limit, int UNITS)
     {
-        int result = 0;
+        int result = Constants.SIZE_OK;
         switch (units)
         {
             case Constants.UNITS_MM:
                 if (Size.Length == 0) Size = "0";
 				try
 				{
-					if (int.Parse(Size) <= limit) result = 0;
-					else result = 1;
+					if (int.Parse(Size) <= limit) result = Constants.SIZE_OK;
+					else result = Constants.SIZE_BIG;
 				}
-				catch {result = 2;}
+				catch {result = Constants.SIZE_ERROR;}
                 break;
             case Constants.UNITS_DECIMAL_INCHES:if (Size.Length == 0) Size = "0\"";
 				if(Size.IndexOf("\"")==-1) Size = Size+"\"";
 				try
 				{
-					if (int.Parse(ConvertSize(Size,Constants.UNITS_MM,UNITS)) <= limit) result = 0;
-					else result = 1;
+					if (int.Parse(ConvertSize(Size,Constants.UNITS_MM,UNITS)) <= limit) result = Constants.SIZE_OK;
+					else result = Constants.SIZE_BIG;
 				}
-				catch {result = 2;}
+				catch {result = Constants.SIZE_ERROR;}
                 break;
             case Constants.UNITS_IMPERIAL_INCHES:
                 if (Size.Length == 0) Size = "0\"";
@@ -229,10 +229,10 @@ public class TempScript : MonoBehaviour
 				if(Size.IndexOf("/")==-1 && Size.IndexOf("\"")==-1 ) Size = Size+"\"";
 				try
 				{
-					if (int.Parse(ConvertSize(Size,Constants.UNITS_MM,UNITS)) <= limit) result = 0;
-					else result = 1;
+					if (int.Parse(ConvertSize(Size,Constants.UNITS_MM,UNITS)) <= limit) result = Constants.SIZE_OK;
+					else result = Constants.SIZE_BIG;
 				}
-				catch {result = 2;}
+				catch {result = Constants.SIZE_ERROR;}
                 break;
         }
         return result;
