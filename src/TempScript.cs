@@ -74,12 +74,12 @@ public class TempScript : MonoBehaviour
             		    _Size = String.Empty + (Math.Round((int.Parse(Size)/25.4f),2))+"\"";						
 						break;
                     case Constants.UNITS_IMPERIAL_INCHES:
-            		int _nint = (int.Parse(Size));
-					int _sint = 64;
+            		int millimetres = (int.Parse(Size));
+					int denominator = 64;
 					// Both parts truncate. For example, 44 mm gives 1 whole inch and 46/64, which
 					// reduces to 1" 23/32.
-					int Integer = (int)(_nint/25.4f);
-					int Numerator = (int)(((_nint - (Integer*25.4f))/25.4f)*_sint);
+					int Integer = (int)(millimetres/25.4f);
+					int Numerator = (int)(((millimetres - (Integer*25.4f))/25.4f)*denominator);
 					bool not = true;
 					// The zero check keeps the halving loop finite, since 0 is always even; a zero
 					// numerator prints as 0/64.
@@ -88,12 +88,12 @@ public class TempScript : MonoBehaviour
 						if(Numerator%2==0)
 						{						
                             Numerator = (Numerator / 2); 	
-							_sint = (_sint / 2);  
+							denominator = (denominator / 2);  
                         
 						}
 						else not = false;
 					}
-					_Size = String.Empty  + Integer + "\" " + Numerator + "/" + _sint;
+					_Size = String.Empty  + Integer + "\" " + Numerator + "/" + denominator;
                         break;
                 }
                 break;
@@ -112,10 +112,10 @@ public class TempScript : MonoBehaviour
                     case Constants.UNITS_IMPERIAL_INCHES:
 						if(Size.IndexOf("\"")!=-1) Size = Size.Remove(Size.IndexOf("\""), 1);
 						float sFloat = float.Parse(Size);
-						int _nint2 = 64;
+						int denominator = 64;
 						int Integer2 = ((int)Math.Truncate(sFloat));
-					int Numerator2 = ((int)Math.Round(((sFloat - Integer2)*_nint2)));
-					if(Numerator2 == _nint2) { Integer2++; Numerator2 = 0; }
+					int Numerator2 = ((int)Math.Round(((sFloat - Integer2)*denominator)));
+					if(Numerator2 == denominator) { Integer2++; Numerator2 = 0; }
 					// The zero case must stay apart from the loop below, which would never end on
 					// 0. For example, 2.375 gives 24/64, which reduces to 2" 3/8.
 					if(Numerator2 == 0) _Size = Integer2+"\"";
@@ -126,12 +126,12 @@ public class TempScript : MonoBehaviour
 							if(Numerator2%2==0)
 							{						
 								Numerator2 = (Numerator2 / 2); 	
-								_nint2 = (_nint2 / 2);  
+								denominator = (denominator / 2);  
 
 							}
 							else not2 = false;
 						}
-						_Size =  Integer2 + "\" " + Numerator2 + "/" + _nint2;
+						_Size =  Integer2 + "\" " + Numerator2 + "/" + denominator;
 					}
                         break;
                 }
@@ -143,46 +143,46 @@ public class TempScript : MonoBehaviour
 					    // Expects whole inches before the inch mark and the numerator between the
 					    // first space and the slash. Each part is rounded on its own, so 2" 3/8
 					    // gives 51 + 10 = 61 mm. Text with neither a mark nor a slash yields 0.
-					    int nint3mm = 0;
-					    int nsecl3mm = 0;
+					    int wholeMM = 0;
+					    int millimetres = 0;
 						if(Size.IndexOf("\"")!=-1) 
 						{						
-							string toint = Size.Substring(0,Size.IndexOf("\""));
-							float toint2 = float.Parse(toint);
-							nint3mm = (int)(Math.Round((toint2*25.4f)));
+							string wholeText = Size.Substring(0,Size.IndexOf("\""));
+							float inches = float.Parse(wholeText);
+							wholeMM = (int)(Math.Round((inches*25.4f)));
 						}						
 						if(Size.IndexOf("/")!=-1) 
 						{
-							string toint2 = Size.Substring(Size.IndexOf(" ")+1,(Size.IndexOf("/")-Size.IndexOf(" ")-1));
-							int toint3 = int.Parse(toint2);
-							string toint4 = Size.Substring(Size.IndexOf("/")+1,(Size.Length-Size.IndexOf("/")-1));
-							int toint5 = int.Parse(toint4);
-							nsecl3mm = (int)(Math.Round((((float)toint3/(float)toint5)*25.4f)));
+							string numeratorText = Size.Substring(Size.IndexOf(" ")+1,(Size.IndexOf("/")-Size.IndexOf(" ")-1));
+							int numerator = int.Parse(numeratorText);
+							string denominatorText = Size.Substring(Size.IndexOf("/")+1,(Size.Length-Size.IndexOf("/")-1));
+							int denominator = int.Parse(denominatorText);
+							millimetres = (int)(Math.Round((((float)numerator/(float)denominator)*25.4f)));
 						}
-						nsecl3mm = nsecl3mm + nint3mm;
-						_Size = String.Empty + nsecl3mm;
+						millimetres = millimetres + wholeMM;
+						_Size = String.Empty + millimetres;
                         break;
                     case Constants.UNITS_DECIMAL_INCHES:
-					    int nint3 = 0;
-					    int nsecl3 = 0;
+					    int wholeInches = 0;
+					    int hundredths = 0;
 						if(Size.IndexOf("\"")!=-1) 
 						{						
-							string toint = Size.Substring(0,Size.IndexOf("\""));
-							nint3 = (int)(Math.Round(float.Parse(toint)));
-						} else if(Size.IndexOf("/")==-1) nint3 = (int)(Math.Round(float.Parse(Size)));						
+							string wholeText = Size.Substring(0,Size.IndexOf("\""));
+							wholeInches = (int)(Math.Round(float.Parse(wholeText)));
+						} else if(Size.IndexOf("/")==-1) wholeInches = (int)(Math.Round(float.Parse(Size)));						
 						if(Size.IndexOf("/")!=-1) 
 						{
-							string toint2 = Size.Substring(Size.IndexOf(" ")+1,(Size.IndexOf("/")-Size.IndexOf(" ")-1));
-							int toint3 = int.Parse(toint2);
-							string toint4 = Size.Substring(Size.IndexOf("/")+1,(Size.Length-Size.IndexOf("/")-1));
-							int toint5 = int.Parse(toint4);
+							string numeratorText = Size.Substring(Size.IndexOf(" ")+1,(Size.IndexOf("/")-Size.IndexOf(" ")-1));
+							int numerator = int.Parse(numeratorText);
+							string denominatorText = Size.Substring(Size.IndexOf("/")+1,(Size.Length-Size.IndexOf("/")-1));
+							int denominator = int.Parse(denominatorText);
 							// The fraction becomes hundredths, so 3/8 gives 38 and prints as
 							// 2.38".
-							nsecl3 = (int)(Math.Round((((float)toint3/(float)toint5)*100)));
+							hundredths = (int)(Math.Round((((float)numerator/(float)denominator)*100)));
 						}
 
-						if(nsecl3>0)_Size = String.Empty + nint3 + "."+nsecl3.ToString("00") +"\"";
-						else _Size = String.Empty + nint3 + "\"";
+						if(hundredths>0)_Size = String.Empty + wholeInches + "."+hundredths.ToString("00") +"\"";
+						else _Size = String.Empty + wholeInches + "\"";
 						
 						break;
                     case Constants.UNITS_IMPERIAL_INCHES:
