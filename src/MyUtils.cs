@@ -3221,7 +3221,6 @@ public class MyUtils
             List<int> longList = new List<int>();
             List<int> wideList = new List<int>();
             List<int> largeList = new List<int>();
-            List<int> EEElist = new List<int>();
 
 			float tempWidth=80;
 			int limitLength=o.parameters.ListLength_mm/2;

@@ -428,13 +428,13 @@ public class PDF_DialogScript : MonoBehaviour
     {
         if (GP.selected > 0)
         {
-            GameObject DelPanel = Instantiate(DeleteFilePrefab);
+            Instantiate(DeleteFilePrefab);
         }
     }
 
     public void NewFolderClick()
     {
-        GameObject NewFolderPanel = Instantiate(NewFolderPrefab);
+        Instantiate(NewFolderPrefab);
     }
 
     public void SaveClick()
