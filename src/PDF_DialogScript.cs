@@ -368,42 +368,42 @@ public class PDF_DialogScript : MonoBehaviour
     private void Localisation()
     {
         // The GP.Lng indices must match the language table layout; an index past the end throws.
-        string[] Text = GP.Lng;
+        string[] Lng = GP.Lng;
 
-        OKButton.text = Text[31];
+        OKButton.text = Lng[31];
         // Optional labels are checked for null because some dialog layouts leave them out.
         if (OpenButton!=null)
         {
-            OpenButton.text = Text[24];
+            OpenButton.text = Lng[24];
         }
         if (ShareButton != null)
         {
-            ShareButton.text = Text[45];
+            ShareButton.text = Lng[45];
         }
-        CancelButton.text = Text[27];
+        CancelButton.text = Lng[27];
         if (FoldersString != null)
         {
-            FoldersString.text = Text[55];
+            FoldersString.text = Lng[55];
         }
         if (DeskTopString != null)
         {
-            DeskTopString.text = Text[56];
+            DeskTopString.text = Lng[56];
         }
         if(DocumentsString != null)
         {
-            DocumentsString.text = Text[57];
+            DocumentsString.text = Lng[57];
         }
         if (DownloadsString != null)
         {
-            DownloadsString.text = Text[58];
+            DownloadsString.text = Lng[58];
         }
         if(DrivesString != null)
         {
-            DrivesString.text = Text[59];
+            DrivesString.text = Lng[59];
         }
         if(iTunesString!= null)
         {
-            iTunesString.text = Text[144];
+            iTunesString.text = Lng[144];
         }
         if (AppNameString != null)
         {
@@ -412,13 +412,13 @@ public class PDF_DialogScript : MonoBehaviour
 
         FileExt.text = ".pdf";
 
-        WindowTitle.text = Text[46];
+        WindowTitle.text = Lng[46];
 
-        OrderToggle.GetComponentInChildren<UnityEngine.UI.Text>().text = Text[130];
-        PartsListToggle.GetComponentInChildren<UnityEngine.UI.Text>().text = Text[127];
-        EdgingPLToggle.GetComponentInChildren<UnityEngine.UI.Text>().text = Text[74];
-        MapsToggle.GetComponentInChildren<UnityEngine.UI.Text>().text = Text[128];
-        EdgingMapsToggle.GetComponentInChildren<UnityEngine.UI.Text>().text = Text[35];
+        OrderToggle.GetComponentInChildren<UnityEngine.UI.Text>().text = Lng[130];
+        PartsListToggle.GetComponentInChildren<UnityEngine.UI.Text>().text = Lng[127];
+        EdgingPLToggle.GetComponentInChildren<UnityEngine.UI.Text>().text = Lng[74];
+        MapsToggle.GetComponentInChildren<UnityEngine.UI.Text>().text = Lng[128];
+        EdgingMapsToggle.GetComponentInChildren<UnityEngine.UI.Text>().text = Lng[35];
 
 
 
