@@ -522,19 +522,19 @@ public class CuttingWindowScript : MonoBehaviour
         // the prefab's default rectangle.
         switch (GP.order.parameters.StartPoint)
             {
-                case 1:
+                case Constants.LEFT_UP:
                     PartObject.GetComponent<RectTransform>().offsetMax = new Vector2(width * ScK + x * ScK, -y * ScK);
                     PartObject.GetComponent<RectTransform>().offsetMin = new Vector2(x * ScK, -length * ScK - y * ScK);
                     break;
-                case 2:
+                case Constants.LEFT_DOWN:
                     PartObject.GetComponent<RectTransform>().offsetMax = new Vector2((width + x) * ScK, (-ListWidth + y + length) * ScK);
                     PartObject.GetComponent<RectTransform>().offsetMin = new Vector2(x * ScK, -ListWidth * ScK + y * ScK);
                     break;
-                case 3:
+                case Constants.RIGHT_UP:
                     PartObject.GetComponent<RectTransform>().offsetMax = new Vector2((ListLength - x) * ScK, -y * ScK);
                     PartObject.GetComponent<RectTransform>().offsetMin = new Vector2((ListLength - x - width) * ScK, (-length - y) * ScK);
                     break;
-                case 4:
+                case Constants.RIGHT_DOWN:
                     PartObject.GetComponent<RectTransform>().offsetMax = new Vector2((ListLength - x) * ScK, (-ListWidth + y + length) * ScK);
                     PartObject.GetComponent<RectTransform>().offsetMin = new Vector2((ListLength - x - width) * ScK, (-ListWidth + y) * ScK);
                     break;
@@ -668,19 +668,19 @@ public class CuttingWindowScript : MonoBehaviour
         // leaves the leftover piece at the prefab's default rectangle.
         switch (offset)
         {
-            case 1:
+            case Constants.LEFT_UP:
                 SnipObject.GetComponent<RectTransform>().offsetMax = new Vector2(Lth * ScK + x * ScK, -y * ScK);
                 SnipObject.GetComponent<RectTransform>().offsetMin = new Vector2(x * ScK, -Wth * ScK - y * ScK);
                 break;
-            case 2:
+            case Constants.LEFT_DOWN:
                 SnipObject.GetComponent<RectTransform>().offsetMax = new Vector2((Lth + x) * ScK, (-Nwidth + y + Wth) * ScK);
                 SnipObject.GetComponent<RectTransform>().offsetMin = new Vector2(x * ScK, -Nwidth * ScK + y * ScK);
                 break;
-            case 3:
+            case Constants.RIGHT_UP:
                 SnipObject.GetComponent<RectTransform>().offsetMax = new Vector2((Nlength - x) * ScK, -y * ScK);
                 SnipObject.GetComponent<RectTransform>().offsetMin = new Vector2((Nlength - x - Lth) * ScK, (-Wth - y) * ScK);
                 break;
-            case 4:
+            case Constants.RIGHT_DOWN:
                 SnipObject.GetComponent<RectTransform>().offsetMax = new Vector2((Nlength - x) * ScK, (-Nwidth + y + Wth) * ScK);
                 SnipObject.GetComponent<RectTransform>().offsetMin = new Vector2((Nlength - x - Lth) * ScK, (-Nwidth + y) * ScK);
                 break;

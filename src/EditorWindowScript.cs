@@ -681,19 +681,19 @@ public class EditorWindowScript : MonoBehaviour
 		// both. X and Y are in millimetres and are scaled by ScK only here.
 		switch (GP.order.parameters.StartPoint)
 		{
-			case 1:
+			case Constants.LEFT_UP:
 				item.GetComponent<RectTransform>().offsetMax = new Vector2(part_width * ScK + X * ScK, -Y * ScK);
 				item.GetComponent<RectTransform>().offsetMin = new Vector2(X * ScK, -part_height * ScK - Y * ScK);
 				break;
-			case 2:
+			case Constants.LEFT_DOWN:
 				item.GetComponent<RectTransform>().offsetMax = new Vector2((part_width + X) * ScK, (-List_Height + Y + part_height) * ScK);
 				item.GetComponent<RectTransform>().offsetMin = new Vector2(X * ScK, -List_Height * ScK + Y * ScK);
 				break;
-			case 3:
+			case Constants.RIGHT_UP:
 				item.GetComponent<RectTransform>().offsetMax = new Vector2((List_Length - X) * ScK, -Y * ScK);
 				item.GetComponent<RectTransform>().offsetMin = new Vector2((List_Length - X - part_width) * ScK, (-part_height - Y) * ScK);
 				break;
-			case 4:
+			case Constants.RIGHT_DOWN:
 				item.GetComponent<RectTransform>().offsetMax = new Vector2((List_Length - X) * ScK, (-List_Height + Y + part_height) * ScK);
 				item.GetComponent<RectTransform>().offsetMin = new Vector2((List_Length - X - part_width) * ScK, (-List_Height + Y) * ScK);
 				break;
@@ -855,19 +855,19 @@ public class EditorWindowScript : MonoBehaviour
 		int StartPoint = GP.order.parameters.StartPoint;
 		switch (StartPoint)
 		{
-			case 1:
+			case Constants.LEFT_UP:
 				item.GetComponent<RectTransform>().offsetMax = new Vector2(n_length * ScK + n_x * ScK, -n_y * ScK);
 				item.GetComponent<RectTransform>().offsetMin = new Vector2(n_x * ScK, -n_height * ScK - n_y * ScK);
 				break;
-			case 2:
+			case Constants.LEFT_DOWN:
 				item.GetComponent<RectTransform>().offsetMax = new Vector2((n_length + n_x) * ScK, (-List_Height + n_y + n_height) * ScK);
 				item.GetComponent<RectTransform>().offsetMin = new Vector2(n_x * ScK, -List_Height * ScK + n_y * ScK);
 				break;
-			case 3:
+			case Constants.RIGHT_UP:
 				item.GetComponent<RectTransform>().offsetMax = new Vector2((List_Length - n_x) * ScK, -n_y * ScK);
 				item.GetComponent<RectTransform>().offsetMin = new Vector2((List_Length - n_x - n_length) * ScK, (-n_height - n_y) * ScK);
 				break;
-			case 4:
+			case Constants.RIGHT_DOWN:
 				item.GetComponent<RectTransform>().offsetMax = new Vector2((List_Length - n_x) * ScK, (-List_Height + n_y + n_height) * ScK);
 				item.GetComponent<RectTransform>().offsetMin = new Vector2((List_Length - n_x - n_length) * ScK, (-List_Height + n_y) * ScK);
 				break;

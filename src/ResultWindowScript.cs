@@ -530,19 +530,19 @@ public class ResultWindowScript : MonoBehaviour
         // own offsets in place.
         switch (GP.order.parameters.StartPoint)
         {
-            case 1:
+            case Constants.LEFT_UP:
                 _part.GetComponent<RectTransform>().offsetMax = new Vector2((length) * ScK + X * ScK, -Y * ScK);
                 _part.GetComponent<RectTransform>().offsetMin = new Vector2(X * ScK, -width * ScK - Y * ScK);
             break;
-            case 2:
+            case Constants.LEFT_DOWN:
                 _part.GetComponent<RectTransform>().offsetMax = new Vector2(((length) + X) * ScK, (-Rmax + Y + width) * ScK);
                 _part.GetComponent<RectTransform>().offsetMin = new Vector2(X * ScK, -Rmax * ScK + Y * ScK);
             break;
-            case 3:
+            case Constants.RIGHT_UP:
                 _part.GetComponent<RectTransform>().offsetMax = new Vector2((Hmax - X) * ScK, -Y * ScK);
                 _part.GetComponent<RectTransform>().offsetMin = new Vector2((Hmax - X - length) * ScK, (-width - Y) * ScK);
             break;
-            case 4:
+            case Constants.RIGHT_DOWN:
                 _part.GetComponent<RectTransform>().offsetMax = new Vector2((Hmax - X) * ScK, (-Rmax + Y + width) * ScK);
                 _part.GetComponent<RectTransform>().offsetMin = new Vector2((Hmax - X - length) * ScK, (-Rmax + Y) * ScK);
             break;
@@ -668,19 +668,19 @@ public class ResultWindowScript : MonoBehaviour
         int SP= GP.order.parameters.StartPoint;
         switch (SP)
         {
-            case 1:
+            case Constants.LEFT_UP:
                 _snip.GetComponent<RectTransform>().offsetMax = new Vector2((length) * ScK + X * ScK, -Y * ScK);
                 _snip.GetComponent<RectTransform>().offsetMin = new Vector2(X * ScK, -width * ScK - Y * ScK);
             break;
-            case 2:
+            case Constants.LEFT_DOWN:
                 _snip.GetComponent<RectTransform>().offsetMax = new Vector2(((length) + X) * ScK, (-Rmax + Y + width) * ScK);
                 _snip.GetComponent<RectTransform>().offsetMin = new Vector2(X * ScK, -Rmax * ScK + Y * ScK);
             break;
-            case 3:
+            case Constants.RIGHT_UP:
                 _snip.GetComponent<RectTransform>().offsetMax = new Vector2((Hmax - X) * ScK, -Y * ScK);
                 _snip.GetComponent<RectTransform>().offsetMin = new Vector2((Hmax - X - length) * ScK, (-width - Y) * ScK);
             break;
-            case 4:
+            case Constants.RIGHT_DOWN:
                 _snip.GetComponent<RectTransform>().offsetMax = new Vector2((Hmax - X) * ScK, (-Rmax + Y + width) * ScK);
                 _snip.GetComponent<RectTransform>().offsetMin = new Vector2((Hmax - X - length) * ScK, (-Rmax + Y) * ScK);
             break;
