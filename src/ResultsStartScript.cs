@@ -45,11 +45,11 @@ public class ResultsStartScript : MonoBehaviour
 
 		switch(GP.order.parameters.Algoritm)
 		{
-		case 1: LToggle.isOn = true;
+		case Constants.ALGORITM_LENGTH: LToggle.isOn = true;
 			break;
-		case 2: WToggle.isOn = true;
+		case Constants.ALGORITM_WIDTH: WToggle.isOn = true;
 			break;
-		case 3: OToggle.isOn = true;
+		case Constants.ALGORITM_OPT: OToggle.isOn = true;
 			break;
 		default:
 			LToggle.isOn = true;
@@ -96,11 +96,11 @@ public class ResultsStartScript : MonoBehaviour
 		// Toggles are tested in order L, W, O, so if none is on the previous algorithm code is
 		// kept.
 		if(LToggle.isOn){
-			GP.order.parameters.Algoritm = 1;
+			GP.order.parameters.Algoritm = Constants.ALGORITM_LENGTH;
 		}else if(WToggle.isOn){
-			GP.order.parameters.Algoritm = 2;
+			GP.order.parameters.Algoritm = Constants.ALGORITM_WIDTH;
 		}else if(OToggle.isOn){
-			GP.order.parameters.Algoritm = 3;
+			GP.order.parameters.Algoritm = Constants.ALGORITM_OPT;
 		}
 		GP.order.parameters.SnipsCutFirst = true;
 		// Both branches rebuild the maps with the same arguments, so flagChange does not alter the
@@ -114,7 +114,7 @@ public class ResultsStartScript : MonoBehaviour
 		// Only window 6 has a results view to redraw; in any other window the maps are recomputed
 		// without a redraw.
 		switch (window) {
-		case 6:
+		case Constants.RESULT_WINDOW:
 			GameObject.Find ("ResultsWindow").GetComponentInParent<ResultWindowScript> ().DrawResult_();
 			break;
 		default:
@@ -136,7 +136,7 @@ public class ResultsStartScript : MonoBehaviour
 		WindowsManager WM = GameObject.Find ("GI").GetComponent<WindowsManager>();
 		int window = WM.ActiveWindow;
 		switch (window) {
-		case 6:
+		case Constants.RESULT_WINDOW:
 			// Cancel redraws the current results without recomputing and leaves the change flags
 			// set, so the warning appears again next time.
 			Debug.Log ("Results Window  - Results Start Cancel");
