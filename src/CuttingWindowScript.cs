@@ -702,8 +702,8 @@ public class CuttingWindowScript : MonoBehaviour
 
         // This writes the formatted sizes back into the order data every time a leftover piece is
         // drawn, converted to the current units.
-        GP.order.NSnips[io]._length = MyUtils.ConvertSize((GP.order.NSnips[io].Length_mm).ToString(), 1, GP.order.parameters.Units);
-        GP.order.NSnips[io]._width = MyUtils.ConvertSize((GP.order.NSnips[io].Width_mm).ToString(), 1, GP.order.parameters.Units);
+        GP.order.NSnips[io]._length = MyUtils.ConvertSize((GP.order.NSnips[io].Length_mm).ToString(), Constants.UNITS_MM, GP.order.parameters.Units);
+        GP.order.NSnips[io]._width = MyUtils.ConvertSize((GP.order.NSnips[io].Width_mm).ToString(), Constants.UNITS_MM, GP.order.parameters.Units);
 
 
         if ((Lth > TL) && (Wth > TW))

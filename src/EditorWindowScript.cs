@@ -885,8 +885,8 @@ public class EditorWindowScript : MonoBehaviour
 
 		// The size texts are regenerated from millimetres on every draw, so they follow the
 		// current unit setting.
-		GP.order.NSnips[io]._length = MyUtils.ConvertSize(GP.order.NSnips[io].Length_mm.ToString(), 1, GP.order.parameters.Units);
-		GP.order.NSnips[io]._width = MyUtils.ConvertSize(GP.order.NSnips[io].Width_mm.ToString(), 1, GP.order.parameters.Units);
+		GP.order.NSnips[io]._length = MyUtils.ConvertSize(GP.order.NSnips[io].Length_mm.ToString(), Constants.UNITS_MM, GP.order.parameters.Units);
+		GP.order.NSnips[io]._width = MyUtils.ConvertSize(GP.order.NSnips[io].Width_mm.ToString(), Constants.UNITS_MM, GP.order.parameters.Units);
 
 		// Sizes are shown only when both sides are over 99 mm. When a side equals exactly 99 no
 		// branch runs, and the labels keep the prefab text.

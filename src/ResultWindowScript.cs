@@ -176,7 +176,7 @@ public class ResultWindowScript : MonoBehaviour
         _Lists = GP.Lng[42];
         // Units 1 selects the metric labels. Any other value selects the imperial labels and the
         // imperial branch of DrawTable.
-        if (GP.order.parameters.Units==1)
+        if (GP.order.parameters.Units==Constants.UNITS_MM)
         {
             _sqUnits = GP.Lng[81];
             _Units = GP.Lng[83];
@@ -357,7 +357,7 @@ public class ResultWindowScript : MonoBehaviour
         SheetSize.text = o.parameters._ListLength+" X "+o.parameters._ListWidth;
         SheetsCount.text = "" + o.SheetCount;
         Debug.Log("Units "+_Units+"  SqUnits "+_sqUnits+"  SQ Inch = "+(float)System.Math.Round(o.SheetSq/10000* 10.76f,3)+"   SqmKV  = "+(float)System.Math.Round((float)(o.SheetSq/10000),3));    
-        if (o.parameters.Units==1)
+        if (o.parameters.Units==Constants.UNITS_MM)
         {
             // Areas are held in mm². Dividing by 1000 twice gives m², for example 2500*1800 =
             // 4,500,000 mm² which is 4.5 m².
@@ -692,8 +692,8 @@ public class ResultWindowScript : MonoBehaviour
         GameObject SnipWidthText = GameObject.Find("SwidthText");
         SnipWidthText.name = "widthsnipText" + io;
         SnipWidthText.GetComponent<RectTransform>().offsetMin = new Vector2(-width * ScK, SnipWidthText.GetComponent<RectTransform>().offsetMin.y);
-        GP.order.NSnips[io]._length = MyUtils.ConvertSize(GP.order.NSnips[io].Length_mm.ToString(), 1, GP.order.parameters.Units);
-        GP.order.NSnips[io]._width = MyUtils.ConvertSize(GP.order.NSnips[io].Width_mm.ToString(), 1, GP.order.parameters.Units);
+        GP.order.NSnips[io]._length = MyUtils.ConvertSize(GP.order.NSnips[io].Length_mm.ToString(), Constants.UNITS_MM, GP.order.parameters.Units);
+        GP.order.NSnips[io]._width = MyUtils.ConvertSize(GP.order.NSnips[io].Width_mm.ToString(), Constants.UNITS_MM, GP.order.parameters.Units);
         // Labels are only shown when both sides are over 150 mm.
         if (length > cond_l && width > cond_w)
         {
@@ -724,6 +724,6 @@ public class ResultWindowScript : MonoBehaviour
     }
     public void ShowPDFDialog()
     {
-        WM.ChangeWindow(16);
+        WM.ChangeWindow(Constants.EXPORT_PDF_DIALOG);
     }
 }
