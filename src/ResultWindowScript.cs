@@ -356,7 +356,7 @@ public class ResultWindowScript : MonoBehaviour
         Order o = MyUtils.GetResultsOrder(GP.order);
         SheetSize.text = o.parameters._ListLength+" X "+o.parameters._ListWidth;
         SheetsCount.text = "" + o.SheetCount;
-        Debug.Log("Units "+_Units+"  SqUnits "+_sqUnits+"  SQ Inch = "+(float)System.Math.Round(o.SheetSq/10000* 10.76f,3)+"   SqmKV  = "+(float)System.Math.Round((float)(o.SheetSq/10000),3));    
+        Debug.Log("Units "+_Units+"  SqUnits "+_sqUnits+"  SQ Inch = "+(float)System.Math.Round(o.SheetSq/10000* Constants.SqFeet,3)+"   SqmKV  = "+(float)System.Math.Round((float)(o.SheetSq/10000),3));    
         if (o.parameters.Units==Constants.UNITS_MM)
         {
             // Areas are held in mm². Dividing by 1000 twice gives m², for example 2500*1800 =
@@ -391,13 +391,13 @@ public class ResultWindowScript : MonoBehaviour
         {
             // Imperial output converts m² to ft² with 10.76 and metres to feet with 3.28. For
             // example, 4.5 m² shows as 48.42.
-            SheetSq.text = "" + System.Math.Round((float)(o.SheetSq * 10.76f /1000.0f*0.001f), 3) + " " + _sqUnits;
-            SheetsSqs.text = "" + System.Math.Round((float)(o.Sheets_Sq * 10.76f /1000.0f*0.001f), 3)  + " " + _sqUnits;
+            SheetSq.text = "" + System.Math.Round((float)(o.SheetSq * Constants.SqFeet /1000.0f*0.001f), 3) + " " + _sqUnits;
+            SheetsSqs.text = "" + System.Math.Round((float)(o.Sheets_Sq * Constants.SqFeet /1000.0f*0.001f), 3)  + " " + _sqUnits;
             SnipsCount.text = ""+o.UsedSnipsCount;
-            SnipsSq.text = ""+System.Math.Round((float)(o.UsedSnipsSq * 10.76f /1000.0f*0.001f), 3) + " " + _sqUnits;
-            LEdging1.text = "" + System.Math.Round((float)(o.L_Edging1  * 3.28f / 1000.0f), 3)  + " " + _Units;
-            LEdging2.text = "" + System.Math.Round((float)(o.L_Edging2  * 3.28f / 1000.0f), 3) + " " + _Units;
-            LPAZ.text = "" + System.Math.Round((float)(o.L_Slots  * 3.28f/ 1000.0f), 3) + " " + _Units;
+            SnipsSq.text = ""+System.Math.Round((float)(o.UsedSnipsSq * Constants.SqFeet /1000.0f*0.001f), 3) + " " + _sqUnits;
+            LEdging1.text = "" + System.Math.Round((float)(o.L_Edging1  * Constants.Feet / 1000.0f), 3)  + " " + _Units;
+            LEdging2.text = "" + System.Math.Round((float)(o.L_Edging2  * Constants.Feet / 1000.0f), 3) + " " + _Units;
+            LPAZ.text = "" + System.Math.Round((float)(o.L_Slots  * Constants.Feet/ 1000.0f), 3) + " " + _Units;
             if (o.PartsPlased < o.PartsCount)
             {
                 PartsCount.text = ""+o.PartsPlased+"("+o.PartsCount+")";
@@ -405,13 +405,13 @@ public class ResultWindowScript : MonoBehaviour
             }
             else
             {
-                LCut.text = "" + System.Math.Round((float)(o.L_Cuts  * 3.28f / 1000.0f), 3) + " " + _Units;
+                LCut.text = "" + System.Math.Round((float)(o.L_Cuts  * Constants.Feet / 1000.0f), 3) + " " + _Units;
                 PartsCount.color = Color.black ;
                 PartsCount.text = ""+o.PartsCount;
-                SqNewSnips.text = "" + System.Math.Round((float)(o.NSnips_Sq * 10.76f /1000.0f*0.001f), 3) + " " + _sqUnits;
-                SqWaste.text = "" + System.Math.Round((float)(o.Waste_Sq * 10.76f  /1000.0f *0.001f), 3) + " " + _sqUnits;
+                SqNewSnips.text = "" + System.Math.Round((float)(o.NSnips_Sq * Constants.SqFeet /1000.0f*0.001f), 3) + " " + _sqUnits;
+                SqWaste.text = "" + System.Math.Round((float)(o.Waste_Sq * Constants.SqFeet  /1000.0f *0.001f), 3) + " " + _sqUnits;
             }
-            PartsSq.text = "" + System.Math.Round((float)(o.PartsSq * 10.76f /1000.0f*0.001f) , 3) + " " + _sqUnits;
+            PartsSq.text = "" + System.Math.Round((float)(o.PartsSq * Constants.SqFeet /1000.0f*0.001f) , 3) + " " + _sqUnits;
         }
     }
     /// <summary>
