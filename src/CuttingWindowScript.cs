@@ -285,7 +285,7 @@ public class CuttingWindowScript : MonoBehaviour
 
             ScK = GetScK();
 
-            List = Instantiate(SheetPrefab) as GameObject;
+            List = Instantiate(SheetPrefab);
             List.name = "list" + (ID) + "_" + NList;
             List.transform.SetParent(Container.transform, false);
 
@@ -339,7 +339,7 @@ public class CuttingWindowScript : MonoBehaviour
 
         ScK = GetScK();
 
-        List = Instantiate(SheetPrefab) as GameObject;
+        List = Instantiate(SheetPrefab);
         List.name = "list" + (AS);
         List.transform.SetParent(Container.transform, false);
 
@@ -457,7 +457,7 @@ public class CuttingWindowScript : MonoBehaviour
         const int xSize = 120;
         const int ySize = 120;
 
-        GameObject PartObject = Instantiate(PartPrefab) as GameObject;
+        GameObject PartObject = Instantiate(PartPrefab);
         PartObject.name = "part_" + (id) + "_" + (co);
         PartObject.transform.SetParent(List.transform, false);
 
@@ -642,7 +642,7 @@ public class CuttingWindowScript : MonoBehaviour
         int x = GP.order.NSnips[io].X;
         int y = GP.order.NSnips[io].Y;
 
-        GameObject SnipObject = Instantiate(SnipPrefab) as GameObject;
+        GameObject SnipObject = Instantiate(SnipPrefab);
         SnipObject.name = "snip" + io;
         SnipObject.transform.SetParent(list.transform, false);
 

@@ -36,7 +36,7 @@ public class EditorSS_Script : MonoBehaviour
 			// indices; the snip's own index is kept in the row text instead.
 			if (S [i].nCutted < S [i].Amount)
 			{
-				GameObject SSRow = Instantiate (RowPrefab) as GameObject;
+				GameObject SSRow = Instantiate (RowPrefab);
 				SSRow.name = "SSRow" + nRow;
 				SSRow.transform.SetParent (Content.transform, false);
 				SSRow.GetComponent<Toggle> ().group = Content.GetComponent<ToggleGroup> ();

@@ -211,7 +211,7 @@ public class ResultWindowScript : MonoBehaviour
     private void DrawTwoSnips(Order o, int io1, int io2, int nDrawe1,int nDrawe2)
     {
         Debug.Log("Draw2Snips "+io1+" "+io2);
-        GameObject _2Snips = Instantiate(_2SnipsPrefab) as GameObject;
+        GameObject _2Snips = Instantiate(_2SnipsPrefab);
         _2Snips.name = "2Snips223";
         _2Snips.transform.SetParent(Container.transform, false);
         // GameObject.Find returns the first match. Each child is renamed right after it is found,
@@ -264,7 +264,7 @@ public class ResultWindowScript : MonoBehaviour
     /// </summary>
     private void DrawOneSnip(Order o,int io,int nDrawe)
     {
-        GameObject _1Snips = Instantiate(_1SnipPrefab) as GameObject;
+        GameObject _1Snips = Instantiate(_1SnipPrefab);
         _1Snips.name = "1Snip"+ io + "_" + nDrawe;
         _1Snips.transform.SetParent(Container.transform, false);
         GameObject txt = GameObject.Find("1SnipText");
@@ -300,7 +300,7 @@ public class ResultWindowScript : MonoBehaviour
         Debug.Log("Draw Snips");
         if (GP.order.Snips.Count > 0)
         {
-            GameObject SnipsSheetsText = Instantiate(_SheetsSnipsRow) as GameObject;
+            GameObject SnipsSheetsText = Instantiate(_SheetsSnipsRow);
             SnipsSheetsText.transform.SetParent(Container.transform, false);
             SnipsSheetsText.GetComponentInChildren<Text>().text = _Snips;
             Order o = GP.order;
@@ -432,7 +432,7 @@ public class ResultWindowScript : MonoBehaviour
         }
         if (GP.order.PartsPlased<GP.order.PartsCount)
         {
-            GameObject SnipsSheetsText = Instantiate(_SheetsSnipsRow) as GameObject;
+            GameObject SnipsSheetsText = Instantiate(_SheetsSnipsRow);
             SnipsSheetsText.transform.SetParent(Container.transform, false);
             SnipsSheetsText.GetComponentInChildren<Text>().text = GP.Lng[148]+"!";
             SnipsSheetsText.GetComponentInChildren<Text>().color = Color.red;
@@ -444,7 +444,7 @@ public class ResultWindowScript : MonoBehaviour
         if (GP.order.SheetCount > 0)
         {
             Debug.Log("Draw Sheets");
-            GameObject ListsText = Instantiate(_SheetsSnipsRow) as GameObject;
+            GameObject ListsText = Instantiate(_SheetsSnipsRow);
             ListsText.transform.SetParent(Container.transform, false);
             ListsText.GetComponentInChildren<Text>().text = _Lists;
 
@@ -482,7 +482,7 @@ public class ResultWindowScript : MonoBehaviour
     {
         int ButtonLength = 120;
         int ButtonWidth = 120;
-        GameObject _part = Instantiate(PartPrefab) as GameObject;
+        GameObject _part = Instantiate(PartPrefab);
         _part.name = "part_" + id + "_" + co;
         _part.transform.SetParent(List.transform, false);
         GameObject PartLengthText = GameObject.Find("lengthText");
@@ -626,7 +626,7 @@ public class ResultWindowScript : MonoBehaviour
     /// </summary>
     private GameObject AddList(int list)
     {
-        GameObject _list= Instantiate(ListPrefab) as GameObject;
+        GameObject _list= Instantiate(ListPrefab);
         _list.name = "list" + list;
         _list.transform.SetParent(Container.transform, false);
         GameObject ListMajorText= GameObject.Find("ListText");
@@ -653,7 +653,7 @@ public class ResultWindowScript : MonoBehaviour
         int width = GP.order.NSnips[io].Width_mm;
         int X = GP.order.NSnips[io].X;
         int Y = GP.order.NSnips[io].Y;
-        GameObject _snip = Instantiate(SnipPrefab) as GameObject;
+        GameObject _snip = Instantiate(SnipPrefab);
         _snip.name = "snip" + io;
         _snip.transform.SetParent(list.transform, false);
         int Hmax = 0, Rmax = 0,snipId=0;
