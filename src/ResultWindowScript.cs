@@ -391,13 +391,13 @@ public class ResultWindowScript : MonoBehaviour
         {
             // Imperial output converts m² to ft² with 10.76 and metres to feet with 3.28. For
             // example, 4.5 m² shows as 48.42.
-            SheetSq.text = "" + System.Math.Round((float)(o.SheetSq * Constants.SqFeet /1000.0f*0.001f), 3) + " " + _sqUnits;
-            SheetsSqs.text = "" + System.Math.Round((float)(o.Sheets_Sq * Constants.SqFeet /1000.0f*0.001f), 3)  + " " + _sqUnits;
+            SheetSq.text = "" + System.Math.Round(o.SheetSq * Constants.SqFeet /1000.0f*0.001f, 3) + " " + _sqUnits;
+            SheetsSqs.text = "" + System.Math.Round(o.Sheets_Sq * Constants.SqFeet /1000.0f*0.001f, 3)  + " " + _sqUnits;
             SnipsCount.text = ""+o.UsedSnipsCount;
-            SnipsSq.text = ""+System.Math.Round((float)(o.UsedSnipsSq * Constants.SqFeet /1000.0f*0.001f), 3) + " " + _sqUnits;
-            LEdging1.text = "" + System.Math.Round((float)(o.L_Edging1  * Constants.Feet / 1000.0f), 3)  + " " + _Units;
-            LEdging2.text = "" + System.Math.Round((float)(o.L_Edging2  * Constants.Feet / 1000.0f), 3) + " " + _Units;
-            LPAZ.text = "" + System.Math.Round((float)(o.L_Slots  * Constants.Feet/ 1000.0f), 3) + " " + _Units;
+            SnipsSq.text = ""+System.Math.Round(o.UsedSnipsSq * Constants.SqFeet /1000.0f*0.001f, 3) + " " + _sqUnits;
+            LEdging1.text = "" + System.Math.Round(o.L_Edging1  * Constants.Feet / 1000.0f, 3)  + " " + _Units;
+            LEdging2.text = "" + System.Math.Round(o.L_Edging2  * Constants.Feet / 1000.0f, 3) + " " + _Units;
+            LPAZ.text = "" + System.Math.Round(o.L_Slots  * Constants.Feet/ 1000.0f, 3) + " " + _Units;
             if (o.PartsPlased < o.PartsCount)
             {
                 PartsCount.text = ""+o.PartsPlased+"("+o.PartsCount+")";
@@ -405,13 +405,13 @@ public class ResultWindowScript : MonoBehaviour
             }
             else
             {
-                LCut.text = "" + System.Math.Round((float)(o.L_Cuts  * Constants.Feet / 1000.0f), 3) + " " + _Units;
+                LCut.text = "" + System.Math.Round(o.L_Cuts  * Constants.Feet / 1000.0f, 3) + " " + _Units;
                 PartsCount.color = Color.black ;
                 PartsCount.text = ""+o.PartsCount;
-                SqNewSnips.text = "" + System.Math.Round((float)(o.NSnips_Sq * Constants.SqFeet /1000.0f*0.001f), 3) + " " + _sqUnits;
-                SqWaste.text = "" + System.Math.Round((float)(o.Waste_Sq * Constants.SqFeet  /1000.0f *0.001f), 3) + " " + _sqUnits;
+                SqNewSnips.text = "" + System.Math.Round(o.NSnips_Sq * Constants.SqFeet /1000.0f*0.001f, 3) + " " + _sqUnits;
+                SqWaste.text = "" + System.Math.Round(o.Waste_Sq * Constants.SqFeet  /1000.0f *0.001f, 3) + " " + _sqUnits;
             }
-            PartsSq.text = "" + System.Math.Round((float)(o.PartsSq * Constants.SqFeet /1000.0f*0.001f) , 3) + " " + _sqUnits;
+            PartsSq.text = "" + System.Math.Round(o.PartsSq * Constants.SqFeet /1000.0f*0.001f, 3) + " " + _sqUnits;
         }
     }
     /// <summary>
