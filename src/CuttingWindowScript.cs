@@ -662,11 +662,9 @@ public class CuttingWindowScript : MonoBehaviour
             Nwidth = GP.order.parameters.ListWidth_mm;
         }
 
-        int offset = GP.order.parameters.StartPoint;
-
         // This uses the same corner convention as PartToSheet. Any StartPoint outside 1 to 4
         // leaves the leftover piece at the prefab's default rectangle.
-        switch (offset)
+        switch (GP.order.parameters.StartPoint)
         {
             case Constants.LEFT_UP:
                 SnipObject.GetComponent<RectTransform>().offsetMax = new Vector2(Lth * ScK + x * ScK, -y * ScK);

@@ -249,7 +249,7 @@ public class EditorWindowScript : MonoBehaviour
 
 	public void AddSnipClick()
 	{
-		GameObject ss = Instantiate(SSPrefab);
+		Instantiate(SSPrefab);
 	}
 
 	/// <summary>
@@ -313,7 +313,7 @@ public class EditorWindowScript : MonoBehaviour
 				// offcut 3 becomes -5. This keeps them apart from sheet numbers (positive) and
 				// from the -1 used for unplaced parts. Every filter in this class decodes it with
 				// list * (-1) - 2.
-				int n = MyUtils.CreateNew_NSnip(GP.order, ID * (-1) - 2, NList, padding, padding,
+				MyUtils.CreateNew_NSnip(GP.order, ID * (-1) - 2, NList, padding, padding,
 					GP.order.Snips[ID].Length_mm - 2 * padding, GP.order.Snips[ID].Width_mm - 2 * padding);
 				// Recomputes the running number of the copy just added: the nCutted of every
 				// earlier used offcut plus this offcut's own nCutted. This works because the new
@@ -382,7 +382,7 @@ public class EditorWindowScript : MonoBehaviour
 		Debug.Log("AddList " + AS + " " + _new);
 		if (_new)
 		{
-			int n = MyUtils.CreateNew_NSnip(GP.order, AS, -1, GP.order.parameters.Padding, GP.order.parameters.Padding,
+			MyUtils.CreateNew_NSnip(GP.order, AS, -1, GP.order.parameters.Padding, GP.order.parameters.Padding,
 				GP.order.parameters.ListLength_mm - 2 * GP.order.parameters.Padding, GP.order.parameters.ListWidth_mm - 2 * GP.order.parameters.Padding);
 			GP.order.SheetCount++;
 		}
@@ -560,7 +560,6 @@ public class EditorWindowScript : MonoBehaviour
 				}
 
 				string sl, sw;
-				int il, iw;
 				// editTurn is the orientation chosen for the next placement of this part. When it
 				// is set, the preview swaps length and width and the labels swap with them.
 				if (Parts[ip].editTurn == false)
@@ -574,8 +573,6 @@ public class EditorWindowScript : MonoBehaviour
 					NPPart.GetComponent<PartEditScript>().SetPart(ip, -1, true);
 					sl = Parts[ip]._length;
 					sw = Parts[ip]._width;
-					il = Parts[ip].Length_mm;
-					iw = Parts[ip].Width_mm;
 				}
 				else
 				{
@@ -588,8 +585,6 @@ public class EditorWindowScript : MonoBehaviour
 					NPPart.GetComponent<PartEditScript>().SetPart(ip, -1, true);
 					sl = Parts[ip]._width;
 					sw = Parts[ip]._length;
-					il = Parts[ip].Width_mm;
-					iw = Parts[ip].Length_mm;
 				}
 
 				NPText_Length.GetComponent<Text>().text = "" + sl;
@@ -852,8 +847,7 @@ public class EditorWindowScript : MonoBehaviour
 			List_Length = GP.order.parameters.ListLength_mm;
 			List_Height = GP.order.parameters.ListWidth_mm;
 		}
-		int StartPoint = GP.order.parameters.StartPoint;
-		switch (StartPoint)
+		switch (GP.order.parameters.StartPoint)
 		{
 			case Constants.LEFT_UP:
 				item.GetComponent<RectTransform>().offsetMax = new Vector2(n_length * ScK + n_x * ScK, -n_y * ScK);

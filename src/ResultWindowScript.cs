@@ -90,7 +90,6 @@ public class ResultWindowScript : MonoBehaviour
         MaxSheetLength = Mathf.RoundToInt(Length_Width.x);
         MaxSheetWidth = Mathf.RoundToInt(Length_Width.y);
         ScK = GetScK();
-        Order o=GP.order ;
         // When the toggle already matches the stored colour flag, the result is drawn directly.
         // Otherwise setting isOn presumably fires the toggle's handler (ColorOnClick), which calls
         // CheckOrder, so the order is checked only once either way.
@@ -637,7 +636,6 @@ public class ResultWindowScript : MonoBehaviour
         ListMinorText.name = "listFon_" + list;
         _list.GetComponent<LayoutElement>().minWidth = GP.order.parameters.ListLength_mm * ScK;
         _list.GetComponent<LayoutElement>().minHeight = GP.order.parameters.ListWidth_mm * ScK;
-        float width = (_list.GetComponent<RectTransform>().rect.width - (GP.order.parameters.ListLength_mm * ScK)) / 2;
         ListMinorText.GetComponent<RectTransform>().offsetMax = new Vector2((GP.order.parameters.ListLength_mm * ScK)/2, 0);
         ListMinorText.GetComponent<RectTransform>().offsetMin = new Vector2(-(GP.order.parameters.ListLength_mm * ScK)/2, -(GP.order.parameters.ListWidth_mm * ScK));
         return ListMinorText;
@@ -665,8 +663,7 @@ public class ResultWindowScript : MonoBehaviour
             {
                 Hmax = GP.order.parameters.ListLength_mm; Rmax = GP.order.parameters.ListWidth_mm;
             }
-        int SP= GP.order.parameters.StartPoint;
-        switch (SP)
+        switch (GP.order.parameters.StartPoint)
         {
             case Constants.LEFT_UP:
                 _snip.GetComponent<RectTransform>().offsetMax = new Vector2((length) * ScK + X * ScK, -Y * ScK);
