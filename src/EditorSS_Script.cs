@@ -19,7 +19,7 @@ public class EditorSS_Script : MonoBehaviour
 	[SerializeField]
 	private Text CancelText;
 	private Order o;
-	private List<Snip> S;
+	private List<Snip> Snips;
 	private GameObject SelectedRow;
 
 	void Start () 
@@ -28,13 +28,13 @@ public class EditorSS_Script : MonoBehaviour
 		gameObject.transform.SetParent (GameObject.Find ("Canvas").transform, false);
 		gameObject.transform.localPosition = GameObject.Find ("HeadApp").transform.localPosition;
 		o=GameObject.Find ("GI").GetComponent<GlobalParameters> ().order;
-		S = o.Snips; 
+		Snips = o.Snips; 
 		int nRow = 0;
-		for (int i = 0; i < S.Count; i++) 
+		for (int i = 0; i < Snips.Count; i++) 
 		{
 			// Only snips with pieces still left to cut get a row, so row numbers can skip snip
 			// indices; the snip's own index is kept in the row text instead.
-			if (S [i].nCutted < S [i].Amount)
+			if (Snips [i].nCutted < Snips [i].Amount)
 			{
 				GameObject SSRow = Instantiate (RowPrefab);
 				SSRow.name = "SSRow" + nRow;
@@ -49,10 +49,10 @@ public class EditorSS_Script : MonoBehaviour
 
 				// The label starts with the 1-based snip index followed by "."; OKClick parses
 				// that prefix back, so the format must not change.
-				SSLength.GetComponent<Text> ().text =  string.Empty + (i + 1) + ". " + S [i]._length;
+				SSLength.GetComponent<Text> ().text =  string.Empty + (i + 1) + ". " + Snips [i]._length;
 				// Shows the width, the pieces left (Amount minus nCutted) and the total in
 				// brackets, e.g. Amount 5 with 2 cut gives "... - 3 (5)".
-				SSWidth.GetComponent<Text> ().text = string.Empty + S [i]._width + " - " + (S [i].Amount - S [i].nCutted) + " (" + S [i].Amount+")";
+				SSWidth.GetComponent<Text> ().text = string.Empty + Snips [i]._width + " - " + (Snips [i].Amount - Snips [i].nCutted) + " (" + Snips [i].Amount+")";
 				nRow = nRow + 1;
 
 			}
@@ -73,7 +73,7 @@ public class EditorSS_Script : MonoBehaviour
 
 	public void OKClick()
 	{
-		int num = -1;
+		int snipIndex = -1;
 		for (int i = 0; i < Content.transform.childCount; i++) 
 		{
 			Toggle localToggle = GameObject.Find ("SSRow" + i).GetComponent<Toggle> ();
@@ -82,16 +82,16 @@ public class EditorSS_Script : MonoBehaviour
 			{
 				string text = localText.text;
 				int pos = text.IndexOf (".");
-				// For "4. 600" the prefix gives 4, so num is 3, the index into S.
-				num = int.Parse (text.Substring (0, pos)) - 1;
+				// For "4. 600" the prefix gives 4, so snipIndex is 3, the index into Snips.
+				snipIndex = int.Parse (text.Substring (0, pos)) - 1;
 				// Setting i to the count ends the loop after the first selected row.
 				i = Content.transform.childCount;
 			}
 		}
-		if (num >= 0) 
+		if (snipIndex >= 0) 
 		{
 			// Passes the next piece number of that snip, one past those already cut.
-			GameObject.Find ("EditorWindow").GetComponent<EditorWindowScript> ().AddSnip(num, S[num].nCutted+1, true);
+			GameObject.Find ("EditorWindow").GetComponent<EditorWindowScript> ().AddSnip(snipIndex, Snips[snipIndex].nCutted+1, true);
 			DestroyImmediate (gameObject);
 		}
 	}
