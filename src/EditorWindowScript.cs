@@ -58,7 +58,7 @@ public class EditorWindowScript : MonoBehaviour
 	public bool SFlag = true;
 
 	//Zoom----------------------------
-	private float zoom = 1, z = 0.2f, minZoom = 0.8f;
+	private float zoom = 1, zoomStep = 0.2f, minZoom = 0.8f;
 
 	/// <summary>
 	/// Restores the page, mode and cut direction saved in the order. When the order is new
@@ -598,13 +598,13 @@ public class EditorWindowScript : MonoBehaviour
 	/// </summary>
 	public void ZoomPlus()
 	{
-		zoom = zoom + z;
+		zoom = zoom + zoomStep;
 		ESContainer.transform.localScale = new Vector3(zoom, zoom, zoom);
 	}
 
 	public void ZoomMinus()
 	{
-		zoom = zoom - z;
+		zoom = zoom - zoomStep;
 		// Zoom is clamped at minZoom on the way down. There is no upper limit.
 		if (zoom - minZoom <= 0)
 		{
