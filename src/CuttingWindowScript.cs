@@ -90,7 +90,7 @@ public class CuttingWindowScript : MonoBehaviour
 
     private float ScK;
     private float zoom = 1;
-    private float r, r2;
+    private float lengthFade, widthFade;
 
     private GameObject List;
 
@@ -865,7 +865,7 @@ public class CuttingWindowScript : MonoBehaviour
         SL1.color = Color.red;
         SL2.color = Color.red;
         // Restarting the timer at 0 means a repeated click gives a full highlight again.
-        r = 0f;
+        lengthFade = 0f;
     }
 
     public void ButtonWClick()
@@ -877,7 +877,7 @@ public class CuttingWindowScript : MonoBehaviour
         W2E.color = Color.red;
         SW1.color = Color.red;
         SW2.color = Color.red;
-        r2 = 0f;
+        widthFade = 0f;
     }
 
     /// <summary>
@@ -889,10 +889,10 @@ public class CuttingWindowScript : MonoBehaviour
     {
         if (ButtonLClicked)
         {
-            r = r + (Time.deltaTime*0.75f);
-            if (r >= 0.5f)
+            lengthFade = lengthFade + (Time.deltaTime*0.75f);
+            if (lengthFade >= 0.5f)
             {
-                Color C = new Color(1, r, r, 1);
+                Color C = new Color(1, lengthFade, lengthFade, 1);
                 BLImage.color = C;
                 L1E.color = C;
                 L2E.color = C;
@@ -900,11 +900,11 @@ public class CuttingWindowScript : MonoBehaviour
                 SL2.color = C;
                 // The text goes from grey at 0.5 down to nearly black at 0.9, and then it is set
                 // to black exactly.
-                ButtonLengthText.color = new Color(1-r, 1-r, 1-r, 1);
+                ButtonLengthText.color = new Color(1-lengthFade, 1-lengthFade, 1-lengthFade, 1);
 
-                if (r >= 0.9f)
+                if (lengthFade >= 0.9f)
                 {
-                    r = 0f;
+                    lengthFade = 0f;
                     BLImage.color = Color.white;
                     L1E.color = Color.white;
                     L2E.color = Color.white;
@@ -918,20 +918,20 @@ public class CuttingWindowScript : MonoBehaviour
 
         if (ButtonWClicked)
         {
-            r2 = r2 + (Time.deltaTime * 0.75f);
-            if (r2 >= 0.5f)
+            widthFade = widthFade + (Time.deltaTime * 0.75f);
+            if (widthFade >= 0.5f)
             {
-                Color C2 = new Color(1, r2, r2, 1);
+                Color C2 = new Color(1, widthFade, widthFade, 1);
                 BWImage.color = C2;
                 W1E.color = C2;
                 W2E.color = C2;
                 SW1.color = C2;
                 SW2.color = C2;
-                ButtonWidthText.color = new Color(1 - r2, 1 - r2, 1 - r2, 1);
+                ButtonWidthText.color = new Color(1 - widthFade, 1 - widthFade, 1 - widthFade, 1);
 
-                if (r2 >= 0.9f)
+                if (widthFade >= 0.9f)
                 {
-                    r2 = 0f;
+                    widthFade = 0f;
                     BWImage.color = Color.white;
                     W1E.color = Color.white;
                     W2E.color = Color.white;
