@@ -487,15 +487,15 @@ public class CuttingWindowScript : MonoBehaviour
         // label strings are swapped together, so the text always matches the drawn rectangle.
         if (GP.order.Parts[id].Coords[co].isTurn)
         {
-            width = GP.order.Parts[id].Width_mm;
-            length = GP.order.Parts[id].Length_mm;
+            length = GP.order.Parts[id].Width_mm;
+            width = GP.order.Parts[id].Length_mm;
             _width = GP.order.Parts[id]._length;
             _length = GP.order.Parts[id]._width;
         }
         else
         {
-            length = GP.order.Parts[id].Width_mm;
-            width = GP.order.Parts[id].Length_mm;
+            width = GP.order.Parts[id].Width_mm;
+            length = GP.order.Parts[id].Length_mm;
             _length = GP.order.Parts[id]._length;
             _width = GP.order.Parts[id]._width;
         }
@@ -523,20 +523,20 @@ public class CuttingWindowScript : MonoBehaviour
         switch (GP.order.parameters.StartPoint)
             {
                 case Constants.LEFT_UP:
-                    PartObject.GetComponent<RectTransform>().offsetMax = new Vector2(width * ScK + x * ScK, -y * ScK);
-                    PartObject.GetComponent<RectTransform>().offsetMin = new Vector2(x * ScK, -length * ScK - y * ScK);
+                    PartObject.GetComponent<RectTransform>().offsetMax = new Vector2(length * ScK + x * ScK, -y * ScK);
+                    PartObject.GetComponent<RectTransform>().offsetMin = new Vector2(x * ScK, -width * ScK - y * ScK);
                     break;
                 case Constants.LEFT_DOWN:
-                    PartObject.GetComponent<RectTransform>().offsetMax = new Vector2((width + x) * ScK, (-ListWidth + y + length) * ScK);
+                    PartObject.GetComponent<RectTransform>().offsetMax = new Vector2((length + x) * ScK, (-ListWidth + y + width) * ScK);
                     PartObject.GetComponent<RectTransform>().offsetMin = new Vector2(x * ScK, -ListWidth * ScK + y * ScK);
                     break;
                 case Constants.RIGHT_UP:
                     PartObject.GetComponent<RectTransform>().offsetMax = new Vector2((ListLength - x) * ScK, -y * ScK);
-                    PartObject.GetComponent<RectTransform>().offsetMin = new Vector2((ListLength - x - width) * ScK, (-length - y) * ScK);
+                    PartObject.GetComponent<RectTransform>().offsetMin = new Vector2((ListLength - x - length) * ScK, (-width - y) * ScK);
                     break;
                 case Constants.RIGHT_DOWN:
-                    PartObject.GetComponent<RectTransform>().offsetMax = new Vector2((ListLength - x) * ScK, (-ListWidth + y + length) * ScK);
-                    PartObject.GetComponent<RectTransform>().offsetMin = new Vector2((ListLength - x - width) * ScK, (-ListWidth + y) * ScK);
+                    PartObject.GetComponent<RectTransform>().offsetMax = new Vector2((ListLength - x) * ScK, (-ListWidth + y + width) * ScK);
+                    PartObject.GetComponent<RectTransform>().offsetMin = new Vector2((ListLength - x - length) * ScK, (-ListWidth + y) * ScK);
                     break;
             }
 
@@ -544,13 +544,13 @@ public class CuttingWindowScript : MonoBehaviour
 
         // The width label is stretched along the part's vertical extent, so its size follows the
         // drawn height.
-        widthPartText.GetComponent<RectTransform>().offsetMin = new Vector2(-length * ScK, widthPartText.GetComponent<RectTransform>().offsetMin.y);
+        widthPartText.GetComponent<RectTransform>().offsetMin = new Vector2(-width * ScK, widthPartText.GetComponent<RectTransform>().offsetMin.y);
         widthPartText.GetComponent<Text>().text = _width;
 
         // Parts under 120 mm on a side get smaller fonts. A part that is tall but narrow moves its
         // number to the vertical label. These four branches cover every combination, so every part
         // gets a font setting and text.
-        if (width >= xSize && length >= ySize)
+        if (length >= xSize && width >= ySize)
         {
             lengthPartText.GetComponent<Text>().text = string.Empty + _length;
 
@@ -562,7 +562,7 @@ public class CuttingWindowScript : MonoBehaviour
         }
         else
         {
-            if (width >= xSize && length < ySize)
+            if (length >= xSize && width < ySize)
             {
                 lengthPartText.GetComponent<Text>().fontSize = 12;
                 widthPartText.GetComponent<Text>().fontSize = 8;
@@ -579,7 +579,7 @@ public class CuttingWindowScript : MonoBehaviour
             }
             else
             {
-                if (width < xSize && length >= ySize)
+                if (length < xSize && width >= ySize)
                 {
                     lengthPartText.GetComponent<Text>().fontSize = 8;
                     widthPartText.GetComponent<Text>().fontSize = 12;
@@ -596,7 +596,7 @@ public class CuttingWindowScript : MonoBehaviour
                 }
                 else
                 {
-                    if (width < xSize && length < ySize)
+                    if (length < xSize && width < ySize)
                     {
                         lengthPartText.GetComponent<Text>().fontSize = 8;
                         widthPartText.GetComponent<Text>().fontSize = 8;
