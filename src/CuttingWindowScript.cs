@@ -687,8 +687,8 @@ public class CuttingWindowScript : MonoBehaviour
 
         // The same rename pattern applies: the default names must be unique in the scene at the
         // moment of each Find.
-        GameObject SnipText = GameObject.Find("SnipPrefabFon");
-        SnipText.name = "snipFon" + io;
+        GameObject SnipFon = GameObject.Find("SnipPrefabFon");
+        SnipFon.name = "snipFon" + io;
 
         GameObject SlengthText = GameObject.Find("SlengthText");
         SlengthText.name = "lengthsnipText" + io;

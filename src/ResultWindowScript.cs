@@ -632,13 +632,13 @@ public class ResultWindowScript : MonoBehaviour
         ListMajorText.name = "listtext" + list;
         ListMajorText.GetComponent<Text>().text = GP.order.parameters._ListLength + "X" + GP.order.parameters._ListWidth
             +" - "+list+" ("+GP.order.SheetCount+")";
-        GameObject ListMinorText = GameObject.Find("_ListFon");
-        ListMinorText.name = "listFon_" + list;
+        GameObject ListFon = GameObject.Find("_ListFon");
+        ListFon.name = "listFon_" + list;
         _list.GetComponent<LayoutElement>().minWidth = GP.order.parameters.ListLength_mm * ScK;
         _list.GetComponent<LayoutElement>().minHeight = GP.order.parameters.ListWidth_mm * ScK;
-        ListMinorText.GetComponent<RectTransform>().offsetMax = new Vector2((GP.order.parameters.ListLength_mm * ScK)/2, 0);
-        ListMinorText.GetComponent<RectTransform>().offsetMin = new Vector2(-(GP.order.parameters.ListLength_mm * ScK)/2, -(GP.order.parameters.ListWidth_mm * ScK));
-        return ListMinorText;
+        ListFon.GetComponent<RectTransform>().offsetMax = new Vector2((GP.order.parameters.ListLength_mm * ScK)/2, 0);
+        ListFon.GetComponent<RectTransform>().offsetMin = new Vector2(-(GP.order.parameters.ListLength_mm * ScK)/2, -(GP.order.parameters.ListWidth_mm * ScK));
+        return ListFon;
     }
     /// <summary>
     /// Draws new offcut io on the given panel, using the same corner mapping as PartToList. Its
@@ -682,8 +682,8 @@ public class ResultWindowScript : MonoBehaviour
                 _snip.GetComponent<RectTransform>().offsetMin = new Vector2((Hmax - X - length) * ScK, (-Rmax + Y) * ScK);
             break;
         }
-        GameObject SnipMinorText = GameObject.Find("SnipPrefabFon");
-        SnipMinorText.name = "snipFon" + io;
+        GameObject SnipFon = GameObject.Find("SnipPrefabFon");
+        SnipFon.name = "snipFon" + io;
         GameObject SnipLengthText = GameObject.Find("SlengthText");
         SnipLengthText.name = "lengthsnipText" + io;
         GameObject SnipWidthText = GameObject.Find("SwidthText");
