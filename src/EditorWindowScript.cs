@@ -96,9 +96,9 @@ public class EditorWindowScript : MonoBehaviour
 		else if (ActiveSheet < 0)
 		{
 			SFlag = false;
-			Vector2 S = GetIndexesForSnip(ActiveSheet * (-1));
-			ActiveSnipID = (int)S.x;
-			ActiveSnip_NList = (int)S.y;
+			Vector2 snipIndexes = GetIndexesForSnip(ActiveSheet * (-1));
+			ActiveSnipID = (int)snipIndexes.x;
+			ActiveSnip_NList = (int)snipIndexes.y;
 			ActiveSheetText.text = "" + ActiveSheet * (-1);
 			SnipsToggle.isOn = true;
 			SheetsToggleText.color = Color.black;
@@ -127,9 +127,9 @@ public class EditorWindowScript : MonoBehaviour
 						ActiveSheet = -1;
 						ActiveSheetText.text = "1";
 						FirstSheetText.text = "1";
-						Vector2 S = GetIndexesForSnip(ActiveSheet * (-1));
-						ActiveSnipID = (int)S.x;
-						ActiveSnip_NList = (int)S.y;
+						Vector2 snipIndexes = GetIndexesForSnip(ActiveSheet * (-1));
+						ActiveSnipID = (int)snipIndexes.x;
+						ActiveSnip_NList = (int)snipIndexes.y;
 						LastSheetText.text = "" + GP.order.UsedSnipsCount;
 						SnipsToggle.isOn = true;
 						SheetsToggleText.color = Color.black;
@@ -282,9 +282,9 @@ public class EditorWindowScript : MonoBehaviour
 			// The new prefab's label is found by its prefab name and then renamed at once. A
 			// second copy still named "ListText" would make Find return the wrong object, so the
 			// rename must stay right after Instantiate.
-			GameObject lt = GameObject.Find("ListText");
-			lt.name = "listtext" + ID + "_" + NList;
-			lt.GetComponent<Text>().text = "" + GP.order.Snips[ID]._length + "X" + GP.order.Snips[ID]._width + " - " + NList + " (" + GP.order.Snips[ID].nCutted + ")";
+			GameObject ListText = GameObject.Find("ListText");
+			ListText.name = "listtext" + ID + "_" + NList;
+			ListText.GetComponent<Text>().text = "" + GP.order.Snips[ID]._length + "X" + GP.order.Snips[ID]._width + " - " + NList + " (" + GP.order.Snips[ID].nCutted + ")";
 
 			// Centres the sheet horizontally in the scroll view. The top edge sits 40 px below the
 			// container top, which leaves room for the label.
@@ -398,9 +398,9 @@ public class EditorWindowScript : MonoBehaviour
 			List.name = "list" + AS;
 			List.transform.SetParent(ESContainer.transform, false);
 
-			GameObject lt = GameObject.Find("ListText");
-			lt.name = "listtext" + AS;
-			lt.GetComponent<Text>().text = "" + GP.order.parameters._ListLength + "X" + GP.order.parameters._ListWidth + " - " + AS + " (" + GP.order.SheetCount + ")";
+			GameObject ListText = GameObject.Find("ListText");
+			ListText.name = "listtext" + AS;
+			ListText.GetComponent<Text>().text = "" + GP.order.parameters._ListLength + "X" + GP.order.parameters._ListWidth + " - " + AS + " (" + GP.order.SheetCount + ")";
 
 			float startPos = (ESScroll.GetComponent<RectTransform>().rect.width - GP.order.parameters.ListLength_mm * ScK) / 2;
 			List.GetComponent<RectTransform>().offsetMax = new Vector2(startPos + GP.order.parameters.ListLength_mm * ScK, -40);
@@ -448,8 +448,8 @@ public class EditorWindowScript : MonoBehaviour
 		else if (!SFlag && AS < 0 && GP.order.UsedSnipsCount > 0) //drawed Snip
 		{
 			Debug.Log("Editor Draw Snip");
-			Vector2 S = GetIndexesForSnip(AS * (-1));
-			AddSnip((int)S.x, (int)S.y, false);
+			Vector2 snipIndexes = GetIndexesForSnip(AS * (-1));
+			AddSnip((int)snipIndexes.x, (int)snipIndexes.y, false);
 			ActiveSheetText.text = "" + AS * (-1);
 		}
 
@@ -505,8 +505,8 @@ public class EditorWindowScript : MonoBehaviour
 		// Starts from the full count and subtracts the unplaced copies below, so PartsPlased is
 		// only correct after the whole loop finishes.
 		GP.order.PartsPlased = GP.order.PartsCount;
-		int nIndex = EPContainer.transform.childCount;
-		for (int i = 0; i < nIndex; i++)
+		int childCount = EPContainer.transform.childCount;
+		for (int i = 0; i < childCount; i++)
 		{
 			DestroyImmediate(EPContainer.transform.GetChild(0).gameObject);
 		}
