@@ -72,15 +72,15 @@ public class SnipEditScript : MonoBehaviour, IPointerEnterHandler, IPointerExitH
 	{
 		// Drops the first four characters of the object name to get the suffix that locates this
 		// snip's background and labels.
-		string sel = gameObject.name.Substring (4, gameObject.name.Length - 4);
+		string suffix = gameObject.name.Substring (4, gameObject.name.Length - 4);
 		if (Fon == null) {
-			Fon = GameObject.Find ("snipFon" + sel).GetComponent<Image> ();
+			Fon = GameObject.Find ("snipFon" + suffix).GetComponent<Image> ();
 		}
 		if (LText == null) {
-			LText = GameObject.Find ("lengthsnipText" + sel).GetComponent<Text> ();
+			LText = GameObject.Find ("lengthsnipText" + suffix).GetComponent<Text> ();
 		}
 		if (WText == null) {
-			WText = GameObject.Find ("widthsnipText" + sel).GetComponent<Text> ();
+			WText = GameObject.Find ("widthsnipText" + suffix).GetComponent<Text> ();
 		}
 		if (CombineButton == null) {
 			CombineButton = GameObject.Find ("EditCombineButton").GetComponent<Button> ();
