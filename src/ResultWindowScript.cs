@@ -512,17 +512,17 @@ public class ResultWindowScript : MonoBehaviour
             L_length_str = GP.order.Parts[id]._length;
             L_width_str = GP.order.Parts[id]._width;
         }
-        int Hmax = 0, Rmax = 0;
-        // Hmax and Rmax are the extent of the panel the part sits on, either the sheet or the
-        // offcut decoded from list. Start points 2 to 4 mirror the coordinates against these
-        // extents.
+        int ListLength = 0, ListWidth = 0;
+        // ListLength and ListWidth are the extent of the panel the part sits on, either the sheet
+        // or the offcut decoded from list. Start points 2 to 4 mirror the coordinates against
+        // these extents.
         if (GP.order.Parts[id].Coords[co].list >= 0)
         {
-            Hmax = GP.order.parameters.ListLength_mm; Rmax = GP.order.parameters.ListWidth_mm;
+            ListLength = GP.order.parameters.ListLength_mm; ListWidth = GP.order.parameters.ListWidth_mm;
         }
         else
         {
-            Hmax = GP.order.Snips[GP.order.Parts[id].Coords[co].list * -1 - 2].Length_mm; Rmax = GP.order.Snips[GP.order.Parts[id].Coords[co].list * -1 - 2].Width_mm;
+            ListLength = GP.order.Snips[GP.order.Parts[id].Coords[co].list * -1 - 2].Length_mm; ListWidth = GP.order.Snips[GP.order.Parts[id].Coords[co].list * -1 - 2].Width_mm;
         }
         // StartPoint chooses which corner X and Y are measured from: 1 is top-left, 2 bottom-left,
         // 3 top-right and 4 bottom-right. For parts, cases other than 1 to 4 leave the prefab's
@@ -534,16 +534,16 @@ public class ResultWindowScript : MonoBehaviour
                 _part.GetComponent<RectTransform>().offsetMin = new Vector2(X * ScK, -width * ScK - Y * ScK);
             break;
             case Constants.LEFT_DOWN:
-                _part.GetComponent<RectTransform>().offsetMax = new Vector2(((length) + X) * ScK, (-Rmax + Y + width) * ScK);
-                _part.GetComponent<RectTransform>().offsetMin = new Vector2(X * ScK, -Rmax * ScK + Y * ScK);
+                _part.GetComponent<RectTransform>().offsetMax = new Vector2(((length) + X) * ScK, (-ListWidth + Y + width) * ScK);
+                _part.GetComponent<RectTransform>().offsetMin = new Vector2(X * ScK, -ListWidth * ScK + Y * ScK);
             break;
             case Constants.RIGHT_UP:
-                _part.GetComponent<RectTransform>().offsetMax = new Vector2((Hmax - X) * ScK, -Y * ScK);
-                _part.GetComponent<RectTransform>().offsetMin = new Vector2((Hmax - X - length) * ScK, (-width - Y) * ScK);
+                _part.GetComponent<RectTransform>().offsetMax = new Vector2((ListLength - X) * ScK, -Y * ScK);
+                _part.GetComponent<RectTransform>().offsetMin = new Vector2((ListLength - X - length) * ScK, (-width - Y) * ScK);
             break;
             case Constants.RIGHT_DOWN:
-                _part.GetComponent<RectTransform>().offsetMax = new Vector2((Hmax - X) * ScK, (-Rmax + Y + width) * ScK);
-                _part.GetComponent<RectTransform>().offsetMin = new Vector2((Hmax - X - length) * ScK, (-Rmax + Y) * ScK);
+                _part.GetComponent<RectTransform>().offsetMax = new Vector2((ListLength - X) * ScK, (-ListWidth + Y + width) * ScK);
+                _part.GetComponent<RectTransform>().offsetMin = new Vector2((ListLength - X - length) * ScK, (-ListWidth + Y) * ScK);
             break;
         }
         PartLengthText.GetComponent<Text>().text = L_length_str;
@@ -654,14 +654,14 @@ public class ResultWindowScript : MonoBehaviour
         GameObject _snip = Instantiate(SnipPrefab);
         _snip.name = "snip" + io;
         _snip.transform.SetParent(list.transform, false);
-        int Hmax = 0, Rmax = 0,snipId=0;
+        int ListLength = 0, ListWidth = 0,snipId=0;
         if (GP.order.NSnips[io].list < 0)  
         { snipId = GP.order.NSnips[io].list * -1 -2;
-            Hmax = GP.order.Snips[snipId].Length_mm; 
-            Rmax = GP.order.Snips[snipId].Width_mm; }
+            ListLength = GP.order.Snips[snipId].Length_mm; 
+            ListWidth = GP.order.Snips[snipId].Width_mm; }
             else
             {
-                Hmax = GP.order.parameters.ListLength_mm; Rmax = GP.order.parameters.ListWidth_mm;
+                ListLength = GP.order.parameters.ListLength_mm; ListWidth = GP.order.parameters.ListWidth_mm;
             }
         switch (GP.order.parameters.StartPoint)
         {
@@ -670,16 +670,16 @@ public class ResultWindowScript : MonoBehaviour
                 _snip.GetComponent<RectTransform>().offsetMin = new Vector2(X * ScK, -width * ScK - Y * ScK);
             break;
             case Constants.LEFT_DOWN:
-                _snip.GetComponent<RectTransform>().offsetMax = new Vector2(((length) + X) * ScK, (-Rmax + Y + width) * ScK);
-                _snip.GetComponent<RectTransform>().offsetMin = new Vector2(X * ScK, -Rmax * ScK + Y * ScK);
+                _snip.GetComponent<RectTransform>().offsetMax = new Vector2(((length) + X) * ScK, (-ListWidth + Y + width) * ScK);
+                _snip.GetComponent<RectTransform>().offsetMin = new Vector2(X * ScK, -ListWidth * ScK + Y * ScK);
             break;
             case Constants.RIGHT_UP:
-                _snip.GetComponent<RectTransform>().offsetMax = new Vector2((Hmax - X) * ScK, -Y * ScK);
-                _snip.GetComponent<RectTransform>().offsetMin = new Vector2((Hmax - X - length) * ScK, (-width - Y) * ScK);
+                _snip.GetComponent<RectTransform>().offsetMax = new Vector2((ListLength - X) * ScK, -Y * ScK);
+                _snip.GetComponent<RectTransform>().offsetMin = new Vector2((ListLength - X - length) * ScK, (-width - Y) * ScK);
             break;
             case Constants.RIGHT_DOWN:
-                _snip.GetComponent<RectTransform>().offsetMax = new Vector2((Hmax - X) * ScK, (-Rmax + Y + width) * ScK);
-                _snip.GetComponent<RectTransform>().offsetMin = new Vector2((Hmax - X - length) * ScK, (-Rmax + Y) * ScK);
+                _snip.GetComponent<RectTransform>().offsetMax = new Vector2((ListLength - X) * ScK, (-ListWidth + Y + width) * ScK);
+                _snip.GetComponent<RectTransform>().offsetMin = new Vector2((ListLength - X - length) * ScK, (-ListWidth + Y) * ScK);
             break;
         }
         GameObject SnipFon = GameObject.Find("SnipPrefabFon");
