@@ -272,10 +272,10 @@ public class CuttingWindowScript : MonoBehaviour
         {
             LastSheetText.text = string.Empty + GP.order.UsedSnipsCount;
 
-            int Nchl = Container.transform.childCount;
+            int childCount = Container.transform.childCount;
             // The child count is read once because DestroyImmediate removes each child at once.
             // The next child then always sits at index 0.
-            for (int i = 0; i < Nchl; i++)
+            for (int i = 0; i < childCount; i++)
             {
                 // The destroy must be immediate. If it were deferred, the old "ListText" object
                 // would still exist, and GameObject.Find below could return it instead of the new
@@ -329,8 +329,8 @@ public class CuttingWindowScript : MonoBehaviour
 
     public void AddList(int AS)
     {
-        int Nchl = Container.transform.childCount;
-        for (int i = 0; i < Nchl; i++)
+        int childCount = Container.transform.childCount;
+        for (int i = 0; i < childCount; i++)
         {
             // The old sheet is cleared immediately so that the Find for "ListText" below returns
             // only the new sheet's label.

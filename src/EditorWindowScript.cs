@@ -267,10 +267,10 @@ public class EditorWindowScript : MonoBehaviour
 		if (ID >= 0 && NList > 0)
 		{
 			LastSheetText.text = "" + GP.order.UsedSnipsCount;
-			int cc = ESContainer.transform.childCount;
-			for (int i = 0; i < cc; i++)
+			int childCount = ESContainer.transform.childCount;
+			for (int i = 0; i < childCount; i++)
 			{
-				// Always removes child 0. cc is read once beforehand because DestroyImmediate
+				// Always removes child 0. The count is read once beforehand because DestroyImmediate
 				// shrinks childCount at once.
 				DestroyImmediate(ESContainer.transform.GetChild(0).gameObject);
 			}
@@ -388,8 +388,8 @@ public class EditorWindowScript : MonoBehaviour
 		}
 		else
 		{
-			int cc = ESContainer.transform.childCount;
-			for (int i = 0; i < cc; i++)
+			int childCount = ESContainer.transform.childCount;
+			for (int i = 0; i < childCount; i++)
 			{
 				DestroyImmediate(ESContainer.transform.GetChild(0).gameObject);
 			}
