@@ -372,22 +372,22 @@ public class WindowsManager : MonoBehaviour
         //Изменяем размер и положение активного окна
         switch (ActiveWindow)
         {
-            case 2:
+            case Constants.SETTINGS_WINDOW:
                 Window.GetComponent<ParametersScript>().SaveState();
                 ReloadWindow = true;
                 ChangeWindow(ActiveWindow);
                 break;
-            case 3:
+            case Constants.PARTS_WINDOW:
                 Window.GetComponent<PartsWindowScript>().SaveState();
                 ReloadWindow = true;
                 ChangeWindow(ActiveWindow);
                 break;
-            case 4:
+            case Constants.SNIPS_WINDOW:
                 Window.GetComponent<SnipsWindowScript>().SaveState();
                 ReloadWindow = true;
                 ChangeWindow(ActiveWindow);
                 break;
-            case 5:
+            case Constants.EDGING_WINDOW:
                 Window.GetComponent<EdgingWindowScript>().SaveState();
                 ReloadWindow = true;
                 ChangeWindow(ActiveWindow);
@@ -395,7 +395,7 @@ public class WindowsManager : MonoBehaviour
             case 0:
                 break;
             // The start window (50) is only resized, not recreated, so its state is kept.
-            case 50:
+            case Constants.START_DIALOG:
                 Window.GetComponent<RectTransform>().SetInsetAndSizeFromParentEdge(RectTransform.Edge.Left, 0, FonRect.width);
                 Window.GetComponent<RectTransform>().SetInsetAndSizeFromParentEdge(RectTransform.Edge.Top, 0, FonRect.height);
                 break;
@@ -438,7 +438,7 @@ public class WindowsManager : MonoBehaviour
         // scale there and at 0.8 in landscape.
         switch (ActiveWindow)
         {            
-            case 2:
+            case Constants.SETTINGS_WINDOW:
                 if (GP.Device == 2)
                 {
                     if (NaVstvu)
@@ -577,14 +577,14 @@ public class WindowsManager : MonoBehaviour
         {
             SelectedEditText.GetComponentInChildren<BlinkScript>().selected = false;
             // In window 2 the row background is never tinted, so it is not reset either.
-            if (ActiveWindow!=2)
+            if (ActiveWindow!=Constants.SETTINGS_WINDOW)
             {
                 SelectedEditText.transform.parent.transform.parent.GetComponent<Image>().color = Color.white;
             }
             SelectedEditText.GetComponent<Text>().alignment = TextAnchor.MiddleCenter;
             if (!SelectedEditText.GetComponent<Text>().text.Equals(SelectedOldText))
             {
-                if (ActiveWindow==3)
+                if (ActiveWindow==Constants.PARTS_WINDOW)
                 {
                     Window.GetComponent<PartsWindowScript>().PartsTableDraw();
                 }
@@ -617,7 +617,7 @@ public class WindowsManager : MonoBehaviour
         SelectedEditText = GameObject.Find(name);
         if (SelectedEditText!=null)
         {
-            if ((ActiveWindow==3)||(ActiveWindow==4))
+            if ((ActiveWindow==Constants.PARTS_WINDOW)||(ActiveWindow==Constants.SNIPS_WINDOW))
             {
                 SelectedEditText.transform.parent.transform.parent.GetComponent<Image>().color = hColor;
             }
@@ -671,43 +671,43 @@ public class WindowsManager : MonoBehaviour
     // Клик по кнопке(только вызов окна, без сохранения состояния)
     public void CheckToggle(int window)
     {
-        if ((window == 1) && (CheckMenu.isOn))
+        if ((window == Constants.FILE_MENU) && (CheckMenu.isOn))
         {
             ChangeWindow(window);           
         }
         else
         {
-            if ((window == 2) && (CheckParameters.isOn))
+            if ((window == Constants.SETTINGS_WINDOW) && (CheckParameters.isOn))
             {
                 ChangeWindow(window);                
             }
             else
             {
-                if ((window == 3) && (CheckParts.isOn))
+                if ((window == Constants.PARTS_WINDOW) && (CheckParts.isOn))
                 {
                     ChangeWindow(window);
                 }
                 else
                 {
-                    if ((window == 4) && (CheckSnips.isOn))
+                    if ((window == Constants.SNIPS_WINDOW) && (CheckSnips.isOn))
                     {
                         ChangeWindow(window);
                     }
                     else
                     {
-                        if ((window == 5) && (CheckEdging.isOn))
+                        if ((window == Constants.EDGING_WINDOW) && (CheckEdging.isOn))
                         {
                             ChangeWindow(window);
                         }
                         else
                         {
-                            if ((window == 6) && (CheckResult.isOn))
+                            if ((window == Constants.RESULT_WINDOW) && (CheckResult.isOn))
                             {
                                 ChangeWindow(window);
                             }
                             else
                             {
-                                if ((window == 7) && (CheckEdit.isOn))
+                                if ((window == Constants.EDIT_WINDOW) && (CheckEdit.isOn))
                                 {
                                     ChangeWindow(window);
                                 }
@@ -732,25 +732,25 @@ public class WindowsManager : MonoBehaviour
                 // Windows 2, 3 and 4 must validate their input before closing; a false result
                 // keeps the user on the current screen. Window 5 reads its data but cannot block
                 // the switch.
-                case 2:
+                case Constants.SETTINGS_WINDOW:
                     if (!Window.GetComponent<ParametersScript>().ReadParameters())
                     {
                         OldWindowIsClosed = false;
                     };
                     break;
-                case 3:
+                case Constants.PARTS_WINDOW:
                     if (!Window.GetComponent<PartsWindowScript>().ReadParts())
                     {
                         OldWindowIsClosed = false;
                     };
                     break;
-                case 4:
+                case Constants.SNIPS_WINDOW:
                     if (!Window.GetComponent<SnipsWindowScript>().ReadSnips())
                     {
                         OldWindowIsClosed = false;
                     };
                     break;
-                case 5:
+                case Constants.EDGING_WINDOW:
                     Window.GetComponent<EdgingWindowScript>().ReadEdgesAndSlots();                
                     break;
             }
@@ -778,7 +778,7 @@ public class WindowsManager : MonoBehaviour
             System.GC.Collect();
             // The banner is hidden only on the file menu (id 1) and shown for every other screen;
             // ADS_is_Show guards against repeated show or hide calls.
-            if (window==1)
+            if (window==Constants.FILE_MENU)
             {
                 if (ADS.ADS_is_Show==true)
                 {
@@ -797,13 +797,13 @@ public class WindowsManager : MonoBehaviour
             // check stops the layout step; the window then stays blank.
             switch (window)
             {
-                case 33:
+                case Constants.GDPR_DIALOG:
                     Window = Instantiate(GDPRPrefab);
                     break;
-                case 1:
+                case Constants.FILE_MENU:
                     Window = Instantiate(Active_Menu);
                     break;
-                case 2:
+                case Constants.SETTINGS_WINDOW:
                     Window = Instantiate(Active_Parameters);
                     // On tablets the parameters panels are shown at 80% scale in landscape and at
                     // full size in portrait, as Orientation_Change sets them.
@@ -814,72 +814,72 @@ public class WindowsManager : MonoBehaviour
                         GameObject.Find("OrderPanel").transform.localScale = Localscale;                      
                     }
                     break;
-                case 3:
+                case Constants.PARTS_WINDOW:
                     Window = Instantiate(Active_Parts);
                     break;
-                case 4:
+                case Constants.SNIPS_WINDOW:
                     Window = Instantiate(Active_Snips);
                     break;
-                case 5:
+                case Constants.EDGING_WINDOW:
                     Window = Instantiate(Active_Edging);
                     break;
-                case 6:
+                case Constants.RESULT_WINDOW:
                     Window = Instantiate(Active_Results);
                     break;
-                case 7:
+                case Constants.EDIT_WINDOW:
                     Window = Instantiate(Active_Editor);
                     // Ids 7 and 8 re-enable the menu toggles even during a reload, where the
                     // earlier OnOffMenu(true) is skipped.
                     OnOffMenu(true);
                     break;
-                case 8:
+                case Constants.CUT_WINDOW:
                     Window = Instantiate(Active_Cut);
                     OnOffMenu(true);
                     break;
-                case 11:
+                case Constants.NEW_FILE_DIALOG:
                     Window = Instantiate(Active_NFD);
                     break;
-                case 12:
+                case Constants.OPEN_FILE_DIALOG:
                     Window = Instantiate(Active_NFD);
                     break;
-                case 13:
+                case Constants.SAVE_AS_FILE_DIALOG:
                     Window = Instantiate(Active_NFD);
                     break;
-                case 16:
+                case Constants.EXPORT_PDF_DIALOG:
                     Window = Instantiate(Active_PDF);
                     // Modal screens from here down lock the side menu toggles until another window
                     // re-enables them.
                     OnOffMenu(false);
                     break;
-                case 18:
+                case Constants.LNG_DIALOG:
                     Window = Instantiate(Active_LNG);
                     OnOffMenu(false);
                     break;
-                case 50:
+                case Constants.START_DIALOG:
                     Window = Instantiate(StartWindow);
                     OnOffMenu(false);
                     break;
-                case 22:
+                case Constants.PRO_WINDOW:
                     Window = Instantiate(Active_PRO);
                     OnOffMenu(false);
                     break;
-                case 20:
+                case Constants.EXIT_DIALOG:
                     Window = Instantiate(Active_Exit);
                     OnOffMenu(false);
                     break;
-                case 21:
+                case Constants.UNITS_DIALOG:
                     Window = Instantiate(Active_Units);
                     OnOffMenu(false);
                     break;
-                case 24:
+                case Constants.DEVICE_DIALOG:
                     Window = Instantiate(Active_Device);
                     OnOffMenu(false);
                     break;
-                case 23:
+                case Constants.CHANGE_SHEET_WINDOW:
                     Window = Instantiate(Active_Sheets);
                     OnOffMenu(false);
                     break;
-                case 25:
+                case Constants.FROM_ME_WINDOW:
                     Window = Instantiate(Active_FromMe);
                     OnOffMenu(false);
                     break;
@@ -898,13 +898,13 @@ public class WindowsManager : MonoBehaviour
             // the screen still shown.
             switch (ActiveWindow)
             {                
-                case 2:
+                case Constants.SETTINGS_WINDOW:
                     CheckParameters.isOn = true;
                     break;
-                case 3:
+                case Constants.PARTS_WINDOW:
                     CheckParts.isOn = true;
                     break;
-                case 4:
+                case Constants.SNIPS_WINDOW:
                     CheckSnips.isOn = true;
                     break;
             }
@@ -921,7 +921,7 @@ public class WindowsManager : MonoBehaviour
     {
         switch (window)
         {
-            case 1:
+            case Constants.FILE_MENU:
                 if (CheckMenu.isOn)
                 {
                     CheckMenu.isOn=false;
@@ -931,7 +931,7 @@ public class WindowsManager : MonoBehaviour
                     CheckMenu.isOn = true;
                 }
                 break;
-            case 2:
+            case Constants.SETTINGS_WINDOW:
                 if (CheckParameters.isOn)
                 {
                     CheckParameters.isOn=false;
@@ -942,7 +942,7 @@ public class WindowsManager : MonoBehaviour
                     CheckParameters.isOn = true;
                 }
                 break;
-            case 3:
+            case Constants.PARTS_WINDOW:
                 if (CheckParts.isOn)
                 {
                     CheckParts.isOn=false;
@@ -967,16 +967,16 @@ public class WindowsManager : MonoBehaviour
         bool OK = true;
         switch (ActiveWindow)
         {
-            case 2:
+            case Constants.SETTINGS_WINDOW:
                 OK = Window.GetComponent<ParametersScript>().ReadParameters();                
                 break;
-            case 3:
+            case Constants.PARTS_WINDOW:
                 OK = Window.GetComponent<PartsWindowScript>().ReadParts();                
                 break;
-            case 4:
+            case Constants.SNIPS_WINDOW:
                 OK = Window.GetComponent<SnipsWindowScript>().ReadSnips();
                 break;
-            case 5:
+            case Constants.EDGING_WINDOW:
                 Window.GetComponent<EdgingWindowScript>().ReadEdgesAndSlots();
                 break;
         }
@@ -988,7 +988,7 @@ public class WindowsManager : MonoBehaviour
             }
             else
             {
-                gameObject.GetComponent<WindowsManager>().ChangeWindow(13);
+                gameObject.GetComponent<WindowsManager>().ChangeWindow(Constants.SAVE_AS_FILE_DIALOG);
             }
         }
     }
