@@ -316,11 +316,11 @@ public class WindowsManager : MonoBehaviour
 
         if (Screen.height>Screen.width)
         {
-            GP.Device_Orientation = 1;
+            GP.Device_Orientation = Constants.ORIENTATION_PORTRAIT;
         }
         else
         {
-            GP.Device_Orientation = 3;
+            GP.Device_Orientation = Constants.ORIENTATION_LANDSCAPE;
         }
 
         Set_UI_To_Screen(GP.Device_Orientation);
@@ -351,7 +351,7 @@ public class WindowsManager : MonoBehaviour
     {
         Debug.Log("Set UI to Screen");
 
-        if ((orientation == 3)||(orientation == 4))
+        if ((orientation == Constants.ORIENTATION_LANDSCAPE)||(orientation == Constants.ORIENTATION_LANDSCAPE_RIGHT))
         {
             Menu.transform.SetParent(LandscapeMenu.transform);
             Fon.transform.SetParent(LandscapeFon.transform);
@@ -412,23 +412,23 @@ public class WindowsManager : MonoBehaviour
         bool NaVstvu = true;
         switch (GP.Device_Orientation)
         {
-            case 1:
-                GP.Device_Orientation = 3;
+            case Constants.ORIENTATION_PORTRAIT:
+                GP.Device_Orientation = Constants.ORIENTATION_LANDSCAPE;
                 Screen.orientation = ScreenOrientation.LandscapeLeft;
                 NaVstvu = false;                
                 break;
-            case 3:
-                GP.Device_Orientation = 2;
+            case Constants.ORIENTATION_LANDSCAPE:
+                GP.Device_Orientation = Constants.ORIENTATION_PORTRAIT_DOWN;
                 Screen.orientation = ScreenOrientation.PortraitUpsideDown;
                 NaVstvu = true;
                 break;
-            case 2:
-                GP.Device_Orientation = 4;
+            case Constants.ORIENTATION_PORTRAIT_DOWN:
+                GP.Device_Orientation = Constants.ORIENTATION_LANDSCAPE_RIGHT;
                 Screen.orientation = ScreenOrientation.LandscapeRight;
                 NaVstvu = false;                
                 break;
-            case 4:
-                GP.Device_Orientation = 1;
+            case Constants.ORIENTATION_LANDSCAPE_RIGHT:
+                GP.Device_Orientation = Constants.ORIENTATION_PORTRAIT;
                 Screen.orientation = ScreenOrientation.Portrait;
                 NaVstvu = true;
                 break;
@@ -439,7 +439,7 @@ public class WindowsManager : MonoBehaviour
         switch (ActiveWindow)
         {            
             case Constants.SETTINGS_WINDOW:
-                if (GP.Device == 2)
+                if (GP.Device == Constants.DEVICE_PAD)
                 {
                     if (NaVstvu)
                     {
@@ -467,7 +467,7 @@ public class WindowsManager : MonoBehaviour
         Debug.Log("Set UI Prefabs");
         switch (Device)
         {
-            case 1:
+            case Constants.DEVICE_SMART:
                 Active_Parameters = Parameters_SMART;
                 Active_Sheets = Sheets_SMART;
                 Active_Snips = Snips_SMART;
@@ -486,7 +486,7 @@ public class WindowsManager : MonoBehaviour
 
                 switch (Orientation)
                 {
-                    case 3:
+                    case Constants.ORIENTATION_LANDSCAPE:
                         Active_Menu = FileMenu_SMART_LAND;
                         Active_NFD = FileDialog_SMART_LAND;
                         Active_PDF = PDF_SMART_LAND;
@@ -494,7 +494,7 @@ public class WindowsManager : MonoBehaviour
                         Active_Editor = Editor_SMART_LAND;
                         Active_Results = Results_SMART_LAND;
                         break;
-                    case 4:
+                    case Constants.ORIENTATION_LANDSCAPE_RIGHT:
                         Active_Menu = FileMenu_SMART_LAND;
                         Active_NFD = FileDialog_SMART_LAND;
                         Active_PDF = PDF_SMART_LAND;
@@ -502,7 +502,7 @@ public class WindowsManager : MonoBehaviour
                         Active_Editor = Editor_SMART_LAND;
                         Active_Results = Results_SMART_LAND;
                         break;
-                    case 1:
+                    case Constants.ORIENTATION_PORTRAIT:
                         Active_Menu = FileMenu_SMART_PORT;
                         Active_NFD = FileDialog_SMART_PORT;
                         Active_PDF = PDF_SMART_PORT;
@@ -510,7 +510,7 @@ public class WindowsManager : MonoBehaviour
                         Active_Editor = Editor_SMART_PORT;
                         Active_Results = Results_SMART_PORT;
                         break;
-                    case 2:
+                    case Constants.ORIENTATION_PORTRAIT_DOWN:
                         Active_Menu = FileMenu_SMART_PORT;
                         Active_NFD = FileDialog_SMART_PORT;
                         Active_PDF = PDF_SMART_PORT;
@@ -521,7 +521,7 @@ public class WindowsManager : MonoBehaviour
                 }
                 break;
 
-            case 2:
+            case Constants.DEVICE_PAD:
                 Active_Menu = FileMenu_PAD;
                 Active_NFD = FileDialog_PAD;
                 Active_PDF = PDF_PAD;
@@ -542,22 +542,22 @@ public class WindowsManager : MonoBehaviour
                 Active_KeybPrefab = KeyBoard_PAD;
                 switch (Orientation)
                 {
-                    case 3:
+                    case Constants.ORIENTATION_LANDSCAPE:
                         Active_Edging = Edging_PAD_LAND;
                         Active_Editor = Editor_PAD_LAND;
                         Active_Parts = Parts_PAD_LAND;
                         break;
-                    case 4:
+                    case Constants.ORIENTATION_LANDSCAPE_RIGHT:
                         Active_Edging = Edging_PAD_LAND;
                         Active_Editor = Editor_PAD_LAND;
                         Active_Parts = Parts_PAD_LAND;
                         break;
-                    case 1:
+                    case Constants.ORIENTATION_PORTRAIT:
                         Active_Edging = Edging_PAD_PORT;
                         Active_Editor = Editor_PAD_PORT;
                         Active_Parts = Parts_PAD_PORT;
                         break;
-                    case 2:
+                    case Constants.ORIENTATION_PORTRAIT_DOWN:
                         Active_Edging = Edging_PAD_PORT;
                         Active_Editor = Editor_PAD_PORT;
                         Active_Parts = Parts_PAD_PORT;
@@ -807,7 +807,7 @@ public class WindowsManager : MonoBehaviour
                     Window = Instantiate(Active_Parameters);
                     // On tablets the parameters panels are shown at 80% scale in landscape and at
                     // full size in portrait, as Orientation_Change sets them.
-                    if ((GP.Device == 2) && ((GP.Device_Orientation == 3) || (GP.Device_Orientation == 4)))
+                    if ((GP.Device == Constants.DEVICE_PAD) && ((GP.Device_Orientation == Constants.ORIENTATION_LANDSCAPE) || (GP.Device_Orientation == Constants.ORIENTATION_LANDSCAPE_RIGHT)))
                     {
                         Vector3 Localscale = new Vector3(0.8f, 0.8f, 1f);
                         GameObject.Find("CutParPanel").transform.localScale = Localscale;
@@ -1010,19 +1010,19 @@ public class WindowsManager : MonoBehaviour
             // A square screen counts as landscape.
             if (Screen.height <= Screen.width)
             {
-                if ((GP.Device_Orientation == 1) || (GP.Device_Orientation == 2))
+                if ((GP.Device_Orientation == Constants.ORIENTATION_PORTRAIT) || (GP.Device_Orientation == Constants.ORIENTATION_PORTRAIT_DOWN))
                 {
                     
-                    Set_UI_To_Screen(3);
+                    Set_UI_To_Screen(Constants.ORIENTATION_LANDSCAPE);
                 }
             }
             else
             {
                 if (Screen.height > Screen.width)
                 {
-                    if ((GP.Device_Orientation == 3) || (GP.Device_Orientation == 4))
+                    if ((GP.Device_Orientation == Constants.ORIENTATION_LANDSCAPE) || (GP.Device_Orientation == Constants.ORIENTATION_LANDSCAPE_RIGHT))
                     {
-                        Set_UI_To_Screen(1);
+                        Set_UI_To_Screen(Constants.ORIENTATION_PORTRAIT);
                     }
                 }
             }
