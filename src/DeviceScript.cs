@@ -63,6 +63,6 @@ public class DeviceScript : MonoBehaviour
 		// The prefabs follow the stored device, so Click must have run before OK for a new choice
 		// to take effect.
 		GameObject.Find ("GI").GetComponent<WindowsManager>().SetUIPrefabs (GP.Device, GP.Device_Orientation);
-		GameObject.Find ("GI").GetComponent<WindowsManager> ().ShowWindow (1);
+		GameObject.Find ("GI").GetComponent<WindowsManager> ().ShowWindow (Constants.FILE_MENU);
 	}
 }

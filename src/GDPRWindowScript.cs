@@ -50,11 +50,11 @@ public class GDPRWindowScript : MonoBehaviour
 		{
 			// Ads are initialised with whatever consent value was last stored, so Agree or
 			// NotAgree must have run earlier for a real choice to apply.
-			GI.GetComponent<WindowsManager>().ChangeWindow(50);
+			GI.GetComponent<WindowsManager>().ChangeWindow(Constants.START_DIALOG);
 			GI.GetComponent<ADS_Script>().ADS_INITIALIZATION(GI.GetComponent<GlobalParameters>().GDPR_Agreements);
 		} else
 		{
-			GI.GetComponent<WindowsManager>().ChangeWindow(1);
+			GI.GetComponent<WindowsManager>().ChangeWindow(Constants.FILE_MENU);
 			GI.GetComponent<ADS_Script>().ADS_INITIALIZATION(GI.GetComponent<GlobalParameters>().GDPR_Agreements);
 		}
 		DestroyImmediate(this.gameObject);

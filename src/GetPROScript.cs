@@ -30,6 +30,6 @@ public class GetPROScript : MonoBehaviour
 	}
 	public void CloseWindow()
 	{
-		WM.ShowWindow(1);
+		WM.ShowWindow(Constants.FILE_MENU);
 	}
 }

@@ -231,9 +231,9 @@ public class LNG_WindowScript : MonoBehaviour
     {
         // Window 50 marks the picker opened over the start window: that window is relocalised and
         // this one removed instead of showing window 1.
-        if (WM.ActiveWindow != 50)
+        if (WM.ActiveWindow != Constants.START_DIALOG)
         {
-            WM.ShowWindow(1);
+            WM.ShowWindow(Constants.FILE_MENU);
         }
         else
         {

@@ -25,7 +25,7 @@ public class MenuScript : MonoBehaviour {
     {
         GI.GetComponent<WindowsManager>().ChangeWindow(window);
 
-        if(window != 8)
+        if(window != Constants.CUT_WINDOW)
             GI.GetComponent<WindowsManager>().OnOffMenu(false);
 
     }
@@ -59,7 +59,7 @@ public class MenuScript : MonoBehaviour {
         }
         else
         {
-            GI.GetComponent<WindowsManager>().ChangeWindow(13);
+            GI.GetComponent<WindowsManager>().ChangeWindow(Constants.SAVE_AS_FILE_DIALOG);
         }
     }
 

@@ -68,14 +68,14 @@ public class NewDialogScript : MonoBehaviour {
 
         switch (WM.ActiveWindow)
         {
-            case 11:
+            case Constants.NEW_FILE_DIALOG:
                 IF.GetComponent<InputField>().Select();
                 break;
-            case 12:
+            case Constants.OPEN_FILE_DIALOG:
                 // In open mode the name field only shows the selection and cannot be edited.
                 IF.GetComponent<InputField>().interactable = false;
                 break;
-            case 13:
+            case Constants.SAVE_AS_FILE_DIALOG:
                 IF.GetComponent<InputField>().Select();
                 break;
         }
@@ -413,15 +413,15 @@ public class NewDialogScript : MonoBehaviour {
 
         switch (WM.ActiveWindow) 
         {
-            case 11:
+            case Constants.NEW_FILE_DIALOG:
                 WindowTitle.text = local[1];
                 OKButton.text = local[21];
                 break;
-            case 12:
+            case Constants.OPEN_FILE_DIALOG:
                 WindowTitle.text = local[5];
                 OKButton.text = local[24];
                 break;
-            case 13:
+            case Constants.SAVE_AS_FILE_DIALOG:
                 WindowTitle.text = local[4];
                 OKButton.text = local[31];
                 break;
@@ -456,7 +456,7 @@ public class NewDialogScript : MonoBehaviour {
         switch (active) 
         {
 
-            case 11:
+            case Constants.NEW_FILE_DIALOG:
                 // check if file exist
                 bool exist = false;
 
@@ -482,11 +482,11 @@ public class NewDialogScript : MonoBehaviour {
                 {
                     GP.StartNewOrder(activePath, IF.GetComponent<InputField>().text + ".sct");
                     GP.ActivePath = activePath;
-                    WM.ShowWindow(2);
+                    WM.ShowWindow(Constants.SETTINGS_WINDOW);
                 }
                 
                 break;
-            case 12:
+            case Constants.OPEN_FILE_DIALOG:
                 // opening existing
 
                 Text status = GameObject.Find("StatusString").GetComponent<Text>();
@@ -509,7 +509,7 @@ public class NewDialogScript : MonoBehaviour {
                         GP.ActiveFile = GP.SelectedFile;
                         GameObject.Find("ActiveFileNameText").GetComponent<Text>().text = GP.ActiveFile;
                         //open Sketch Window
-                        WM.ShowWindow(2);
+                        WM.ShowWindow(Constants.SETTINGS_WINDOW);
                     }
                     else
                     {
@@ -518,7 +518,7 @@ public class NewDialogScript : MonoBehaviour {
                 }
                 break;
 
-            case 13:
+            case Constants.SAVE_AS_FILE_DIALOG:
                 // Save As
                 bool exist2 = false;
 
@@ -559,13 +559,13 @@ public class NewDialogScript : MonoBehaviour {
         Debug.Log("NFD Cancel Click " + WM.ActiveWindow);
         switch (WM.ActiveWindow) 
         {
-            case 11:
+            case Constants.NEW_FILE_DIALOG:
                 WM.ShowWindow(WM.LastWindow);
                 break;
-            case 12:
-                WM.ShowWindow(1);
+            case Constants.OPEN_FILE_DIALOG:
+                WM.ShowWindow(Constants.FILE_MENU);
                 break;
-            case 13:
+            case Constants.SAVE_AS_FILE_DIALOG:
                 WM.ShowWindow(WM.LastWindow);
                 break;
         }

@@ -47,7 +47,7 @@ public class NewFolderScript : MonoBehaviour
             switch (WM.ActiveWindow)
             {
                 default: GameObject.Find("NewFileDialog").GetComponent<NewDialogScript>().DrawWindow(GP.ActivePath); break;
-                case 16: GameObject.Find("PDFDialog").GetComponent<PDF_DialogScript>().DrawWindow(GP.ActivePath); break;
+                case Constants.EXPORT_PDF_DIALOG: GameObject.Find("PDFDialog").GetComponent<PDF_DialogScript>().DrawWindow(GP.ActivePath); break;
             }
             // Destroyed immediately so the dialog's objects are gone before the next frame.
             DestroyImmediate(gameObject);
@@ -58,7 +58,7 @@ public class NewFolderScript : MonoBehaviour
         switch (WM.ActiveWindow)
         {
             default: GameObject.Find("NewFileDialog").GetComponent<NewDialogScript>().DrawWindow(GP.ActivePath); break;
-            case 16: GameObject.Find("PDFDialog").GetComponent<PDF_DialogScript>().DrawWindow(GP.ActivePath); break;
+            case Constants.EXPORT_PDF_DIALOG: GameObject.Find("PDFDialog").GetComponent<PDF_DialogScript>().DrawWindow(GP.ActivePath); break;
         }
         DestroyImmediate(gameObject);
     }

@@ -200,7 +200,7 @@ public class OpenDialogScript : MonoBehaviour {
                 GP.ActiveFile = GP.SelectedFile;
                 GameObject.Find("ActiveFileNameText").GetComponent<Text>().text = GP.ActiveFile;
                 // Window 2 is shown after a successful load, while cancel returns to window 1.
-                GP.GetComponent<WindowsManager>().ShowWindow(2);
+                GP.GetComponent<WindowsManager>().ShowWindow(Constants.SETTINGS_WINDOW);
             }
             else ST.text = GP.Lng[91];
         }
@@ -212,7 +212,7 @@ public class OpenDialogScript : MonoBehaviour {
         GP.SelectedFile = string.Empty;
         GP.SelectedFolder = string.Empty;
         Debug.Log("CancelClick");
-        GP.GetComponent<WindowsManager>().ShowWindow(1);
+        GP.GetComponent<WindowsManager>().ShowWindow(Constants.FILE_MENU);
     }
     public void SelectFile(string name)
     {

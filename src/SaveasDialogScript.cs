@@ -353,7 +353,7 @@ public class SaveasDialogScript : MonoBehaviour {
 
             // The dialog returns to the main window only after the save and the title update have
             // run.
-            GP.GetComponent<WindowsManager>().ShowWindow(1);
+            GP.GetComponent<WindowsManager>().ShowWindow(Constants.FILE_MENU);
         }
 
     }
@@ -361,7 +361,7 @@ public class SaveasDialogScript : MonoBehaviour {
     public void CancelClick()
     {
         Debug.Log("CancelClick");
-        GP.GetComponent<WindowsManager>().ShowWindow(1);
+        GP.GetComponent<WindowsManager>().ShowWindow(Constants.FILE_MENU);
     }
 
 

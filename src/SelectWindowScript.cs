@@ -50,14 +50,14 @@ public class SelectWindowScript : MonoBehaviour
 		// just closes it.
 		int window = WM.ActiveWindow;
 		switch (window) {
-			case 11: //create
+			case Constants.NEW_FILE_DIALOG: //create
 				GameObject fileNameInputField = GameObject.Find ("NewFileInputField");
 				// The ".sct" extension is always appended to the typed name.
 				string fileName = fileNameInputField.GetComponent<InputField> ().text + ".sct";
 				GP.StartNewOrder(GP.ActivePath, fileName);
-				WM.ShowWindow (2);
+				WM.ShowWindow (Constants.SETTINGS_WINDOW);
 				break;
-			case 13: //save as
+			case Constants.SAVE_AS_FILE_DIALOG: //save as
 				GameObject SaveAsFileNameInputField = GameObject.Find ("NewFileInputField");
 				string SaveAsFileName = SaveAsFileNameInputField.GetComponent<InputField> ().text + ".sct";
 				GameObject.Find ("GI").GetComponent<IOScript> ().SaveFile (Path.Combine (GP.ActivePath, SaveAsFileName));
@@ -67,10 +67,10 @@ public class SelectWindowScript : MonoBehaviour
 				GameObject.Find ("ActiveFileNameText").GetComponent<Text>().text = GP.ActiveFile;
 				WM.ShowWindow (WM.LastWindow);
 				break;
-			case 3://закрытие без выполнения
+			case Constants.PARTS_WINDOW://закрытие без выполнения
 				GameObject.Find ("PartsWindow").GetComponent<PartsWindowScript> ().ReadParts();
 				break;
-		    case 16: //export to PDF
+		    case Constants.EXPORT_PDF_DIALOG: //export to PDF
 				GameObject PDFFileName_IF = GameObject.Find ("PDFFileInputField");
 				string PDFFileName = PDFFileName_IF.GetComponent<InputField> ().text + ".pdf";
 				MyUtils.Export_to_PDF(GP.ActivePath, PDFFileName, false,  GP.PDF_OrderInfo, GP.PDF_Parts_List, GP.PDF_Edging_on_Parts_List, GP.PDF_Maps, GP.PDF_Edging_On_Maps, GP.Lng, GP.order, GP.FontFilePath);
