@@ -27,10 +27,10 @@ public class DeviceScript : MonoBehaviour
 		GP=GameObject.Find ("GI").GetComponent<GlobalParameters> ();
 		switch (GP.Device) 
 		{
-		case 1:
+		case Constants.DEVICE_SMART:
 			SmartToggle.isOn = true;
 			break;
-		case 2:
+		case Constants.DEVICE_PAD:
 			TabToggle.isOn = true;
 			break;
 		}
@@ -50,12 +50,12 @@ public class DeviceScript : MonoBehaviour
 		if (SmartToggle.isOn) 
 		{
 
-			GP.Device = 1;
+			GP.Device = Constants.DEVICE_SMART;
 		} 
 		else if (TabToggle.isOn) 
 		{
 
-			GP.Device = 2;
+			GP.Device = Constants.DEVICE_PAD;
 		}
 	}
 	public void OKClick()

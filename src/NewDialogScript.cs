@@ -266,7 +266,7 @@ public class NewDialogScript : MonoBehaviour {
 
             // The unit choice comes from the open order in GP, not from o; Units 1 shows square
             // metres (Lng[81]), any other value square feet (Lng[82]).
-            if (GP.order.parameters.Units==1)
+            if (GP.order.parameters.Units==Constants.UNITS_MM)
             {
                 if (SqS != null)
                 {

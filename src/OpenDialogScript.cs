@@ -121,7 +121,7 @@ public class OpenDialogScript : MonoBehaviour {
             CountS.text = string.Empty + MyUtils.GetPartsCount(o);
             // Units value 1 shows square metres, any other value square feet; the label text
             // follows the choice.
-            if(GP.order.parameters.Units==1)
+            if(GP.order.parameters.Units==Constants.UNITS_MM)
             {
                 SqS.text = string.Empty + MyUtils.GetSq_in_KV_M(MyUtils.GetPartsSq(o).ToString()); SqUnits.text = GP.Lng[81];
             }

@@ -229,7 +229,7 @@ public class SaveasDialogScript : MonoBehaviour {
             CountS.text = string.Empty + MyUtils.GetPartsCount(o);
             // Units value 1 shows the area in square metres, any other value in square feet; the
             // label follows the same choice.
-            if (GP.order.parameters.Units == 1)
+            if (GP.order.parameters.Units == Constants.UNITS_MM)
             {
                 SqS.text = string.Empty + MyUtils.GetSq_in_KV_M(MyUtils.GetPartsSq(o).ToString());
                 SqUnits.text = GP.Lng[81];

@@ -22,10 +22,10 @@ public class StartWindowScript : MonoBehaviour {
         // Any Device value other than 1, including an unset one, falls back to the tablet layout.
         switch (GP.Device)
         {
-            case 1:
+            case Constants.DEVICE_SMART:
                 SmartToggle.isOn = true;
                 break;
-            case 2:
+            case Constants.DEVICE_PAD:
                 TabToggle.isOn = true;
                 break;
             default:
@@ -52,13 +52,13 @@ public class StartWindowScript : MonoBehaviour {
         // text.
         switch (GP.order.parameters.Units)
         {
-            case 1:
+            case Constants.UNITS_MM:
                 UnitsText.text = GP.Lng[86];
                 break;
-            case 2:
+            case Constants.UNITS_DECIMAL_INCHES:
                 UnitsText.text = GP.Lng[87];
                 break;
-            case 3:
+            case Constants.UNITS_IMPERIAL_INCHES:
                 UnitsText.text = GP.Lng[88];
                 break;
         }
@@ -73,11 +73,11 @@ public class StartWindowScript : MonoBehaviour {
 		// If neither toggle is on, GP.Device keeps its last value.
 		if(SmartToggle.isOn)
 		{
-			GP.Device = 1;
+			GP.Device = Constants.DEVICE_SMART;
 		}else
 		if(TabToggle.isOn)
 		{
-			GP.Device = 2;
+			GP.Device = Constants.DEVICE_PAD;
 		}
 
 	}
@@ -129,7 +129,7 @@ public class StartWindowScript : MonoBehaviour {
         Sheet sh;
         // Unit code 1 is millimetres; each numeric field is set both as text and as an integer so
         // the two always agree.
-        if (GP.order.parameters.Units == 1)
+        if (GP.order.parameters.Units == Constants.UNITS_MM)
         {
             sh = new Sheet();
             sh._length = "2440"; sh._width = "1830";
@@ -190,32 +190,32 @@ public class StartWindowScript : MonoBehaviour {
             sh._length = "72\""; sh._width = "109\"";
             GP.Sheets.Add(sh);
 
-            if (GP.order.parameters.Units == 3)
+            if (GP.order.parameters.Units == Constants.UNITS_IMPERIAL_INCHES)
             {
                 // Inch text is turned into whole millimetres through MyUtils.ConvertSize;
                 // int.Parse throws if the converted text is not a plain integer.
-                GP.order.parameters._Blade = "1/8\""; GP.order.parameters.Blade = int.Parse(MyUtils.ConvertSize(GP.order.parameters._Blade, 3, 1));
-                GP.order.parameters._Padding = "1/2\""; GP.order.parameters.Padding = int.Parse(MyUtils.ConvertSize(GP.order.parameters._Padding, 3, 1));
+                GP.order.parameters._Blade = "1/8\""; GP.order.parameters.Blade = int.Parse(MyUtils.ConvertSize(GP.order.parameters._Blade, Constants.UNITS_IMPERIAL_INCHES, Constants.UNITS_MM));
+                GP.order.parameters._Padding = "1/2\""; GP.order.parameters.Padding = int.Parse(MyUtils.ConvertSize(GP.order.parameters._Padding, Constants.UNITS_IMPERIAL_INCHES, Constants.UNITS_MM));
                 GP.order.parameters.Slot_Deep = "1/4\"";
                 GP.order.parameters.Slot_Offset = "1/2\"";
                 GP.order.parameters.Slot_Width = "1/8\"";
-                GP.order.parameters._ListLength = "72\""; GP.order.parameters.ListLength_mm = int.Parse(MyUtils.ConvertSize(GP.order.parameters._ListLength, 3, 1));
-                GP.order.parameters._ListWidth = "109\""; GP.order.parameters.ListWidth_mm = int.Parse(MyUtils.ConvertSize(GP.order.parameters._ListWidth, 3, 1));
+                GP.order.parameters._ListLength = "72\""; GP.order.parameters.ListLength_mm = int.Parse(MyUtils.ConvertSize(GP.order.parameters._ListLength, Constants.UNITS_IMPERIAL_INCHES, Constants.UNITS_MM));
+                GP.order.parameters._ListWidth = "109\""; GP.order.parameters.ListWidth_mm = int.Parse(MyUtils.ConvertSize(GP.order.parameters._ListWidth, Constants.UNITS_IMPERIAL_INCHES, Constants.UNITS_MM));
                 // Edging stays in millimetres in both inch modes, written with an explicit "mm"
                 // suffix.
                 GP.order.parameters.Edging1 = "2 mm";
                 GP.order.parameters.Edging2 = "0.5 mm";
-            }else if(GP.order.parameters.Units == 2)
+            }else if(GP.order.parameters.Units == Constants.UNITS_DECIMAL_INCHES)
             {
                 // This branch passes the same unit codes (3, 1) to ConvertSize as the fractional
                 // branch.
-                GP.order.parameters._Blade = "0.15\""; GP.order.parameters.Blade = int.Parse(MyUtils.ConvertSize(GP.order.parameters._Blade, 3, 1));
-                GP.order.parameters._Padding = "0.4\""; GP.order.parameters.Padding = int.Parse(MyUtils.ConvertSize(GP.order.parameters._Padding, 3, 1));
+                GP.order.parameters._Blade = "0.15\""; GP.order.parameters.Blade = int.Parse(MyUtils.ConvertSize(GP.order.parameters._Blade, Constants.UNITS_IMPERIAL_INCHES, Constants.UNITS_MM));
+                GP.order.parameters._Padding = "0.4\""; GP.order.parameters.Padding = int.Parse(MyUtils.ConvertSize(GP.order.parameters._Padding, Constants.UNITS_IMPERIAL_INCHES, Constants.UNITS_MM));
                 GP.order.parameters.Slot_Deep = "0.3\"";
                 GP.order.parameters.Slot_Offset = "0.4\"";
                 GP.order.parameters.Slot_Width = "0.15\"";
-                GP.order.parameters._ListLength = "72\""; GP.order.parameters.ListLength_mm = int.Parse(MyUtils.ConvertSize(GP.order.parameters._ListLength, 3, 1));
-                GP.order.parameters._ListWidth = "109\""; GP.order.parameters.ListWidth_mm = int.Parse(MyUtils.ConvertSize(GP.order.parameters._ListWidth, 3, 1));
+                GP.order.parameters._ListLength = "72\""; GP.order.parameters.ListLength_mm = int.Parse(MyUtils.ConvertSize(GP.order.parameters._ListLength, Constants.UNITS_IMPERIAL_INCHES, Constants.UNITS_MM));
+                GP.order.parameters._ListWidth = "109\""; GP.order.parameters.ListWidth_mm = int.Parse(MyUtils.ConvertSize(GP.order.parameters._ListWidth, Constants.UNITS_IMPERIAL_INCHES, Constants.UNITS_MM));
                 GP.order.parameters.Edging1 = "2 mm";
                 GP.order.parameters.Edging2 = "0.5 mm";
             }
