@@ -151,14 +151,14 @@ public class NewDialogScript : MonoBehaviour {
             if (!path.Equals( GP.InternalStoragePath))
             {
 
-                GameObject folderup = (GameObject)Instantiate(FolderUPPrefab);
+                GameObject folderup = Instantiate(FolderUPPrefab);
                 folderup.transform.SetParent(FileContainer.transform, false);
                 folderup.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
                 folderup.name = "FolderUp";
             }
             for (int i = 0; i < dirs.Length; i++)
             {
-                GameObject folder = (GameObject)Instantiate(FolderPrefab);
+                GameObject folder = Instantiate(FolderPrefab);
                 folder.transform.SetParent(FileContainer.transform, false);
                 folder.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
                 folder.name = "Folder" + i;
@@ -168,7 +168,7 @@ public class NewDialogScript : MonoBehaviour {
         
         for (int i = 0; i < files.Length; i++)
         {
-            GameObject file = (GameObject)Instantiate(FilePrefab);
+            GameObject file = Instantiate(FilePrefab);
             file.transform.SetParent(FileContainer.transform, false);
             file.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
             file.name = "File" + i;
@@ -433,13 +433,13 @@ public class NewDialogScript : MonoBehaviour {
     {
         if(GP.selected > 0)
         {
-            GameObject DF = (GameObject)Instantiate(DeleteFilePrefab);
+            GameObject DF = Instantiate(DeleteFilePrefab);
         }
     }
 
     public void NewFolderClick()
     {
-        GameObject NF = (GameObject)Instantiate(NewFolderPrefab);
+        GameObject NF = Instantiate(NewFolderPrefab);
     }
 
     public void ShareClick()
@@ -475,7 +475,7 @@ public class NewDialogScript : MonoBehaviour {
                 {
                     // An existing name brings up a confirmation window instead of overwriting or
                     // starting a new order.
-                    GameObject SF = (GameObject)Instantiate(SelectFIlePrefab);
+                    GameObject SF = Instantiate(SelectFIlePrefab);
                     SF.GetComponent<SelectWindowScript>().SetMessage(GP.Lng[13], IF.GetComponent<InputField>().text + ".sct" + "\n"+GP.Lng[16]);
                 }
                 else if (!IF.GetComponent<InputField>().text.Equals(string.Empty))
@@ -532,7 +532,7 @@ public class NewDialogScript : MonoBehaviour {
 
                 if (exist2)
                 {
-                    GameObject SF = (GameObject)Instantiate(SelectFIlePrefab);
+                    GameObject SF = Instantiate(SelectFIlePrefab);
                     SF.GetComponent<SelectWindowScript>().SetMessage(GP.Lng[13], IF.GetComponent<InputField>().text + ".sct" + "\n" + GP.Lng[16]);
                 }
                 else if (!IF.GetComponent<InputField>().text.Equals(string.Empty))

@@ -55,7 +55,7 @@ public class OpenDialogScript : MonoBehaviour {
         for (int i = 6; i < childCount; i++) DestroyImmediate(DriveContainer.transform.GetChild(6).gameObject);
         for(int i=0;i<drives.Length;i++)
         {
-            GameObject newDrv = (GameObject)Instantiate(DrivePrefab);
+            GameObject newDrv = Instantiate(DrivePrefab);
             newDrv.transform.SetParent(DriveContainer.transform, false);
             newDrv.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
             newDrv.name = "Drive" + i;
@@ -68,14 +68,14 @@ public class OpenDialogScript : MonoBehaviour {
         // A root such as C:\ equals its own path root, so no "up" entry is added there.
         if (path.Equals( Path.GetPathRoot(path))==false)
         {
-            GameObject newFld = (GameObject)Instantiate(FolderUPPrefab);
+            GameObject newFld = Instantiate(FolderUPPrefab);
             newFld.transform.SetParent(FileContainer.transform, false);
             newFld.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
             newFld.name = "FolderUp";
         }
         for (int i = 0; i < dirs.Length; i++)
         {
-            GameObject newFld = (GameObject)Instantiate(FolderPrefab);
+            GameObject newFld = Instantiate(FolderPrefab);
             newFld.transform.SetParent(FileContainer.transform, false);
             newFld.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
             newFld.name = "Folder"+i;
@@ -83,7 +83,7 @@ public class OpenDialogScript : MonoBehaviour {
         }
         for (int i = 0; i < files.Length; i++)
         {
-            GameObject newfl = (GameObject)Instantiate(FilePrefab);
+            GameObject newfl = Instantiate(FilePrefab);
             newfl.transform.SetParent(FileContainer.transform, false);
             newfl.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
             newfl.name = "File" + i;
@@ -178,12 +178,12 @@ public class OpenDialogScript : MonoBehaviour {
         // Opens the delete dialog only when something is selected.
         if (GP.selected > 0)
         {
-            GameObject newWin = (GameObject)Instantiate(DeleteFilePrefab);
+            GameObject newWin = Instantiate(DeleteFilePrefab);
         }
     }
     public void NewFolderClick()
     {
-        GameObject newFld = (GameObject)Instantiate(NewFolderPrefab);
+        GameObject newFld = Instantiate(NewFolderPrefab);
     }
     public void OpenClick()
     {

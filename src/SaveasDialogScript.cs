@@ -143,7 +143,7 @@ public class SaveasDialogScript : MonoBehaviour {
 
         for (int i = 0; i < drives.Length; i++)
         {
-            GameObject prefabToSpawn = Instantiate(DrivePrefab) as GameObject;
+            GameObject prefabToSpawn = Instantiate(DrivePrefab);
             prefabToSpawn.transform.SetParent(DriveContainer.transform, false);
             prefabToSpawn.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
             prefabToSpawn.name = "Drive" + i;
@@ -166,7 +166,7 @@ public class SaveasDialogScript : MonoBehaviour {
         // "C:\".
         if (!path.Equals(Path.GetPathRoot(path)))
         {
-            GameObject prefabToSpawn = Instantiate(FolderUPPrefab) as GameObject;
+            GameObject prefabToSpawn = Instantiate(FolderUPPrefab);
             prefabToSpawn.transform.SetParent(FileContainer.transform, false);
             prefabToSpawn.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
             prefabToSpawn.name = "FolderUp";
@@ -174,7 +174,7 @@ public class SaveasDialogScript : MonoBehaviour {
 
         for (int i = 0; i < dirs.Length; i++)
         {
-            GameObject prefabToSpawn = Instantiate(FolderPrefab) as GameObject;
+            GameObject prefabToSpawn = Instantiate(FolderPrefab);
             prefabToSpawn.transform.SetParent(FileContainer.transform, false);
             prefabToSpawn.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
             prefabToSpawn.name = "Folder" + i;
@@ -187,7 +187,7 @@ public class SaveasDialogScript : MonoBehaviour {
 
         for (int i = 0; i < files.Length; i++)
         {
-            GameObject prefabToSpawn = Instantiate(FilePrefab) as GameObject;
+            GameObject prefabToSpawn = Instantiate(FilePrefab);
             prefabToSpawn.transform.SetParent(FileContainer.transform, false);
             prefabToSpawn.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
             prefabToSpawn.name = "File" + i;
@@ -305,13 +305,13 @@ public class SaveasDialogScript : MonoBehaviour {
         GameObject prefabToSpawn;
         if (GP.selected > 0)
         {
-            prefabToSpawn = Instantiate(DeleteFilePrefab) as GameObject;
+            prefabToSpawn = Instantiate(DeleteFilePrefab);
         }
     }
 
     public void NewFolderClick()
     {
-        GameObject prefabToSpawn = Instantiate(NewFolderPrefab) as GameObject;
+        GameObject prefabToSpawn = Instantiate(NewFolderPrefab);
     }
 
 
@@ -338,7 +338,7 @@ public class SaveasDialogScript : MonoBehaviour {
         // On a name clash nothing is saved here; the warning window is shown instead.
         if (bbb)
         {
-            GameObject prefabToSpawn = Instantiate(SelectFIlePrefab) as GameObject;
+            GameObject prefabToSpawn = Instantiate(SelectFIlePrefab);
             prefabToSpawn.GetComponent<SelectWindowScript>().SetMessage("Warning!", "The file: \n" + IF.GetComponent<InputField>().text + ".sct\nwill be overwrited.");
         }
         else if (!IF.GetComponent<InputField>().text.Equals(string.Empty))
