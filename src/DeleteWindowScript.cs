@@ -66,8 +66,7 @@ public class DeleteWindowScript : MonoBehaviour
 
     void ReDrawWindow()
     {
-        int win = WM.ActiveWindow;
-        switch (win)
+        switch (WM.ActiveWindow)
         {
             // Only the PDF dialog differs; every other window falls back to the new-file dialog.
             case (int)WindowsManager.Win.SAVE_AS:

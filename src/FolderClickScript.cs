@@ -56,7 +56,6 @@ public class FolderClickScript : MonoBehaviour
                     break;
 
                 case WindowsManager.WindowType.PDFDIALOG:
-                    PDF_DialogScript PDFS = gameObject.GetComponentInParent<PDF_DialogScript>();
                     break;                
             }
         }

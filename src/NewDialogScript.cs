@@ -433,13 +433,13 @@ public class NewDialogScript : MonoBehaviour {
     {
         if(GP.selected > 0)
         {
-            GameObject DF = Instantiate(DeleteFilePrefab);
+            Instantiate(DeleteFilePrefab);
         }
     }
 
     public void NewFolderClick()
     {
-        GameObject NF = Instantiate(NewFolderPrefab);
+        Instantiate(NewFolderPrefab);
     }
 
     public void ShareClick()
@@ -452,8 +452,7 @@ public class NewDialogScript : MonoBehaviour {
 
     public void OpenClick()
     {
-        int active = WM.ActiveWindow;
-        switch (active) 
+        switch (WM.ActiveWindow) 
         {
 
             case Constants.NEW_FILE_DIALOG:

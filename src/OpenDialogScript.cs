@@ -178,12 +178,12 @@ public class OpenDialogScript : MonoBehaviour {
         // Opens the delete dialog only when something is selected.
         if (GP.selected > 0)
         {
-            GameObject newWin = Instantiate(DeleteFilePrefab);
+            Instantiate(DeleteFilePrefab);
         }
     }
     public void NewFolderClick()
     {
-        GameObject newFld = Instantiate(NewFolderPrefab);
+        Instantiate(NewFolderPrefab);
     }
     public void OpenClick()
     {

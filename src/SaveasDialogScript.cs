@@ -302,16 +302,15 @@ public class SaveasDialogScript : MonoBehaviour {
 
     public void DelButtonClick()
     {
-        GameObject prefabToSpawn;
         if (GP.selected > 0)
         {
-            prefabToSpawn = Instantiate(DeleteFilePrefab);
+            Instantiate(DeleteFilePrefab);
         }
     }
 
     public void NewFolderClick()
     {
-        GameObject prefabToSpawn = Instantiate(NewFolderPrefab);
+        Instantiate(NewFolderPrefab);
     }
 
 

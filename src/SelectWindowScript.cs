@@ -48,8 +48,7 @@ public class SelectWindowScript : MonoBehaviour
 	public void OKClick(){
 		// The action depends on which window opened this dialog; for any window not listed, OK
 		// just closes it.
-		int window = WM.ActiveWindow;
-		switch (window) {
+		switch (WM.ActiveWindow) {
 			case Constants.NEW_FILE_DIALOG: //create
 				GameObject fileNameInputField = GameObject.Find ("NewFileInputField");
 				// The ".sct" extension is always appended to the typed name.
