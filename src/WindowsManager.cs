@@ -332,15 +332,15 @@ public class WindowsManager : MonoBehaviour
     /// The language array must have at least 38 entries; indices 30 and 32–37 label the menu
     /// toggles. Labels found by name must be active or Find returns null.
     /// </summary>
-    public void Localization(string[] l)
+    public void Localization(string[] lng)
     {
-        GameObject.Find("MenuLabel").GetComponent<Text>().text = l[30];
-        GameObject.Find("SettingsLabel").GetComponent<Text>().text = l[32];
-        GameObject.Find("PartsLabel").GetComponent<Text>().text = l[33];
-        GameObject.Find("SnipsLabel").GetComponent<Text>().text = l[34];
-        GameObject.Find("EdgesLabel").GetComponent<Text>().text = l[35];
-        GameObject.Find("ResultsLabel").GetComponent<Text>().text = l[36];
-        GameObject.Find("EditLabel").GetComponent<Text>().text = l[37];
+        GameObject.Find("MenuLabel").GetComponent<Text>().text = lng[30];
+        GameObject.Find("SettingsLabel").GetComponent<Text>().text = lng[32];
+        GameObject.Find("PartsLabel").GetComponent<Text>().text = lng[33];
+        GameObject.Find("SnipsLabel").GetComponent<Text>().text = lng[34];
+        GameObject.Find("EdgesLabel").GetComponent<Text>().text = lng[35];
+        GameObject.Find("ResultsLabel").GetComponent<Text>().text = lng[36];
+        GameObject.Find("EditLabel").GetComponent<Text>().text = lng[37];
     }
 
     /// <summary>
@@ -409,39 +409,39 @@ public class WindowsManager : MonoBehaviour
     public void Orientation_Change()
     {
         Debug.Log("orient change");
-        bool NaVstvu = true;
+        bool isPortrait = true;
         switch (GP.Device_Orientation)
         {
             case Constants.ORIENTATION_PORTRAIT:
                 GP.Device_Orientation = Constants.ORIENTATION_LANDSCAPE;
                 Screen.orientation = ScreenOrientation.LandscapeLeft;
-                NaVstvu = false;                
+                isPortrait = false;                
                 break;
             case Constants.ORIENTATION_LANDSCAPE:
                 GP.Device_Orientation = Constants.ORIENTATION_PORTRAIT_DOWN;
                 Screen.orientation = ScreenOrientation.PortraitUpsideDown;
-                NaVstvu = true;
+                isPortrait = true;
                 break;
             case Constants.ORIENTATION_PORTRAIT_DOWN:
                 GP.Device_Orientation = Constants.ORIENTATION_LANDSCAPE_RIGHT;
                 Screen.orientation = ScreenOrientation.LandscapeRight;
-                NaVstvu = false;                
+                isPortrait = false;                
                 break;
             case Constants.ORIENTATION_LANDSCAPE_RIGHT:
                 GP.Device_Orientation = Constants.ORIENTATION_PORTRAIT;
                 Screen.orientation = ScreenOrientation.Portrait;
-                NaVstvu = true;
+                isPortrait = true;
                 break;
         }
         Set_UI_To_Screen(GP.Device_Orientation);        
-        // NaVstvu is true for the two portrait codes; tablet parameters panels are shown at full
+        // isPortrait is true for the two portrait codes; tablet parameters panels are shown at full
         // scale there and at 0.8 in landscape.
         switch (ActiveWindow)
         {            
             case Constants.SETTINGS_WINDOW:
                 if (GP.Device == Constants.DEVICE_PAD)
                 {
-                    if (NaVstvu)
+                    if (isPortrait)
                     {
                         Vector3 Localscale = new Vector3(1f, 1f, 1f);
                         GameObject.Find("CutParPanel").transform.localScale = Localscale;
@@ -657,15 +657,15 @@ public class WindowsManager : MonoBehaviour
     /// <summary>
     /// Turns all seven menu toggles on or off together; the save and rotate buttons are left alone.
     /// </summary>
-    public void OnOffMenu(bool f)
+    public void OnOffMenu(bool on)
     {
-        CheckMenu.interactable=f;
-        CheckParameters.interactable= f;
-        CheckParts.interactable= f;
-        CheckSnips.interactable= f;
-        CheckEdging.interactable= f;
-        CheckResult.interactable= f;
-        CheckEdit.interactable= f;
+        CheckMenu.interactable=on;
+        CheckParameters.interactable= on;
+        CheckParts.interactable= on;
+        CheckSnips.interactable= on;
+        CheckEdging.interactable= on;
+        CheckResult.interactable= on;
+        CheckEdit.interactable= on;
     }
 
     // Клик по кнопке(только вызов окна, без сохранения состояния)
