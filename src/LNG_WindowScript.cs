@@ -21,9 +21,9 @@ public class LNG_WindowScript : MonoBehaviour
 
     void Start()
     {
-        GameObject gp = GameObject.Find("GI");
-        WM = gp.GetComponent<WindowsManager>();
-        GP = gp.GetComponent<GlobalParameters>();
+        GameObject GI = GameObject.Find("GI");
+        WM = GI.GetComponent<WindowsManager>();
+        GP = GI.GetComponent<GlobalParameters>();
 
         ActiveLNG = GP.LNG;
 

@@ -498,13 +498,13 @@ public class NewDialogScript : MonoBehaviour {
                 {
                     // A null result means the file could not be read; the status line then shows
                     // the error and the current order is kept.
-                    Order tmp = GI.GetComponent<IOScript>().readFile(Path.Combine(GP.ActivePath,GP.SelectedFile));
-                    if(tmp != null)
+                    Order order = GI.GetComponent<IOScript>().readFile(Path.Combine(GP.ActivePath,GP.SelectedFile));
+                    if(order != null)
                     {
                         // Units are switched before the order is assigned, taking the value from
                         // the opened file.
-                        GP.ChangeUnits(tmp.parameters.Units);
-                        GP.order = tmp;
+                        GP.ChangeUnits(order.parameters.Units);
+                        GP.order = order;
                         GP.ActiveFile = GP.SelectedFile;
                         GameObject.Find("ActiveFileNameText").GetComponent<Text>().text = GP.ActiveFile;
                         //open Sketch Window
@@ -584,8 +584,8 @@ public class NewDialogScript : MonoBehaviour {
         }
 
         // parsing file for Order and drawing info
-        Order tmp = GI.GetComponent<IOScript>().readFile(Path.Combine(activePath,name));
-        DrawInfoPanel(tmp);
+        Order order = GI.GetComponent<IOScript>().readFile(Path.Combine(activePath,name));
+        DrawInfoPanel(order);
 
     }
 

@@ -89,13 +89,13 @@ public class OpenDialogScript : MonoBehaviour {
             newfl.name = "File" + i;
             // Relies on the new row's children still carrying their prefab names; renaming them
             // right away keeps the next Find from returning this row again.
-            GameObject nr = GameObject.Find("FileNameText");
-            nr.name = "FileNameRow" + i;
-	        nr.GetComponent<Text>().text=files[i];
-            GameObject fd = GameObject.Find("FileDateText");
-            fd.name = "FileDateRow" + i;
+            GameObject nameText = GameObject.Find("FileNameText");
+            nameText.name = "FileNameRow" + i;
+	        nameText.GetComponent<Text>().text=files[i];
+            GameObject dateText = GameObject.Find("FileDateText");
+            dateText.name = "FileDateRow" + i;
             // Assumes filedates is index-aligned with files from the same path and mask.
-            fd.GetComponent<Text>().text = filedates[i];
+            dateText.GetComponent<Text>().text = filedates[i];
         }
     }
     public void DrawInfoPanel(Order o)
@@ -187,7 +187,7 @@ public class OpenDialogScript : MonoBehaviour {
     }
     public void OpenClick()
     {
-        Text ST = GameObject.Find("StatusString").GetComponent<Text>();
+        Text status = GameObject.Find("StatusString").GetComponent<Text>();
         Debug.Log("OpenClick");
         // Empty or null selection shows one status message, a file that fails to read shows
         // another.
@@ -202,9 +202,9 @@ public class OpenDialogScript : MonoBehaviour {
                 // Window 2 is shown after a successful load, while cancel returns to window 1.
                 GP.GetComponent<WindowsManager>().ShowWindow(Constants.SETTINGS_WINDOW);
             }
-            else ST.text = GP.Lng[91];
+            else status.text = GP.Lng[91];
         }
-        else ST.text = GP.Lng[90];
+        else status.text = GP.Lng[90];
     }
     public void CancelClick()
     {

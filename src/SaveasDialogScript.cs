@@ -317,7 +317,7 @@ public class SaveasDialogScript : MonoBehaviour {
     public void SaveClick()
     {
 
-        bool bbb = false;
+        bool exist = false;
 
         // Listed files are compared with their extension removed, because the input field holds
         // only the bare name and ".sct" is appended on save, and in any letter case, which the
@@ -329,13 +329,13 @@ public class SaveasDialogScript : MonoBehaviour {
             // no dot would give LastIndexOf -1 and make Substring throw.
             if (!IF.GetComponent<InputField>().text.Equals(string.Empty) && IF.GetComponent<InputField>().text.Equals(files[i].Substring(0, files[i].LastIndexOf(".")), StringComparison.OrdinalIgnoreCase))
             {
-                bbb = true;
+                exist = true;
             }
         }
 
 
         // On a name clash nothing is saved here; the warning window is shown instead.
-        if (bbb)
+        if (exist)
         {
             GameObject prefabToSpawn = Instantiate(SelectFIlePrefab);
             prefabToSpawn.GetComponent<SelectWindowScript>().SetMessage("Warning!", "The file: \n" + IF.GetComponent<InputField>().text + ".sct\nwill be overwrited.");
