@@ -25,7 +25,7 @@ public class EditTextSelect : MonoBehaviour
         WM.OnSelected(gameObject.name);
 
         switch (WM.ActiveWindow) {
-            case WindowsManager.WindowType.EDITOR: {
+            case WindowsManager.WindowType.PARTS: {
                 // Finds the first digit in the object name; the row number is everything from that
                 // digit on, e.g. "Row12" gives index 3 and row 12.
                 int index = -1;
@@ -46,7 +46,7 @@ public class EditTextSelect : MonoBehaviour
                 break;
             }
 
-            case WindowsManager.WindowType.SNIPPETS: {
+            case WindowsManager.WindowType.SNIPS: {
                 int index = -1;
                 for (int i = 0; i < gameObject.name.Length; i++) {
                     if (gameObject.name[i] >= '0' && gameObject.name[i] <= '9') {

@@ -1043,8 +1043,8 @@ public class WindowsManager : MonoBehaviour
 
     public static class WindowType
     {
-        public const int EDITOR = Constants.PARTS_WINDOW;
-        public const int SNIPPETS = Constants.SNIPS_WINDOW;
+        public const int PARTS = Constants.PARTS_WINDOW;
+        public const int SNIPS = Constants.SNIPS_WINDOW;
         public const int PDFDIALOG = Constants.EXPORT_PDF_DIALOG;
     }
 }
