@@ -97,17 +97,17 @@ public class KeyboardScript : MonoBehaviour
             // согласно типу единиц измерения - блоки
             switch (GP.order.parameters.Units)
             {
-                case 1: // шт
+                case Constants.UNITS_MM: // шт
                     Kdot.interactable = false;
                     Kslash.interactable = false;
                     break;
 
-                case 2: // м 
+                case Constants.UNITS_DECIMAL_INCHES: // м 
                     Kdot.interactable = true;
                     Kslash.interactable = false;
                     break;
 
-                case 3: // кг
+                case Constants.UNITS_IMPERIAL_INCHES: // кг
                     Kdot.interactable = true;
                     KdotText.text = "_";
                     Kslash.interactable = true;
@@ -201,7 +201,7 @@ public class KeyboardScript : MonoBehaviour
 
                 switch (GP.order.parameters.Units)
                 {
-                    case 1:
+                    case Constants.UNITS_MM:
                         switch (key)
                         {
                             // A leading 0 is allowed only in an empty A, B or P field. After that
@@ -238,7 +238,7 @@ public class KeyboardScript : MonoBehaviour
 
                         break;
 
-                    case 2:
+                    case Constants.UNITS_DECIMAL_INCHES:
 
                         // The trailing inch mark is removed before editing, and each branch that
                         // needs it adds it back.
@@ -360,7 +360,7 @@ public class KeyboardScript : MonoBehaviour
 
                         break;
 
-                    case 3:
+                    case Constants.UNITS_IMPERIAL_INCHES:
 
                         // The inch mark is removed here too. It is added back once at the end of
                         // the units 3 block for every non-A field.
@@ -705,21 +705,21 @@ public class KeyboardScript : MonoBehaviour
         {
             // These window IDs come from WindowsManager.ActiveWindow. Each window is found by its
             // scene name, so renaming the object would break Next.
-            case 23: // обработка клавиши NEXT(ChangeSheet)
+            case Constants.CHANGE_SHEET_WINDOW: // обработка клавиши NEXT(ChangeSheet)
                 GameObject.Find("ChangeSheet").GetComponent<SelectSheetScript>().NextEditText();
                 next = true;
                 break;
 
-            case 2: // обработка клавиши NEXT(ParamsWindow)
+            case Constants.SETTINGS_WINDOW: // обработка клавиши NEXT(ParamsWindow)
                 GameObject.Find("ParamsWindow").GetComponent<ParametersScript>().NextEditText();
                 next = true;
                 break;
 
-            case 3: // обработка клавиши NEXT(PartsWindow)
+            case Constants.PARTS_WINDOW: // обработка клавиши NEXT(PartsWindow)
                 GameObject.Find("PartsWindow").GetComponent<PartsWindowScript>().NextEditText();
                 next = true;
                 break;
-            case 4: // обработка клавиши NEXT(SnipsWindow)
+            case Constants.SNIPS_WINDOW: // обработка клавиши NEXT(SnipsWindow)
                 GameObject.Find("SnipsWindow").GetComponent<SnipsWindowScript>().NextEditText();
                 next = true;
                 break;
@@ -793,22 +793,22 @@ public class KeyboardScript : MonoBehaviour
         if (Input.GetKeyUp(KeyCode.LeftArrow))
         {
             arrowDown = true;
-            arrow = 1;
+            arrow = Constants.LEFT_ARROW;
         }
         if (Input.GetKeyUp(KeyCode.RightArrow))
         {
             arrowDown = true;
-            arrow = 2;
+            arrow = Constants.RIGHT_ARROW;
         }
         if (Input.GetKeyUp(KeyCode.UpArrow))
         {
             arrowDown = true;
-            arrow = 3;
+            arrow = Constants.UP_ARROW;
         }
         if (Input.GetKeyUp(KeyCode.DownArrow))
         {
             arrowDown = true;
-            arrow = 4;
+            arrow = Constants.DOWN_ARROW;
         }
         if (arrowDown)
         {
@@ -816,13 +816,13 @@ public class KeyboardScript : MonoBehaviour
             // arrow handling.
             switch (WM.ActiveWindow)
             {
-                case 23:
+                case Constants.CHANGE_SHEET_WINDOW:
                     GameObject.Find("ChangeSheet").GetComponent<SelectSheetScript>().ArrowClick(arrow);
                     break;
-                case 3:
+                case Constants.PARTS_WINDOW:
                     GameObject.Find("PartsWindow").GetComponent<PartsWindowScript>().ArrowClick(arrow);
                     break;
-                case 4:
+                case Constants.SNIPS_WINDOW:
                     GameObject.Find("SnipsWindow").GetComponent<SnipsWindowScript>().ArrowClick(arrow);
                     break;
             }
@@ -835,7 +835,7 @@ public class KeyboardScript : MonoBehaviour
         {
             switch (WM.ActiveWindow)
             {
-                case 3:
+                case Constants.PARTS_WINDOW:
                     GameObject.Find("PartsWindow").GetComponent<PartsWindowScript>().SpaceClick();
                     break;
 
