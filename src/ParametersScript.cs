@@ -95,13 +95,13 @@ public class ParametersScript : MonoBehaviour
 
         switch (Way)
         {
-            case 1:
+            case Constants.ALGORITM_LENGTH:
                 LengthWay.isOn = true;
                 break;
-            case 2:
+            case Constants.ALGORITM_WIDTH:
                 WidthWay.isOn = true;
                 break;
-            case 3:
+            case Constants.ALGORITM_OPT:
                 OptWay.isOn = true;
                 break;
             default:
@@ -110,16 +110,16 @@ public class ParametersScript : MonoBehaviour
         }
         switch (GP.order.parameters.StartPoint)
         {
-            case 1:
+            case Constants.LEFT_UP:
                 LUP.isOn = true;
                 break;
-            case 2:
+            case Constants.LEFT_DOWN:
                 LDN.isOn = true;
                 break;
-            case 3:
+            case Constants.RIGHT_UP:
                 RUP.isOn = true;
                 break;
-            case 4:
+            case Constants.RIGHT_DOWN:
                 RDN.isOn = true;
                 break;
             default:
@@ -163,7 +163,7 @@ public class ParametersScript : MonoBehaviour
         T2Title.text = GP.Lng[76];
         // Units value 1 shows the GP.Lng[85] label next to sizes. For other unit systems the label
         // is left blank.
-        if (GP.order.parameters.Units == 1)
+        if (GP.order.parameters.Units == Constants.UNITS_MM)
         {
             mm1Title.text = GP.Lng[85];
             mm2Title.text = GP.Lng[85];
@@ -407,75 +407,75 @@ public class ParametersScript : MonoBehaviour
         bool P = true;                  
         // Sheet length and width are capped at 25000 in the units GP.order.parameters.Units. A
         // zero or empty sheet size is an error.
-        int R = MyUtils.CheckString(ListLength.text, GP.order.parameters.Units, 25000);
+        int R = MyUtils.CheckString(ListLength.text, GP.order.parameters.Units, Constants.MAX_LENGTH_LIMIT);
         switch (R)
         {
-            case 2:
+            case Constants.SIZE_ERROR:
                 {
                     ListLength.color = Color.red;
                     P = false;
                     ErrorExist = true;
                 }
                 break;
-            case 3:
+            case Constants.SIZE_NULL:
                 {
                     NullSizeExist = true;
                     ListLength.color = Color.red;
                     P = false;
                 }
                 break;
-            case 4:
+            case Constants.SIZE_EMPTY:
                 {
                     EmptyExist = true;
                     ListLength.color = Color.red;
                     P = false;
                 }
                 break;
-            case 1:
+            case Constants.SIZE_BIG:
                 {
                     BigSizeExist = true;
                     ListLength.color = Color.red;
                     P = false;
                 }
                 break;
-            case 0:
+            case Constants.SIZE_OK:
                 {
                     ListLength.color = Color.black;
                 }
                 break;
         }
-        R = MyUtils.CheckString(ListWidth.text, GP.order.parameters.Units, 25000);
+        R = MyUtils.CheckString(ListWidth.text, GP.order.parameters.Units, Constants.MAX_LENGTH_LIMIT);
         switch (R)
         {
-            case 2:
+            case Constants.SIZE_ERROR:
                 {
                     ListWidth.color = Color.red;
                     P = false;
                     ErrorExist = true;
                 }
                 break;
-            case 3:
+            case Constants.SIZE_NULL:
                 {                    
                     NullSizeExist = true;
                     ListWidth.color = Color.red;
                     P = false;
                 }
                 break;
-            case 4:
+            case Constants.SIZE_EMPTY:
                 {                    
                     EmptyExist = true;
                     ListWidth.color = Color.red;
                     P = false;
                 }
                 break;
-            case 1:
+            case Constants.SIZE_BIG:
                 {
                     BigSizeExist = true;
                     ListWidth.color = Color.red;
                     P = false;
                 }
                 break;
-            case 0:
+            case Constants.SIZE_OK:
                 {
                     ListWidth.color = Color.black;
                 }
@@ -488,11 +488,11 @@ public class ParametersScript : MonoBehaviour
             // The limit for kerf and margin is a third of the sheet length after conversion with
             // the last argument 1. For example, a length that converts to 2800 gives a limit of
             // 933.
-            int LL = int.Parse(MyUtils.ConvertSize(ListLength.text, GP.order.parameters.Units, 1));          
+            int LL = int.Parse(MyUtils.ConvertSize(ListLength.text, GP.order.parameters.Units, Constants.UNITS_MM));          
             R = MyUtils.CheckString(Blade.text, GP.order.parameters.Units, LL / 3);
             switch (R)
             {
-                case 2:
+                case Constants.SIZE_ERROR:
                     {
                         Blade.color = Color.red;
                         P = false;
@@ -502,48 +502,48 @@ public class ParametersScript : MonoBehaviour
                 // For kerf, a zero or empty value is not an error. It is replaced by a zero in the
                 // current units' format (with an inch mark for units 2 and 3) and the field is
                 // valid, shown in black.
-                case 3:
+                case Constants.SIZE_NULL:
                     {
                         switch (GP.order.parameters.Units)
                         {
-                            case 1:
+                            case Constants.UNITS_MM:
                                 Blade.text = "0";
                                 break;
-                            case 2:
+                            case Constants.UNITS_DECIMAL_INCHES:
                                 Blade.text = "0\"";
                                 break;
-                            case 3:
+                            case Constants.UNITS_IMPERIAL_INCHES:
                                 Blade.text = "0\"";
                                 break;
                         }                        
                         Blade.color = Color.black;
                     }
                     break;
-                case 4:
+                case Constants.SIZE_EMPTY:
                     {
                         switch (GP.order.parameters.Units)
                         {
-                            case 1:
+                            case Constants.UNITS_MM:
                                 Blade.text = "0";
                                 break;
-                            case 2:
+                            case Constants.UNITS_DECIMAL_INCHES:
                                 Blade.text = "0\"";
                                 break;
-                            case 3:
+                            case Constants.UNITS_IMPERIAL_INCHES:
                                 Blade.text = "0\"";
                                 break;
                         }
                         Blade.color = Color.black;
                     }
                     break;
-                case 1:
+                case Constants.SIZE_BIG:
                     {
                         BigSizeExist = true;
                         Blade.color = Color.red;
                         P = false;
                     }
                     break;
-                case 0:
+                case Constants.SIZE_OK:
                     {
                         Blade.color = Color.black;
                     }
@@ -552,7 +552,7 @@ public class ParametersScript : MonoBehaviour
             R = MyUtils.CheckString(Padding.text, GP.order.parameters.Units, LL / 3);
             switch (R)
             {
-                case 2:
+                case Constants.SIZE_ERROR:
                     {
                         Padding.color = Color.red;
                         P = false;
@@ -561,48 +561,48 @@ public class ParametersScript : MonoBehaviour
                     break;
                 // The margin follows the same rule as the kerf: zero or empty becomes an explicit
                 // zero.
-                case 3:
+                case Constants.SIZE_NULL:
                     {
                         switch (GP.order.parameters.Units)
                         {
-                            case 1:
+                            case Constants.UNITS_MM:
                                 Padding.text = "0";
                                 break;
-                            case 2:
+                            case Constants.UNITS_DECIMAL_INCHES:
                                 Padding.text = "0\"";
                                 break;
-                            case 3:
+                            case Constants.UNITS_IMPERIAL_INCHES:
                                 Padding.text = "0\"";
                                 break;
                         }
                         Padding.color = Color.black;
                     }
                     break;
-                case 4:
+                case Constants.SIZE_EMPTY:
                     {
                         switch (GP.order.parameters.Units)
                         {
-                            case 1:
+                            case Constants.UNITS_MM:
                                 Padding.text = "0";
                                 break;
-                            case 2:
+                            case Constants.UNITS_DECIMAL_INCHES:
                                 Padding.text = "0\"";
                                 break;
-                            case 3:
+                            case Constants.UNITS_IMPERIAL_INCHES:
                                 Padding.text = "0\"";
                                 break;
                         }
                         Padding.color = Color.black;
                     }
                     break;
-                case 1:
+                case Constants.SIZE_BIG:
                     {                        
                         BigSizeExist = true;
                         Padding.color = Color.red;                      
                         P = false;
                     }
                     break;
-                case 0:
+                case Constants.SIZE_OK:
                     {
                         Padding.color = Color.black;
                     }
@@ -652,26 +652,26 @@ public class ParametersScript : MonoBehaviour
       
             // Numeric values are converted again from the stored text on every save, even when
             // nothing changed, so they always match the text fields.
-            GP.order.parameters.Blade = int.Parse(MyUtils.ConvertSize(GP.order.parameters._Blade, GP.order.parameters.Units, 1));
-            GP.order.parameters.Padding = int.Parse(MyUtils.ConvertSize(GP.order.parameters._Padding, GP.order.parameters.Units, 1));
-            GP.order.parameters.ListLength_mm = int.Parse(MyUtils.ConvertSize(GP.order.parameters._ListLength, GP.order.parameters.Units, 1));           
-            GP.order.parameters.ListWidth_mm = int.Parse(MyUtils.ConvertSize(GP.order.parameters._ListWidth, GP.order.parameters.Units, 1));
+            GP.order.parameters.Blade = int.Parse(MyUtils.ConvertSize(GP.order.parameters._Blade, GP.order.parameters.Units, Constants.UNITS_MM));
+            GP.order.parameters.Padding = int.Parse(MyUtils.ConvertSize(GP.order.parameters._Padding, GP.order.parameters.Units, Constants.UNITS_MM));
+            GP.order.parameters.ListLength_mm = int.Parse(MyUtils.ConvertSize(GP.order.parameters._ListLength, GP.order.parameters.Units, Constants.UNITS_MM));           
+            GP.order.parameters.ListWidth_mm = int.Parse(MyUtils.ConvertSize(GP.order.parameters._ListWidth, GP.order.parameters.Units, Constants.UNITS_MM));
              
             // If no cut-direction toggle is on, Way stays 1, the same as the length direction.
-            int Way = 1;
+            int Way = Constants.ALGORITM_LENGTH;
             if (LengthWay.isOn)
             {
-                Way = 1;
+                Way = Constants.ALGORITM_LENGTH;
             }
             else
             {
                 if (WidthWay.isOn)
                 {
-                    Way = 2;
+                    Way = Constants.ALGORITM_WIDTH;
                 }
                 else if (OptWay.isOn)
                 {
-                    Way = 3;
+                    Way = Constants.ALGORITM_OPT;
                 }
             }
 
@@ -690,23 +690,23 @@ public class ParametersScript : MonoBehaviour
             // If no corner toggle is on, StartPoint keeps its previous value.
             if (LUP.isOn)
             {
-                GP.order.parameters.StartPoint = 1;
+                GP.order.parameters.StartPoint = Constants.LEFT_UP;
             }
             else
             {
                 if (LDN.isOn)
                 {
-                    GP.order.parameters.StartPoint = 2;
+                    GP.order.parameters.StartPoint = Constants.LEFT_DOWN;
                 }
                 else
                 {
                     if (RUP.isOn)
                     {
-                        GP.order.parameters.StartPoint = 3;
+                        GP.order.parameters.StartPoint = Constants.RIGHT_UP;
                     }
                     else if (RDN.isOn)
                     {
-                        GP.order.parameters.StartPoint = 4;
+                        GP.order.parameters.StartPoint = Constants.RIGHT_DOWN;
                     }
                 }
             }
