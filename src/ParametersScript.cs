@@ -404,16 +404,16 @@ public class ParametersScript : MonoBehaviour
         EmptyExist = false;
         BigSizeExist = false;
         ErrorExist = false;
-        bool P = true;                  
+        bool Valid = true;                  
         // Sheet length and width are capped at 25000 in the units GP.order.parameters.Units. A
         // zero or empty sheet size is an error.
-        int R = MyUtils.CheckString(ListLength.text, GP.order.parameters.Units, Constants.MAX_LENGTH_LIMIT);
-        switch (R)
+        int Result = MyUtils.CheckString(ListLength.text, GP.order.parameters.Units, Constants.MAX_LENGTH_LIMIT);
+        switch (Result)
         {
             case Constants.SIZE_ERROR:
                 {
                     ListLength.color = Color.red;
-                    P = false;
+                    Valid = false;
                     ErrorExist = true;
                 }
                 break;
@@ -421,21 +421,21 @@ public class ParametersScript : MonoBehaviour
                 {
                     NullSizeExist = true;
                     ListLength.color = Color.red;
-                    P = false;
+                    Valid = false;
                 }
                 break;
             case Constants.SIZE_EMPTY:
                 {
                     EmptyExist = true;
                     ListLength.color = Color.red;
-                    P = false;
+                    Valid = false;
                 }
                 break;
             case Constants.SIZE_BIG:
                 {
                     BigSizeExist = true;
                     ListLength.color = Color.red;
-                    P = false;
+                    Valid = false;
                 }
                 break;
             case Constants.SIZE_OK:
@@ -444,13 +444,13 @@ public class ParametersScript : MonoBehaviour
                 }
                 break;
         }
-        R = MyUtils.CheckString(ListWidth.text, GP.order.parameters.Units, Constants.MAX_LENGTH_LIMIT);
-        switch (R)
+        Result = MyUtils.CheckString(ListWidth.text, GP.order.parameters.Units, Constants.MAX_LENGTH_LIMIT);
+        switch (Result)
         {
             case Constants.SIZE_ERROR:
                 {
                     ListWidth.color = Color.red;
-                    P = false;
+                    Valid = false;
                     ErrorExist = true;
                 }
                 break;
@@ -458,21 +458,21 @@ public class ParametersScript : MonoBehaviour
                 {                    
                     NullSizeExist = true;
                     ListWidth.color = Color.red;
-                    P = false;
+                    Valid = false;
                 }
                 break;
             case Constants.SIZE_EMPTY:
                 {                    
                     EmptyExist = true;
                     ListWidth.color = Color.red;
-                    P = false;
+                    Valid = false;
                 }
                 break;
             case Constants.SIZE_BIG:
                 {
                     BigSizeExist = true;
                     ListWidth.color = Color.red;
-                    P = false;
+                    Valid = false;
                 }
                 break;
             case Constants.SIZE_OK:
@@ -483,19 +483,19 @@ public class ParametersScript : MonoBehaviour
         }
         // Kerf and margin are checked only when both sheet sizes are valid, since their limit
         // comes from the parsed length.
-        if (P)
+        if (Valid)
         {
             // The limit for kerf and margin is a third of the sheet length after conversion with
             // the last argument 1. For example, a length that converts to 2800 gives a limit of
             // 933.
             int LL = int.Parse(MyUtils.ConvertSize(ListLength.text, GP.order.parameters.Units, Constants.UNITS_MM));          
-            R = MyUtils.CheckString(Blade.text, GP.order.parameters.Units, LL / 3);
-            switch (R)
+            Result = MyUtils.CheckString(Blade.text, GP.order.parameters.Units, LL / 3);
+            switch (Result)
             {
                 case Constants.SIZE_ERROR:
                     {
                         Blade.color = Color.red;
-                        P = false;
+                        Valid = false;
                         ErrorExist = true;
                     }
                     break;
@@ -540,7 +540,7 @@ public class ParametersScript : MonoBehaviour
                     {
                         BigSizeExist = true;
                         Blade.color = Color.red;
-                        P = false;
+                        Valid = false;
                     }
                     break;
                 case Constants.SIZE_OK:
@@ -549,13 +549,13 @@ public class ParametersScript : MonoBehaviour
                     }
                     break;
             }
-            R = MyUtils.CheckString(Padding.text, GP.order.parameters.Units, LL / 3);
-            switch (R)
+            Result = MyUtils.CheckString(Padding.text, GP.order.parameters.Units, LL / 3);
+            switch (Result)
             {
                 case Constants.SIZE_ERROR:
                     {
                         Padding.color = Color.red;
-                        P = false;
+                        Valid = false;
                         ErrorExist = true;
                     }
                     break;
@@ -599,7 +599,7 @@ public class ParametersScript : MonoBehaviour
                     {                        
                         BigSizeExist = true;
                         Padding.color = Color.red;                      
-                        P = false;
+                        Valid = false;
                     }
                     break;
                 case Constants.SIZE_OK:
@@ -612,7 +612,7 @@ public class ParametersScript : MonoBehaviour
 
         // Order details are saved only when all sizes are valid, so a failed check leaves the
         // order untouched.
-        if (P)
+        if (Valid)
         {
            
             GP.order._Order = Order.GetComponentInParent<InputField>().text;
@@ -735,10 +735,10 @@ public class ParametersScript : MonoBehaviour
         {
             WarningWindow = Instantiate(WM.Active_WarningWindow);
             WarningWindow.GetComponent<WarningScript>().SetMessage(GP.Lng[13], Mess);           
-            P = false;
+            Valid = false;
         }
 
-        if (P)
+        if (Valid)
         {
             return true;
         }
