@@ -91,9 +91,8 @@ public class ParametersScript : MonoBehaviour
         Date.GetComponentInParent<InputField>().text = order.Date;
         ReadyDate.GetComponentInParent<InputField>().text = order.ReadyDate;
         Info.GetComponentInParent<InputField>().text = order.Info;
-        int Way = GP.order.parameters.Algoritm;
 
-        switch (Way)
+        switch (GP.order.parameters.Algoritm)
         {
             case Constants.ALGORITM_LENGTH:
                 LengthWay.isOn = true;
