@@ -639,30 +639,30 @@ public class PartsWindowScript : MonoBehaviour
             // Codes returned by CheckString are read as: 0 accepted, 1 over MaxList, 2 error, 3
             // null size, 4 empty. The count is checked as a whole number (units 1), so its limit
             // is 25000 regardless of units.
-            int L_mm = MyUtils.CheckString(L.text, Units, MaxList);
-            int W_mm = MyUtils.CheckString(W.text, Units, MaxList);
-            int A_mm = MyUtils.CheckString(A.text, 1, 25000);
-            if (L_mm == 4 || W_mm == 4)
+            int L_check = MyUtils.CheckString(L.text, Units, MaxList);
+            int W_check = MyUtils.CheckString(W.text, Units, MaxList);
+            int A_check = MyUtils.CheckString(A.text, 1, 25000);
+            if (L_check == 4 || W_check == 4)
             { EmptyExist = true; }
-            if (L_mm == 1 || W_mm == 1 || A_mm == 1)
+            if (L_check == 1 || W_check == 1 || A_check == 1)
             {
                 Debug.Log("BIG SIZE IN ROW " + i);
                 BigSizeExist = true;
                 L.color = Color.red; W.color = Color.red; A.color = Color.red;
             }
-            if (L_mm == 2 || W_mm == 2 || A_mm == 2)
+            if (L_check == 2 || W_check == 2 || A_check == 2)
             {
                 Debug.Log("ERROR SIZE IN ROW " + i);
                 ErrorExist = true;
                 L.color = Color.red; W.color = Color.red; A.color = Color.red;
             }
-            if (L_mm == 3 || W_mm == 3)
+            if (L_check == 3 || W_check == 3)
             {
                 Debug.Log("NULL SIZE IN ROW " + i);
                 NullSizeExist = true;
                 L.color = Color.red; W.color = Color.red; A.color = Color.red;
             }
-            if (L_mm == 0 && W_mm == 0 && (A_mm == 0 || A_mm == 3))
+            if (L_check == 0 && W_check == 0 && (A_check == 0 || A_check == 3))
             {
                 // Sizes are converted to millimetres with the window's units before the fit check
                 // against the sheet, which is in millimetres.
@@ -826,16 +826,16 @@ public class PartsWindowScript : MonoBehaviour
             Text L = GameObject.Find("LRow" + i).GetComponent<Text>();
             Text W = GameObject.Find("WRow" + i).GetComponent<Text>();
             Text A = GameObject.Find("ARow" + i).GetComponent<Text>();
-            int L_mm = MyUtils.CheckString(L.text, Units, MaxList);
-            int W_mm = MyUtils.CheckString(W.text, Units, MaxList);
-            int A_mm = MyUtils.CheckString(A.text, 1, 25000);
-            if (L_mm==1||L_mm==2)
+            int L_check = MyUtils.CheckString(L.text, Units, MaxList);
+            int W_check = MyUtils.CheckString(W.text, Units, MaxList);
+            int A_check = MyUtils.CheckString(A.text, 1, 25000);
+            if (L_check==1||L_check==2)
                 L.color = Color.red;
-            if (W_mm == 1 || W_mm == 2)
+            if (W_check == 1 || W_check == 2)
                 W.color = Color.red;
-            if (A_mm == 1 || A_mm == 2)
+            if (A_check == 1 || A_check == 2)
                 A.color = Color.red;
-            if (A_mm==0&&L_mm==0&&W_mm==0)
+            if (A_check==0&&L_check==0&&W_check==0)
             {
                 L.color = Color.black;
                 W.color = Color.black;
