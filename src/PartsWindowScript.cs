@@ -62,7 +62,7 @@ public class PartsWindowScript : MonoBehaviour
         DelRowTitle.text = GP.Lng[113];
         PartsCountTitle.text = GP.Lng[79];
         SqTitle.text = GP.Lng[80];
-        if (GP.order.parameters.Units==1)
+        if (GP.order.parameters.Units==Constants.UNITS_MM)
             SqUnitsTitle.text = GP.Lng[81];
         else
             SqUnitsTitle.text = GP.Lng[82];
@@ -333,7 +333,7 @@ public class PartsWindowScript : MonoBehaviour
                 int E = int.Parse(WM.SelectedEditText.name.Substring(i));
                 switch (arrow)
                 {
-                    case 1://Left
+                    case Constants.LEFT_ARROW://Left
                         switch (S)
                         {
                             case "LRow":
@@ -348,7 +348,7 @@ public class PartsWindowScript : MonoBehaviour
                                 break;
                         }
                         break;
-                    case 2://Right
+                    case Constants.RIGHT_ARROW://Right
                         switch (S)
                         {
                             case "LRow":
@@ -363,11 +363,11 @@ public class PartsWindowScript : MonoBehaviour
                                 break;
                         }
                         break;
-                    case 3://UP
+                    case Constants.UP_ARROW://UP
                         if ((E-1)>0)
                             GameObject.Find(S + (E-1)).GetComponent<EditTextSelect>().OnClick();
                         break;
-                    case 4://Down
+                    case Constants.DOWN_ARROW://Down
                         if ((E + 1) <= RowCount)
                             GameObject.Find(S + (E+1)).GetComponent<EditTextSelect>().OnClick();
                         break;
@@ -642,32 +642,32 @@ public class PartsWindowScript : MonoBehaviour
             int L_check = MyUtils.CheckString(L.text, Units, MaxList);
             int W_check = MyUtils.CheckString(W.text, Units, MaxList);
             int A_check = MyUtils.CheckString(A.text, 1, 25000);
-            if (L_check == 4 || W_check == 4)
+            if (L_check == Constants.SIZE_EMPTY || W_check == Constants.SIZE_EMPTY)
             { EmptyExist = true; }
-            if (L_check == 1 || W_check == 1 || A_check == 1)
+            if (L_check == Constants.SIZE_BIG || W_check == Constants.SIZE_BIG || A_check == Constants.SIZE_BIG)
             {
                 Debug.Log("BIG SIZE IN ROW " + i);
                 BigSizeExist = true;
                 L.color = Color.red; W.color = Color.red; A.color = Color.red;
             }
-            if (L_check == 2 || W_check == 2 || A_check == 2)
+            if (L_check == Constants.SIZE_ERROR || W_check == Constants.SIZE_ERROR || A_check == Constants.SIZE_ERROR)
             {
                 Debug.Log("ERROR SIZE IN ROW " + i);
                 ErrorExist = true;
                 L.color = Color.red; W.color = Color.red; A.color = Color.red;
             }
-            if (L_check == 3 || W_check == 3)
+            if (L_check == Constants.SIZE_NULL || W_check == Constants.SIZE_NULL)
             {
                 Debug.Log("NULL SIZE IN ROW " + i);
                 NullSizeExist = true;
                 L.color = Color.red; W.color = Color.red; A.color = Color.red;
             }
-            if (L_check == 0 && W_check == 0 && (A_check == 0 || A_check == 3))
+            if (L_check == Constants.SIZE_OK && W_check == Constants.SIZE_OK && (A_check == Constants.SIZE_OK || A_check == Constants.SIZE_NULL))
             {
                 // Sizes are converted to millimetres with the window's units before the fit check
                 // against the sheet, which is in millimetres.
-                int Part_Height_mm = int.Parse(MyUtils.ConvertSize(L.text, Units, 1));
-                int Part_Width_mm = int.Parse(MyUtils.ConvertSize(W.text, Units, 1));
+                int Part_Height_mm = int.Parse(MyUtils.ConvertSize(L.text, Units, Constants.UNITS_MM));
+                int Part_Width_mm = int.Parse(MyUtils.ConvertSize(W.text, Units, Constants.UNITS_MM));
 
                 bool T = GameObject.Find("TCRow" + i).GetComponent<Toggle>().isOn;
                 // A non-rotated part must fit length by sheet length and width by sheet width,
@@ -684,8 +684,8 @@ public class PartsWindowScript : MonoBehaviour
                     P._length = L.text;
                     P._width = W.text;
                     P.Amount = int.Parse(A.text);
-                    P.Length_mm = int.Parse(MyUtils.ConvertSize(L.text, Units, 1));
-                    P.Width_mm = int.Parse(MyUtils.ConvertSize(W.text, Units, 1));
+                    P.Length_mm = int.Parse(MyUtils.ConvertSize(L.text, Units, Constants.UNITS_MM));
+                    P.Width_mm = int.Parse(MyUtils.ConvertSize(W.text, Units, Constants.UNITS_MM));
                     P.Sq = (P.Length_mm * P.Width_mm);
                     P.Name= GameObject.Find("PNameRow" + i).GetComponent<InputField>().text;
                     P.Turn = T;
@@ -829,24 +829,24 @@ public class PartsWindowScript : MonoBehaviour
             int L_check = MyUtils.CheckString(L.text, Units, MaxList);
             int W_check = MyUtils.CheckString(W.text, Units, MaxList);
             int A_check = MyUtils.CheckString(A.text, 1, 25000);
-            if (L_check==1||L_check==2)
+            if (L_check==Constants.SIZE_BIG||L_check==Constants.SIZE_ERROR)
                 L.color = Color.red;
-            if (W_check == 1 || W_check == 2)
+            if (W_check == Constants.SIZE_BIG || W_check == Constants.SIZE_ERROR)
                 W.color = Color.red;
-            if (A_check == 1 || A_check == 2)
+            if (A_check == Constants.SIZE_BIG || A_check == Constants.SIZE_ERROR)
                 A.color = Color.red;
-            if (A_check==0&&L_check==0&&W_check==0)
+            if (A_check==Constants.SIZE_OK&&L_check==Constants.SIZE_OK&&W_check==Constants.SIZE_OK)
             {
                 L.color = Color.black;
                 W.color = Color.black;
                 A.color = Color.black;
                 partscount = partscount + int.Parse(A.text);
-                if (Units == 1)
+                if (Units == Constants.UNITS_MM)
                     partssquare = partssquare + (float.Parse(L.text)) / 1000.0f * (float.Parse(W.text)) / 1000.0f * int.Parse(A.text);
                 else
                 {
-                    string Length_in = MyUtils.ConvertSize(L.text, Units, 2);
-                    string Width_in = MyUtils.ConvertSize(W.text, Units, 2);
+                    string Length_in = MyUtils.ConvertSize(L.text, Units, Constants.UNITS_DECIMAL_INCHES);
+                    string Width_in = MyUtils.ConvertSize(W.text, Units, Constants.UNITS_DECIMAL_INCHES);
                     if (Length_in.IndexOf("\"") != -1)
                         Length_in = Length_in.Remove(Length_in.IndexOf("\""), 1);
                     if (Width_in.IndexOf("\"") != -1)
