@@ -490,9 +490,9 @@ public class PartsWindowScript : MonoBehaviour
         }
         // State is stored as six strings per row: length, width, count, rotation "1"/"0", name, PP
         // "1"/"0". A length that is not a multiple of six drops the trailing partial row.
-        int Lists = WM.Parts_State_Strings.Length/6;
+        int SavedRows = WM.Parts_State_Strings.Length/6;
         int NTS = 0;
-        for (int i=1;i<=Lists;i++)
+        for (int i=1;i<=SavedRows;i++)
         {
             Row = Instantiate(RowPrefab);
             Row.transform.SetParent(RowContainer.transform, false);
@@ -774,11 +774,11 @@ public class PartsWindowScript : MonoBehaviour
     /// </summary>
     bool CheckEdited(List<Part> parts)
     {
-        bool e = false;
+        bool edited = false;
         List<Part> orderparts = GP.order.Parts;
         Debug.Log("Check Parts Edited GP.Parts.Count="+orderparts.Count+ "   parts.Count = "+parts.Count);
         if (orderparts.Count != parts.Count)
-            e = true;
+            edited = true;
         else
             for (int i = 0; i < parts.Count; i++)
             {
@@ -789,11 +789,11 @@ public class PartsWindowScript : MonoBehaviour
                     orderparts[i].PP != parts[i].PP ||
                     !orderparts[i].Name.Equals(parts[i].Name))
                 {
-                    e = true; i=parts.Count;
+                    edited = true; i=parts.Count;
                 }
             }
         
-        return e;
+        return edited;
     }
 
     void ONOFF_UI(bool onoff)
