@@ -422,7 +422,7 @@ public class SnipsWindowScript : MonoBehaviour
                 int _indexString = int.Parse(WM.SelectedEditText.name.Substring(index));
                 switch (arrow)
                 {
-                    case 1:
+                    case Constants.LEFT_ARROW:
                         switch (_TextTag)
                         {
                             case "LRowS":
@@ -439,7 +439,7 @@ public class SnipsWindowScript : MonoBehaviour
                                 break;
                         }
                         break;
-                    case 2:
+                    case Constants.RIGHT_ARROW:
                         switch (_TextTag)
                         {
                             case "LRowS":
@@ -456,13 +456,13 @@ public class SnipsWindowScript : MonoBehaviour
                                 break;
                         }
                         break;
-                    case 3:
+                    case Constants.UP_ARROW:
                         if ((_indexString - 1) > 0)
                         {
                             GameObject.Find(_TextTag + (_indexString - 1)).GetComponent<EditTextSelect>().OnClick();
                         }
                         break;
-                    case 4:
+                    case Constants.DOWN_ARROW:
                         if ((_indexString + 1) <= RowCount)
                         {
                             GameObject.Find(_TextTag + (_indexString + 1)).GetComponent<EditTextSelect>().OnClick();
@@ -585,7 +585,7 @@ public class SnipsWindowScript : MonoBehaviour
     {
         Debug.Log("READ SNIPS START");
         // Upper limit passed to the size check for length and width.
-        int MaxSize = 25000;
+        int MaxSize = Constants.MAX_LENGTH_LIMIT;
         EmptyExist = false;
         NullSizeExist = false;
         ErrorExist = false;
@@ -641,7 +641,7 @@ public class SnipsWindowScript : MonoBehaviour
             {
                 EmptyExist = true;
             }
-            if((_lengthFlag == 1) || (_widthFlag == 1))
+            if((_lengthFlag == Constants.SIZE_BIG) || (_widthFlag == Constants.SIZE_BIG))
             {
                 Debug.Log("BIG SIZE IN ROW " + i);
                 BigSizeExist = true;
@@ -649,7 +649,7 @@ public class SnipsWindowScript : MonoBehaviour
                 Width.color = Color.red;
                 Amount.color = Color.red;
             }
-            if((_lengthFlag == 2) || (_widthFlag == 2) || (_amountFlag == 2))
+            if((_lengthFlag == Constants.SIZE_ERROR) || (_widthFlag == Constants.SIZE_ERROR) || (_amountFlag == Constants.SIZE_ERROR))
             {
                 Debug.Log("ERROR SIZE IN ROW " + i);
                 ErrorExist = true;
@@ -657,7 +657,7 @@ public class SnipsWindowScript : MonoBehaviour
                 Width.color = Color.red;
                 Amount.color = Color.red;
             }
-            if((_lengthFlag == 3) || (_widthFlag == 3))
+            if((_lengthFlag == Constants.SIZE_NULL) || (_widthFlag == Constants.SIZE_NULL))
             {
                 Debug.Log("NULL SIZE IN ROW " + i);
                 NullSizeExist = true;
@@ -668,11 +668,11 @@ public class SnipsWindowScript : MonoBehaviour
             
             // Only rows that pass all three checks are added, so the new list can be shorter than
             // the table.
-            if((_lengthFlag == 0) && (_widthFlag == 0) &&(_amountFlag == 0))
+            if((_lengthFlag == Constants.SIZE_OK) && (_widthFlag == Constants.SIZE_OK) &&(_amountFlag == Constants.SIZE_OK))
             {
                 bool offcut = GameObject.Find("OCRowS" + i).GetComponent<Toggle>().isOn;
-                int L = int.Parse(MyUtils.ConvertSize(Length.text, Units, 1));
-                int W = int.Parse(MyUtils.ConvertSize(Width.text, Units, 1));
+                int L = int.Parse(MyUtils.ConvertSize(Length.text, Units, Constants.UNITS_MM));
+                int W = int.Parse(MyUtils.ConvertSize(Width.text, Units, Constants.UNITS_MM));
                 snip = new Snip();
                 snip._length = Length.text;
                 snip._width = Width.text;
