@@ -419,23 +419,23 @@ public class SnipsWindowScript : MonoBehaviour
             if (index > 0)
             {
                 string _TextTag = WM.SelectedEditText.name.Substring(0, index);
-                int _indexString = int.Parse(WM.SelectedEditText.name.Substring(index));
+                int _rowIndex = int.Parse(WM.SelectedEditText.name.Substring(index));
                 switch (arrow)
                 {
                     case Constants.LEFT_ARROW:
                         switch (_TextTag)
                         {
                             case "LRowS":
-                                if ((_indexString - 1) > 0)
+                                if ((_rowIndex - 1) > 0)
                                 {
-                                    GameObject.Find("ARowS" + (_indexString - 1)).GetComponent<EditTextSelect>().OnClick();
+                                    GameObject.Find("ARowS" + (_rowIndex - 1)).GetComponent<EditTextSelect>().OnClick();
                                 }
                                 break;
                             case "WRowS":
-                                GameObject.Find("LRowS" + _indexString).GetComponent<EditTextSelect>().OnClick();
+                                GameObject.Find("LRowS" + _rowIndex).GetComponent<EditTextSelect>().OnClick();
                                 break;
                             case "ARowS":
-                                GameObject.Find("WRowS" + _indexString).GetComponent<EditTextSelect>().OnClick();
+                                GameObject.Find("WRowS" + _rowIndex).GetComponent<EditTextSelect>().OnClick();
                                 break;
                         }
                         break;
@@ -443,29 +443,29 @@ public class SnipsWindowScript : MonoBehaviour
                         switch (_TextTag)
                         {
                             case "LRowS":
-                                GameObject.Find("WRowS" + _indexString).GetComponent<EditTextSelect>().OnClick();
+                                GameObject.Find("WRowS" + _rowIndex).GetComponent<EditTextSelect>().OnClick();
                                 break;
                             case "WRowS":
-                                GameObject.Find("ARowS" + _indexString).GetComponent<EditTextSelect>().OnClick();
+                                GameObject.Find("ARowS" + _rowIndex).GetComponent<EditTextSelect>().OnClick();
                                 break;
                             case "ARowS":
-                                if ((_indexString + 1) <= RowCount)
+                                if ((_rowIndex + 1) <= RowCount)
                                 {
-                                    GameObject.Find("LRowS" + (_indexString + 1)).GetComponent<EditTextSelect>().OnClick();
+                                    GameObject.Find("LRowS" + (_rowIndex + 1)).GetComponent<EditTextSelect>().OnClick();
                                 }
                                 break;
                         }
                         break;
                     case Constants.UP_ARROW:
-                        if ((_indexString - 1) > 0)
+                        if ((_rowIndex - 1) > 0)
                         {
-                            GameObject.Find(_TextTag + (_indexString - 1)).GetComponent<EditTextSelect>().OnClick();
+                            GameObject.Find(_TextTag + (_rowIndex - 1)).GetComponent<EditTextSelect>().OnClick();
                         }
                         break;
                     case Constants.DOWN_ARROW:
-                        if ((_indexString + 1) <= RowCount)
+                        if ((_rowIndex + 1) <= RowCount)
                         {
-                            GameObject.Find(_TextTag + (_indexString + 1)).GetComponent<EditTextSelect>().OnClick();
+                            GameObject.Find(_TextTag + (_rowIndex + 1)).GetComponent<EditTextSelect>().OnClick();
                         }
                         break;
                 }
@@ -523,13 +523,13 @@ public class SnipsWindowScript : MonoBehaviour
         }
         int rowCount = RowContainer.transform.childCount;
         // Four strings per row, e.g. 12 strings restore 3 rows.
-        int stringCount = WM.Snips_State_Strings.Length / 4;
+        int savedRows = WM.Snips_State_Strings.Length / 4;
         int j = 0;
         for (int i = 0; i < rowCount; i++)
         {
             DestroyImmediate(RowContainer.gameObject.transform.GetChild(0).gameObject);
         }
-        for (int i = 1; i <= stringCount; i++)
+        for (int i = 1; i <= savedRows; i++)
         {
             Row = Instantiate(RowPrefab);
             Row.transform.SetParent(RowContainer.transform, false);
@@ -591,7 +591,7 @@ public class SnipsWindowScript : MonoBehaviour
         ErrorExist = false;
         BigSizeExist = false;
         bool Readed = true;
-        List<Snip> newWP = new List<Snip>();
+        List<Snip> newSnips = new List<Snip>();
         Snip snip;
         Text Length;
         Text Width;
@@ -684,7 +684,7 @@ public class SnipsWindowScript : MonoBehaviour
                 snip.nCutted = 0;
                 snip.offcut = offcut;
                         
-                newWP.Add(snip);
+                newSnips.Add(snip);
             }
         }
 
@@ -709,10 +709,10 @@ public class SnipsWindowScript : MonoBehaviour
         if(!EmptyExist && !BigSizeExist && !ErrorExist && !NullSizeExist)
         {
             Readed = true;
-            GP.order.ChangeSnips = CheckEdited(newWP);
+            GP.order.ChangeSnips = CheckEdited(newSnips);
             if(GP.order.ChangeSnips)
             {
-                GP.order.Snips = newWP;
+                GP.order.Snips = newSnips;
             }
         }
         else
@@ -738,9 +738,9 @@ public class SnipsWindowScript : MonoBehaviour
     private bool CheckEdited(List<Snip> snips)
     {
         bool change = false;
-        List<Snip> gpWP = GP.order.Snips;
+        List<Snip> orderSnips = GP.order.Snips;
 
-        if(gpWP.Count != snips.Count)
+        if(orderSnips.Count != snips.Count)
         {
             change = true;
         }
@@ -748,7 +748,7 @@ public class SnipsWindowScript : MonoBehaviour
         {
             for(int i = 0; i < snips.Count; i++)
             {
-                if(!gpWP[i]._length.Equals(snips[i]._length) || !gpWP[i]._width.Equals(snips[i]._width) || gpWP[i].Amount != snips[i].Amount || gpWP[i].offcut != snips[i].offcut)
+                if(!orderSnips[i]._length.Equals(snips[i]._length) || !orderSnips[i]._width.Equals(snips[i]._width) || orderSnips[i].Amount != snips[i].Amount || orderSnips[i].offcut != snips[i].offcut)
                 {
                     change = true;
                     i = snips.Count;
