@@ -81,7 +81,7 @@ public class EdgingWindowScript : MonoBehaviour
 		GP=GameObject.Find ("GI").GetComponent<GlobalParameters> ();
 		WM=GameObject.Find ("GI").GetComponent<WindowsManager> ();
 		name = "EdgingWindow";
-		Keyb = Instantiate (WM.Active_KeybPrefab) as GameObject;
+		Keyb = Instantiate (WM.Active_KeybPrefab);
 		Localization ();
 		if (WM.ReloadWindow) 
 		{
@@ -142,7 +142,7 @@ public class EdgingWindowScript : MonoBehaviour
 		int k = 0;
 		for (int j = 0; j < parts.Count; j++) 
 		{
-			GameObject OnceRow = Instantiate (RowPrefab) as GameObject;
+			GameObject OnceRow = Instantiate (RowPrefab);
 			OnceRow.transform.SetParent (Container.transform, false);
 			OnceRow.GetComponent<RectTransform> ().localPosition = new Vector3(0,0,0);
 
@@ -550,9 +550,9 @@ public class EdgingWindowScript : MonoBehaviour
 			{
 				// Units 1 shows metres rounded to two places, e.g. 3600 mm gives 3.6; any other
 				// unit value is shown in feet through MyUtils.
-				T1Length.text = string.Empty + (float) Math.Round ((double)(type1/1000f), 2);
-				T2Lenght.text = string.Empty + (float) Math.Round ((double)(type2/1000f), 2);
-				SlotsLenght.text = string.Empty + (float)Math.Round((double)(slots/1000f), 2);
+				T1Length.text = string.Empty + (float) Math.Round (type1/1000f, 2);
+				T2Lenght.text = string.Empty + (float) Math.Round (type2/1000f, 2);
+				SlotsLenght.text = string.Empty + (float)Math.Round(slots/1000f, 2);
 			} 
 			else 
 			{
