@@ -100,7 +100,7 @@ public class EdgingWindowScript : MonoBehaviour
 		_width = GP.Lng [41];
 		_editOn = GP.Lng [110];
 		_editOff = GP.Lng [111];
-		if (GP.order.parameters.Units == 1) 
+		if (GP.order.parameters.Units == Constants.UNITS_MM) 
 		{
 			_units = GP.Lng [83];
 		} 
@@ -546,7 +546,7 @@ public class EdgingWindowScript : MonoBehaviour
 
 			// Labels and order totals are rewritten on each pass, so after the loop they hold the
 			// sums over all rows; with no rows they are left unchanged.
-			if (GP.order.parameters.Units==1) 
+			if (GP.order.parameters.Units==Constants.UNITS_MM) 
 			{
 				// Units 1 shows metres rounded to two places, e.g. 3600 mm gives 3.6; any other
 				// unit value is shown in feet through MyUtils.
