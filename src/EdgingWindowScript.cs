@@ -151,23 +151,23 @@ public class EdgingWindowScript : MonoBehaviour
 			// GameObject.Find returns the first match by name, so each template child is renamed
 			// with the row index right after lookup; otherwise the next row's Find would return
 			// this row's object again.
-			GameObject NPranBrick = GameObject.Find ("NPartInRow");
-			GameObject NamePranBrick = GameObject.Find ("NamePartInRow");
-			GameObject LengthPranBrick = GameObject.Find ("LengthPartInRow");
-			GameObject WidthPranBrick = GameObject.Find ("WidthPartInRow");
-			GameObject AmountPranBrick = GameObject.Find ("AmountPartInRow");
+			GameObject NCell = GameObject.Find ("NPartInRow");
+			GameObject NameCell = GameObject.Find ("NamePartInRow");
+			GameObject LengthCell = GameObject.Find ("LengthPartInRow");
+			GameObject WidthCell = GameObject.Find ("WidthPartInRow");
+			GameObject AmountCell = GameObject.Find ("AmountPartInRow");
 
-			NPranBrick.name = "Edges_N"+j;
-			NamePranBrick.name = "Edges_Name" + j;
-			LengthPranBrick.name = "EdgesLength"+j;
-			WidthPranBrick.name = "EdgesWidth_" + j;
-			AmountPranBrick.name = "EdgesAmount" + j;
+			NCell.name = "Edges_N"+j;
+			NameCell.name = "Edges_Name" + j;
+			LengthCell.name = "EdgesLength"+j;
+			WidthCell.name = "EdgesWidth_" + j;
+			AmountCell.name = "EdgesAmount" + j;
 
-			NPranBrick.GetComponent<Text> ().text = string.Empty + parts[j].Npart+".";
-			NamePranBrick.GetComponent<Text> ().text = parts[j].Name;
-			LengthPranBrick.GetComponent<Text> ().text = parts[j]._length;
-			WidthPranBrick.GetComponent<Text> ().text = parts[j]._width;
-			AmountPranBrick.GetComponent<Text>().text = string.Empty + parts [j].Amount;
+			NCell.GetComponent<Text> ().text = string.Empty + parts[j].Npart+".";
+			NameCell.GetComponent<Text> ().text = parts[j].Name;
+			LengthCell.GetComponent<Text> ().text = parts[j]._length;
+			WidthCell.GetComponent<Text> ().text = parts[j]._width;
+			AmountCell.GetComponent<Text>().text = string.Empty + parts [j].Amount;
 
 			GameObject LImage1 = GameObject.Find ("LengthImage1");
 			GameObject LImage2 = GameObject.Find ("LengthImage2");
@@ -217,22 +217,22 @@ public class EdgingWindowScript : MonoBehaviour
 				SLW.name = "SlotsWidthText_" + j;
 				SLW.GetComponent<Text> ().text = _width;
 			
-			int a;
+			int lengthEdge;
 			if (Redraw) 
 			{
 				// Edging_State holds four ints per row in order length edge, width edge, length
 				// groove, width groove, so row j reads indices k..k+3 with k = 4*j; SaveState
 				// writes the same layout.
-				a = WM.Edging_State [k];
+				lengthEdge = WM.Edging_State [k];
 			} 
 			else 
 			{
-				a = parts [j].ELength;
+				lengthEdge = parts [j].ELength;
 			}
 			// Edge codes: 0 none, 1 and 2 one or both sides in type 1, 3 and 4 one or both in type
 			// 2, 5 one side of each type. Any other value changes no toggle or image and leaves
 			// the row script's default.
-			switch (a) 
+			switch (lengthEdge) 
 			{
 			case 0: 
 				LImage1.GetComponent<Image> ().sprite = null;
@@ -290,16 +290,16 @@ public class EdgingWindowScript : MonoBehaviour
 				break;
 			}
 				
-			int b;
+			int widthEdge;
 			if (Redraw) 
 			{
-				b = WM.Edging_State [k+1];
+				widthEdge = WM.Edging_State [k+1];
 			} 
 			else 
 			{
-				b = parts [j].EWidth;
+				widthEdge = parts [j].EWidth;
 			}
-			switch (b) 
+			switch (widthEdge) 
 			{
 			case 0: 
 				WImage1.GetComponent<Image> ().sprite = null;
@@ -358,17 +358,17 @@ public class EdgingWindowScript : MonoBehaviour
 				break;
 			}
 				
-			int c;
+			int lengthSlots;
 			if (Redraw) 
 			{
-				c = WM.Edging_State [k+2];
+				lengthSlots = WM.Edging_State [k+2];
 			} 
 			else 
 			{
-				c = parts [j].ESlotsLength;
+				lengthSlots = parts [j].ESlotsLength;
 			}
 			// Groove codes count sides only: 0 none, 1 one side, 2 both.
-			switch (c) 
+			switch (lengthSlots) 
 			{
 			case 0: 
 				SL1.GetComponent<Toggle> ().isOn = false;
@@ -387,16 +387,16 @@ public class EdgingWindowScript : MonoBehaviour
 				break;
 			}
 				
-				int d;
+				int widthSlots;
 				if (Redraw) 
 				{
-					d = WM.Edging_State [k+3];
+					widthSlots = WM.Edging_State [k+3];
 				} 
 				else 
 				{
-					d = parts [j].ESlotsWidth;
+					widthSlots = parts [j].ESlotsWidth;
 				}
-				switch (d) 
+				switch (widthSlots) 
 				{
 				case 0: 
 					SW1.GetComponent<Toggle> ().isOn = false;
