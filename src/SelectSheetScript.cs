@@ -187,13 +187,13 @@ public class SelectSheetScript : MonoBehaviour
 		bool checkWidth = true;
 		// Both fields are checked before returning, so each invalid field turns red; 25000 is the
 		// upper bound passed to CheckString.
-		if (MyUtils.CheckString (AddLength.text, GP.order.parameters.Units, 25000) != 0) {
+		if (MyUtils.CheckString (AddLength.text, GP.order.parameters.Units, Constants.MAX_LENGTH_LIMIT) != Constants.SIZE_OK) {
 			AddLength.color = Color.red;
 			checkLength = false;
 		} else {
 			AddLength.color = Color.black;
 		}
-		if (MyUtils.CheckString (AddWidth.text, GP.order.parameters.Units, 25000) != 0) {
+		if (MyUtils.CheckString (AddWidth.text, GP.order.parameters.Units, Constants.MAX_LENGTH_LIMIT) != Constants.SIZE_OK) {
 			AddWidth.color = Color.red;
 			checkWidth = false;
 		} else {
