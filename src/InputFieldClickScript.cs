@@ -26,7 +26,7 @@ public class InputFieldClickScript : MonoBehaviour, ISelectHandler
         int win = WM.ActiveWindow;
         switch (win)
         {
-            case (int)WindowsManager.Win.PARTS:
+            case Constants.PARTS_WINDOW:
                 {
                     // Finds the first digit in the object name; the rest of the name from there is
                     // the row index. Example: "Length12" gives sPos 6 and row 12.
