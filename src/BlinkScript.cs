@@ -8,7 +8,7 @@ using UnityEngine.UI;
 public class BlinkScript : MonoBehaviour
 {
     public bool selected = false;
-    float t = 0f;
+    float elapsed = 0f;
     public Color bl;
     public Color wh;
 
@@ -16,13 +16,13 @@ public class BlinkScript : MonoBehaviour
     {
         if (selected)
         {
-            t += Time.deltaTime;
-            if (t > 0.5)
+            elapsed += Time.deltaTime;
+            if (elapsed > 0.5)
             {
                 if (gameObject.GetComponent<Image>().color == wh) gameObject.GetComponent<Image>().color = bl;
                 else gameObject.GetComponent<Image>().color = wh;
 
-                t = 0f;
+                elapsed = 0f;
             }
         }
         else

@@ -10,8 +10,8 @@ public class ChangeValuesScript : MonoBehaviour {
     public void OnClick()
     {
         // The length text is held first, so the swap keeps both values.
-        string l = Length.text;
+        string length = Length.text;
         Length.text = Width.text;
-        Width.text = l;
+        Width.text = length;
     }
 }
