@@ -266,40 +266,40 @@ public class PartsWindowScript : MonoBehaviour
 
    public void NextEditText()
     {
-        GameObject G = WM.GetSelected();
-        if (G != null)
+        GameObject Selected = WM.GetSelected();
+        if (Selected != null)
         {
             int i = -1;
-            for (int c = 0; c < G.name.Length; c++)
+            for (int c = 0; c < Selected.name.Length; c++)
             {
-                if (G.name[c] >= '0' && G.name[c] <= '9')
+                if (Selected.name[c] >= '0' && Selected.name[c] <= '9')
                 {
-                    i = c; c = G.name.Length;
+                    i = c; c = Selected.name.Length;
                 }
                 else
                     i = -1;
             }
             if (i > 0)
             {
-                string S = G.name.Substring(0, i);
-                string E = G.name.Substring(i);
-                switch (S)
+                string Column = Selected.name.Substring(0, i);
+                string RowNumber = Selected.name.Substring(i);
+                switch (Column)
                 {
                     case "LRow":
-                        GameObject.Find("WRow" + E).GetComponent<EditTextSelect>().OnClick();
+                        GameObject.Find("WRow" + RowNumber).GetComponent<EditTextSelect>().OnClick();
                         break;
                     case "WRow":
-                        GameObject.Find("ARow" + E).GetComponent<EditTextSelect>().OnClick();
+                        GameObject.Find("ARow" + RowNumber).GetComponent<EditTextSelect>().OnClick();
                         break;
                     case "ARow":
                         // Moving past the count of the last row appends a new row first, so the
                         // next length cell exists to be selected.
-                        if (RowCount == int.Parse(E))
+                        if (RowCount == int.Parse(RowNumber))
                             AddRow();
                         // Selection is cleared before the next cell is clicked so the old input
                         // does not stay selected.
                         EventSystem.current.SetSelectedGameObject(null);
-                        GameObject.Find("LRow" + (int.Parse(E) + 1)).GetComponent<EditTextSelect>().OnClick();
+                        GameObject.Find("LRow" + (int.Parse(RowNumber) + 1)).GetComponent<EditTextSelect>().OnClick();
                         break;
                 }
             }
@@ -329,47 +329,47 @@ public class PartsWindowScript : MonoBehaviour
 
             if (i > 0)
             {
-                string S = WM.SelectedEditText.name.Substring(0, i);
-                int E = int.Parse(WM.SelectedEditText.name.Substring(i));
+                string Column = WM.SelectedEditText.name.Substring(0, i);
+                int RowNumber = int.Parse(WM.SelectedEditText.name.Substring(i));
                 switch (arrow)
                 {
                     case Constants.LEFT_ARROW://Left
-                        switch (S)
+                        switch (Column)
                         {
                             case "LRow":
-                                if ((E - 1) > 0)
-                                    GameObject.Find("ARow" + (E-1)).GetComponent<EditTextSelect>().OnClick();
+                                if ((RowNumber - 1) > 0)
+                                    GameObject.Find("ARow" + (RowNumber-1)).GetComponent<EditTextSelect>().OnClick();
                                 break;
                             case "WRow":
-                                GameObject.Find("LRow" + E).GetComponent<EditTextSelect>().OnClick();
+                                GameObject.Find("LRow" + RowNumber).GetComponent<EditTextSelect>().OnClick();
                                 break;
                             case "ARow":
-                                GameObject.Find("WRow" + E).GetComponent<EditTextSelect>().OnClick();
+                                GameObject.Find("WRow" + RowNumber).GetComponent<EditTextSelect>().OnClick();
                                 break;
                         }
                         break;
                     case Constants.RIGHT_ARROW://Right
-                        switch (S)
+                        switch (Column)
                         {
                             case "LRow":
-                                GameObject.Find("WRow" + E).GetComponent<EditTextSelect>().OnClick();
+                                GameObject.Find("WRow" + RowNumber).GetComponent<EditTextSelect>().OnClick();
                                 break;
                             case "WRow":
-                                GameObject.Find("ARow" + E).GetComponent<EditTextSelect>().OnClick();
+                                GameObject.Find("ARow" + RowNumber).GetComponent<EditTextSelect>().OnClick();
                                 break;
                             case "ARow":
-                                if ((E+1) <= RowCount)
-                                    GameObject.Find("LRow" + (E+1)).GetComponent<EditTextSelect>().OnClick();
+                                if ((RowNumber+1) <= RowCount)
+                                    GameObject.Find("LRow" + (RowNumber+1)).GetComponent<EditTextSelect>().OnClick();
                                 break;
                         }
                         break;
                     case Constants.UP_ARROW://UP
-                        if ((E-1)>0)
-                            GameObject.Find(S + (E-1)).GetComponent<EditTextSelect>().OnClick();
+                        if ((RowNumber-1)>0)
+                            GameObject.Find(Column + (RowNumber-1)).GetComponent<EditTextSelect>().OnClick();
                         break;
                     case Constants.DOWN_ARROW://Down
-                        if ((E + 1) <= RowCount)
-                            GameObject.Find(S + (E+1)).GetComponent<EditTextSelect>().OnClick();
+                        if ((RowNumber + 1) <= RowCount)
+                            GameObject.Find(Column + (RowNumber+1)).GetComponent<EditTextSelect>().OnClick();
                         break;
                 }
             }
